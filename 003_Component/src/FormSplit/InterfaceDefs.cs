@@ -1,0 +1,8 @@
+namespace SplitForm {
+  public delegate bool LoadProgress(int Percent);
+  public enum ProdSanction {
+    None = 0,
+    Low,
+    High
+  }
+}
