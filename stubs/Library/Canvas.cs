@@ -1,13 +1,38 @@
 // Stand-in for the maker's framework (Library): the paged drawing surface in twips (a plain GDI+ renderer), its printing and PDF export.
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
+using System.Drawing.Printing;
+using System.IO;
+using System.Text.RegularExpressions;
+using PdfSharp.Drawing;
+using PdfSharp.Pdf;
 
 namespace Library
 {
+    // One placed piece of a page: a run of text in one font, or a picture; positions and sizes in twips.
+    public class CanvasItem
+    {
+        public int X, Y, Width, Height;
+        public string Text;
+        public string FontName;
+        public float FontSize;
+        public FontStyle Style;
+        public Image Picture;
+    }
+
+    public class CanvasPage
+    {
+        public Size Size;
+        public List<CanvasItem> Items = new List<CanvasItem>();
+    }
+
     public class Canvas
     {
-        public string FontName = "Times New Roman";
-        public int FontSize = 11;
+        public string FontName;
+        public int FontSize;
         public bool FontBold;
         public bool FontItalic;
         public bool FontUnder;
@@ -20,28 +45,315 @@ namespace Library
         public int CursorY;
         public int DrawResolution = 96;
         public string ImageType = "JPEG";
+        public readonly List<CanvasPage> Pages = new List<CanvasPage>();
 
-        public int PageTotal { get { return 0; } }
-        public int PageNumber { get { return 0; } set { } }
-        public int PageMaxWidth { get { return 0; } }
-        public string[] Printers { get { return null; } }
-        public string DefaultPrinter { get { return ""; } }
+        private static readonly Size Letter = new Size(12240, 15840);
+        private static readonly Graphics Measure = Graphics.FromImage(new Bitmap(1, 1));
+        private static readonly StringFormat Typographic = MakeFormat();
+        private readonly List<CanvasItem> paragraph = new List<CanvasItem>();
+        private int page;
+        private bool breakPending;
+        private string printer = "";
 
-        public void SetPageSize(int page, Size size) { throw new NotImplementedException(); }
-        public void PutText(string text) { throw new NotImplementedException(); }
-        public void NewParagraph() { throw new NotImplementedException(); }
-        public void NewPage() { throw new NotImplementedException(); }
-        public void PutImage(string file, int width, int height) { throw new NotImplementedException(); }
-        public void PutRow(string[] cells, int[] edges) { throw new NotImplementedException(); }
-        public Image Draw(int page) { throw new NotImplementedException(); }
-        public void Import(Canvas other) { throw new NotImplementedException(); }
-        public void Reset() { throw new NotImplementedException(); }
-        public void Reset(string printer) { throw new NotImplementedException(); }
-        public bool Status() { throw new NotImplementedException(); }
-        public void Print(string job) { throw new NotImplementedException(); }
-        public void ExportToPDF(string file) { throw new NotImplementedException(); }
-        public void FileOut(string file) { throw new NotImplementedException(); }
-        public void FileIn(string file) { throw new NotImplementedException(); }
+        public Canvas() { Reset(); }
+
+        public int PageTotal { get { return Pages.Count; } }
+
+        public int PageNumber
+        {
+            get { return page; }
+            set
+            {
+                while (Pages.Count < value) Pages.Add(new CanvasPage { Size = Pages.Count > 0 ? Pages[Pages.Count - 1].Size : Letter });
+                page = value;
+                breakPending = false;
+            }
+        }
+
+        public int PageMaxWidth
+        {
+            get
+            {
+                int width = 0;
+                foreach (CanvasPage p in Pages) width = Math.Max(width, p.Size.Width);
+                return width;
+            }
+        }
+
+        public string[] Printers
+        {
+            get
+            {
+                if (PrinterSettings.InstalledPrinters.Count == 0) return null;
+                string[] names = new string[PrinterSettings.InstalledPrinters.Count];
+                PrinterSettings.InstalledPrinters.CopyTo(names, 0);
+                return names;
+            }
+        }
+
+        public string DefaultPrinter { get { return new PrinterSettings().PrinterName; } }
+
+        public void SetPageSize(int number, Size size)
+        {
+            int keep = page;
+            PageNumber = Math.Max(number, page);
+            Pages[number - 1].Size = size;
+            page = keep;
+        }
+
+        public void PutText(string text)
+        {
+            FontStyle style = (FontBold ? FontStyle.Bold : 0) | (FontItalic ? FontStyle.Italic : 0) | (FontUnder ? FontStyle.Underline : 0);
+            foreach (Match word in Regex.Matches(text, @"\S*\s*"))
+            {
+                if (word.Length == 0) continue;
+                CanvasItem item = new CanvasItem { Text = word.Value, FontName = FontName, FontSize = FontSize, Style = style, Height = LineHeight() };
+                item.Width = TextWidth(item);
+                paragraph.Add(item);
+            }
+        }
+
+        // A picture in the running paragraph, width and height in twips; the file may go once this returns.
+        public void PutImage(string file, int width, int height)
+        {
+            using (Image image = Image.FromFile(file)) paragraph.Add(new CanvasItem { Picture = new Bitmap(image), Width = width, Height = height });
+        }
+
+        // Lays out the running paragraph between the margins, wrapping words and moving to a new page when the bottom is reached.
+        public void NewParagraph()
+        {
+            if (paragraph.Count == 0) paragraph.Add(new CanvasItem { Text = "", Height = LineHeight() });
+            int left = MarginLeft + MarginIndent;
+            int width = CurrentPage().Size.Width - MarginRight - left;
+            for (int first = 0; first < paragraph.Count;)
+            {
+                int last = first, used = paragraph[first].Width, height = paragraph[first].Height;
+                while (last + 1 < paragraph.Count && used + paragraph[last + 1].Width <= width)
+                {
+                    last++;
+                    used += paragraph[last].Width;
+                    height = Math.Max(height, paragraph[last].Height);
+                }
+                int x = left + (Justify == 1 ? (width - used) / 2 : Justify == 2 ? width - used : 0);
+                Room(height);
+                CanvasItem run = null;
+                for (int i = first; i <= last; x += paragraph[i].Width, i++)
+                {
+                    CanvasItem item = paragraph[i];
+                    if (run != null && item.Picture == null && run.FontName == item.FontName && run.FontSize == item.FontSize && run.Style == item.Style)
+                    {
+                        run.Text += item.Text;
+                        run.Width += item.Width;
+                        continue;
+                    }
+                    item.X = x;
+                    item.Y = CursorY + height - item.Height;
+                    CurrentPage().Items.Add(item);
+                    run = item.Picture == null ? item : null;
+                }
+                CursorY += height;
+                first = last + 1;
+            }
+            paragraph.Clear();
+        }
+
+        // The next thing placed starts a new page.
+        public void NewPage() { breakPending = true; }
+
+        // One table row in the current font: cells between the left margin and their right edges (twips from the left margin).
+        public void PutRow(string[] cells, int[] edges)
+        {
+            int height = LineHeight();
+            Room(height);
+            FontStyle style = (FontBold ? FontStyle.Bold : 0) | (FontItalic ? FontStyle.Italic : 0) | (FontUnder ? FontStyle.Underline : 0);
+            for (int i = 0; i < cells.Length && i < edges.Length; i++)
+            {
+                int left = MarginLeft + (i > 0 ? edges[i - 1] : 0) + 60, right = MarginLeft + edges[i] - 60;
+                CanvasItem item = new CanvasItem { Text = cells[i].Trim(), FontName = FontName, FontSize = FontSize, Style = style, Y = CursorY, Height = height };
+                item.Width = TextWidth(item);
+                item.X = Justify == 1 ? (left + right - item.Width) / 2 : Justify == 2 ? right - item.Width : left;
+                CurrentPage().Items.Add(item);
+            }
+            CursorY += height;
+        }
+
+        // The page (1-based) drawn at DrawResolution dots per inch.
+        public Image Draw(int number)
+        {
+            CanvasPage p = Pages[number - 1];
+            Bitmap bitmap = new Bitmap(Math.Max(1, p.Size.Width * DrawResolution / 1440), Math.Max(1, p.Size.Height * DrawResolution / 1440));
+            bitmap.SetResolution(DrawResolution, DrawResolution);
+            using (Graphics g = Graphics.FromImage(bitmap))
+            {
+                g.Clear(Color.White);
+                Render(g, p);
+            }
+            return bitmap;
+        }
+
+        public void Import(Canvas other)
+        {
+            foreach (CanvasPage p in other.Pages) Pages.Add(new CanvasPage { Size = p.Size, Items = new List<CanvasItem>(p.Items) });
+            if (page == 0 && Pages.Count > 0) page = 1;
+        }
+
+        public void Reset()
+        {
+            Pages.Clear();
+            paragraph.Clear();
+            page = 0;
+            breakPending = false;
+            FontName = "Times New Roman";
+            FontSize = 11;
+            FontBold = FontItalic = FontUnder = false;
+            Justify = MarginTop = MarginBottom = MarginLeft = MarginRight = MarginIndent = CursorY = 0;
+        }
+
+        public void Reset(string printer)
+        {
+            Reset();
+            this.printer = printer ?? "";
+        }
+
+        // True when the chosen printer cannot take a job.
+        public bool Status()
+        {
+            PrinterSettings settings = new PrinterSettings();
+            if (printer.Length > 0) settings.PrinterName = printer;
+            return !settings.IsValid;
+        }
+
+        public void Print(string job)
+        {
+            using (PrintDocument document = new PrintDocument())
+            {
+                if (printer.Length > 0) document.PrinterSettings.PrinterName = printer;
+                document.DocumentName = job;
+                int next = 0;
+                document.QueryPageSettings += (s, e) => e.PageSettings.Landscape = Pages[next].Size.Width > Pages[next].Size.Height;
+                document.PrintPage += (s, e) =>
+                {
+                    Render(e.Graphics, Pages[next++]);
+                    e.HasMorePages = next < Pages.Count;
+                };
+                document.Print();
+            }
+        }
+
+        // One picture a page, handed on to PDFsharp.
+        public void ExportToPDF(string file)
+        {
+            using (PdfDocument document = new PdfDocument())
+            {
+                for (int i = 1; i <= Pages.Count; i++)
+                {
+                    PdfPage pdfPage = document.AddPage();
+                    pdfPage.Width = XUnit.FromPoint(Pages[i - 1].Size.Width / 20.0);
+                    pdfPage.Height = XUnit.FromPoint(Pages[i - 1].Size.Height / 20.0);
+                    using (MemoryStream stream = new MemoryStream(PageBytes(i, 150)))
+                    using (XImage image = XImage.FromStream(stream))
+                    using (XGraphics g = XGraphics.FromPdfPage(pdfPage))
+                        g.DrawImage(image, 0, 0, pdfPage.Width.Point, pdfPage.Height.Point);
+                }
+                document.Save(file);
+            }
+        }
+
+        // One file holding all pages: their count, then each page's size in twips and its picture in ImageType.
+        public void FileOut(string file)
+        {
+            using (BinaryWriter writer = new BinaryWriter(File.Create(file)))
+            {
+                writer.Write(Pages.Count);
+                for (int i = 1; i <= Pages.Count; i++)
+                {
+                    byte[] bytes = PageBytes(i, 150);
+                    writer.Write(Pages[i - 1].Size.Width);
+                    writer.Write(Pages[i - 1].Size.Height);
+                    writer.Write(bytes.Length);
+                    writer.Write(bytes);
+                }
+            }
+        }
+
+        public void FileIn(string file)
+        {
+            Pages.Clear();
+            using (BinaryReader reader = new BinaryReader(File.OpenRead(file)))
+            {
+                for (int n = reader.ReadInt32(); n > 0; n--)
+                {
+                    Size size = new Size(reader.ReadInt32(), reader.ReadInt32());
+                    Image picture = new Bitmap(new MemoryStream(reader.ReadBytes(reader.ReadInt32())));
+                    CanvasPage p = new CanvasPage { Size = size };
+                    p.Items.Add(new CanvasItem { Picture = picture, Width = size.Width, Height = size.Height });
+                    Pages.Add(p);
+                }
+            }
+            page = Pages.Count > 0 ? 1 : 0;
+        }
+
+        private byte[] PageBytes(int number, int resolution)
+        {
+            int keep = DrawResolution;
+            DrawResolution = resolution;
+            using (Image image = Draw(number))
+            using (MemoryStream stream = new MemoryStream())
+            {
+                DrawResolution = keep;
+                image.Save(stream, ImageType == "JPEG" ? ImageFormat.Jpeg : ImageFormat.Png);
+                return stream.ToArray();
+            }
+        }
+
+        private static void Render(Graphics g, CanvasPage p)
+        {
+            g.PageUnit = GraphicsUnit.Point;
+            g.SmoothingMode = SmoothingMode.AntiAlias;
+            g.InterpolationMode = InterpolationMode.HighQualityBicubic;
+            foreach (CanvasItem item in p.Items)
+            {
+                if (item.Picture != null) g.DrawImage(item.Picture, item.X / 20f, item.Y / 20f, item.Width / 20f, item.Height / 20f);
+                else if (item.Text.Trim().Length > 0)
+                    using (Font font = new Font(item.FontName, item.FontSize, item.Style, GraphicsUnit.Point))
+                        g.DrawString(item.Text, font, Brushes.Black, item.X / 20f, item.Y / 20f, Typographic);
+            }
+        }
+
+        private CanvasPage CurrentPage()
+        {
+            if (page == 0) PageNumber = 1;
+            return Pages[page - 1];
+        }
+
+        // Moves to the next page when a pending break or the bottom margin asks for it.
+        private void Room(int height)
+        {
+            CanvasPage p = CurrentPage();
+            if (breakPending || (CursorY + height > p.Size.Height - MarginBottom && CursorY > MarginTop))
+            {
+                PageNumber = page + 1;
+                CursorY = MarginTop;
+            }
+        }
+
+        private int LineHeight() { return FontSize * 24; }
+
+        private static int TextWidth(CanvasItem item)
+        {
+            using (Font font = new Font(item.FontName, item.FontSize, item.Style, GraphicsUnit.Point))
+            {
+                Measure.PageUnit = GraphicsUnit.Point;
+                return (int)Math.Ceiling(Measure.MeasureString(item.Text, font, PointF.Empty, Typographic).Width * 20);
+            }
+        }
+
+        private static StringFormat MakeFormat()
+        {
+            StringFormat format = (StringFormat)StringFormat.GenericTypographic.Clone();
+            format.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces;
+            return format;
+        }
     }
 
     public static class CanvasEscape

@@ -441,7 +441,7 @@ namespace SplitPrint
 			layout.SubToken("$Def1Net",TextForm.SetDollar(DataOut.GetDecimal("ProdDef1Net"),0));
 			layout.SubToken("$Def1AnnInc",TextForm.SetDollar(DataOut.GetDecimal("ProdDef1AnnInc"),0) + IncAnnuity);
 			layout.SubToken("$Def1AnnTax",TextForm.SetDollar(DataOut.GetDecimal("ProdDef1AnnTax"),0));
-			layout.SubToken("$Def1AnnNet",TextForm.SetDollar(DataOut.GetDecimal("ProdDef1AnnInc"),0));
+			layout.SubToken("$Def1AnnNet",TextForm.SetDollar(DataOut.GetDecimal("ProdDef1AnnNet"),0));
 			layout.SubToken("$Def1Total",TextForm.SetDollar(DataOut.GetDecimal("ProdDef1Total"),0));
 			if(GVal1 > 0M)
 			{
@@ -527,7 +527,7 @@ namespace SplitPrint
 			layout.SubToken("$Def2Net",TextForm.SetDollar(DataOut.GetDecimal("ProdDef2Net"),0));
 			layout.SubToken("$Def2AnnInc",TextForm.SetDollar(DataOut.GetDecimal("ProdDef2AnnInc"),0) + IncAnnuity);
 			layout.SubToken("$Def2AnnTax",TextForm.SetDollar(DataOut.GetDecimal("ProdDef2AnnTax"),0));
-			layout.SubToken("$Def2AnnNet",TextForm.SetDollar(DataOut.GetDecimal("ProdDef2AnnInc"),0));
+			layout.SubToken("$Def2AnnNet",TextForm.SetDollar(DataOut.GetDecimal("ProdDef2AnnNet"),0));
 			layout.SubToken("$Def2Total",TextForm.SetDollar(DataOut.GetDecimal("ProdDef2Total"),0));
 			if(GVal2 > 0M)
 			{
@@ -606,7 +606,7 @@ namespace SplitPrint
 			layout.SubToken("$Def3Net",TextForm.SetDollar(DataOut.GetDecimal("ProdDef3Net"),0));
 			layout.SubToken("$Def3AnnInc",TextForm.SetDollar(DataOut.GetDecimal("ProdDef3AnnInc"),0) + IncAnnuity);
 			layout.SubToken("$Def3AnnTax",TextForm.SetDollar(DataOut.GetDecimal("ProdDef3AnnTax"),0));
-			layout.SubToken("$Def3AnnNet",TextForm.SetDollar(DataOut.GetDecimal("ProdDef3AnnInc"),0));
+			layout.SubToken("$Def3AnnNet",TextForm.SetDollar(DataOut.GetDecimal("ProdDef3AnnNet"),0));
 			layout.SubToken("$Def3Total",TextForm.SetDollar(DataOut.GetDecimal("ProdDef3Total"),0));
 			if(GVal3 > 0M)
 			{
