@@ -12,7 +12,7 @@ using PdfSharp.Pdf;
 
 namespace Library
 {
-    // One placed piece of a page: a run of text in one font, or a picture; positions and sizes in twips.
+    // One placed piece of a page: a word with its trailing space in one font, or a picture; positions and sizes in twips.
     public class CanvasItem
     {
         public int X, Y, Width, Height;
@@ -136,20 +136,11 @@ namespace Library
                 }
                 int x = left + (Justify == 1 ? (width - used) / 2 : Justify == 2 ? width - used : 0);
                 Room(height);
-                CanvasItem run = null;
                 for (int i = first; i <= last; x += paragraph[i].Width, i++)
                 {
-                    CanvasItem item = paragraph[i];
-                    if (run != null && item.Picture == null && run.FontName == item.FontName && run.FontSize == item.FontSize && run.Style == item.Style)
-                    {
-                        run.Text += item.Text;
-                        run.Width += item.Width;
-                        continue;
-                    }
-                    item.X = x;
-                    item.Y = CursorY + height - item.Height;
-                    CurrentPage().Items.Add(item);
-                    run = item.Picture == null ? item : null;
+                    paragraph[i].X = x;
+                    paragraph[i].Y = CursorY + height - paragraph[i].Height;
+                    CurrentPage().Items.Add(paragraph[i]);
                 }
                 CursorY += height;
                 first = last + 1;
@@ -186,7 +177,7 @@ namespace Library
             using (Graphics g = Graphics.FromImage(bitmap))
             {
                 g.Clear(Color.White);
-                Render(g, p);
+                Render(g, p, DrawResolution);
             }
             return bitmap;
         }
@@ -223,6 +214,7 @@ namespace Library
             return !settings.IsValid;
         }
 
+        // Each page as a picture fitted to the paper, turned when the paper lies the other way.
         public void Print(string job)
         {
             using (PrintDocument document = new PrintDocument())
@@ -230,10 +222,15 @@ namespace Library
                 if (printer.Length > 0) document.PrinterSettings.PrinterName = printer;
                 document.DocumentName = job;
                 int next = 0;
-                document.QueryPageSettings += (s, e) => e.PageSettings.Landscape = Pages[next].Size.Width > Pages[next].Size.Height;
                 document.PrintPage += (s, e) =>
                 {
-                    Render(e.Graphics, Pages[next++]);
+                    using (Image image = new Bitmap(new MemoryStream(PageBytes(++next, 200))))
+                    {
+                        Rectangle bounds = e.PageBounds;
+                        if (image.Width > image.Height != bounds.Width > bounds.Height) image.RotateFlip(RotateFlipType.Rotate90FlipNone);
+                        float scale = Math.Min((float)bounds.Width / image.Width, (float)bounds.Height / image.Height);
+                        e.Graphics.DrawImage(image, (bounds.Width - image.Width * scale) / 2, (bounds.Height - image.Height * scale) / 2, image.Width * scale, image.Height * scale);
+                    }
                     e.HasMorePages = next < Pages.Count;
                 };
                 document.Print();
@@ -306,17 +303,18 @@ namespace Library
             }
         }
 
-        private static void Render(Graphics g, CanvasPage p)
+        // Draws in pixels: libgdiplus scales text wrongly under other page units.
+        private static void Render(Graphics g, CanvasPage p, int resolution)
         {
-            g.PageUnit = GraphicsUnit.Point;
+            float scale = resolution / 1440f;
             g.SmoothingMode = SmoothingMode.AntiAlias;
             g.InterpolationMode = InterpolationMode.HighQualityBicubic;
             foreach (CanvasItem item in p.Items)
             {
-                if (item.Picture != null) g.DrawImage(item.Picture, item.X / 20f, item.Y / 20f, item.Width / 20f, item.Height / 20f);
+                if (item.Picture != null) g.DrawImage(item.Picture, item.X * scale, item.Y * scale, item.Width * scale, item.Height * scale);
                 else if (item.Text.Trim().Length > 0)
-                    using (Font font = new Font(item.FontName, item.FontSize, item.Style, GraphicsUnit.Point))
-                        g.DrawString(item.Text, font, Brushes.Black, item.X / 20f, item.Y / 20f, Typographic);
+                    using (Font font = new Font(item.FontName, item.FontSize * resolution / 72f, item.Style, GraphicsUnit.Pixel))
+                        g.DrawString(item.Text, font, Brushes.Black, item.X * scale, item.Y * scale, Typographic);
             }
         }
 
@@ -341,11 +339,8 @@ namespace Library
 
         private static int TextWidth(CanvasItem item)
         {
-            using (Font font = new Font(item.FontName, item.FontSize, item.Style, GraphicsUnit.Point))
-            {
-                Measure.PageUnit = GraphicsUnit.Point;
-                return (int)Math.Ceiling(Measure.MeasureString(item.Text, font, PointF.Empty, Typographic).Width * 20);
-            }
+            using (Font font = new Font(item.FontName, item.FontSize * 150 / 72f, item.Style, GraphicsUnit.Pixel))
+                return (int)Math.Ceiling(Measure.MeasureString(item.Text, font, PointF.Empty, Typographic).Width * 1440 / 150);
         }
 
         private static StringFormat MakeFormat()
