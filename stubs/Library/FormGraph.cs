@@ -96,11 +96,11 @@ namespace Library
         private void ShowLayout()
         {
             Init.FormLoad(this);
-            LayoutBefore = TheGraph.Layout ?? "";
             for (int i = 0; i < Parts.Length; i++)
             {
                 Checks[i].Checked = TheGraph.LayoutShows(Parts[i]);
             }
+            LayoutBefore = TheGraph.Layout ?? "";
             Preview();
         }
 

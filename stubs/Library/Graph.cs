@@ -201,7 +201,7 @@ namespace Library
                 bool showLabels = ModeLabel != 0 && LayoutShows("Labels");
                 float pad = Math.Max(2f, height * 0.03f);
                 RectangleF plot = new RectangleF(pad, pad, width - 2 * pad, height - 2 * pad);
-                using (Font font = new Font(FontFamily.GenericSansSerif, Math.Max(7f, height * 0.033f), GraphicsUnit.Pixel))
+                using (Font font = new Font(FontFamily.GenericSansSerif, Math.Max(7f, height * 0.03f), GraphicsUnit.Pixel))
                 {
                     if (showTitle)
                     {
@@ -209,8 +209,8 @@ namespace Library
                     }
                     if (showLegend)
                     {
-                        plot = Shrink(plot, plot.Top, LegendX * width - pad);
-                        DrawLegend(graphics, font, LegendX * width, Math.Max(LegendY * height, plot.Top), width - pad);
+                        float left = DrawLegend(graphics, font, Math.Max(LegendY * height, plot.Top), width - pad, Math.Min(LegendX, 0.6f) * width, LegendX * width);
+                        plot = Shrink(plot, plot.Top, left - pad);
                     }
                     DrawAxes(graphics, font, plot, showLabels);
                 }
@@ -239,9 +239,14 @@ namespace Library
             }
         }
 
-        private void DrawLegend(Graphics graphics, Font font, float left, float top, float right)
+        // Draws the legend from LegendX, or further left (not past least) so that the names fit; answers its left edge.
+        private float DrawLegend(Graphics graphics, Font font, float top, float right, float least, float left)
         {
             float swatch = font.Height * 1.2f;
+            foreach (GraphSeries series in Series)
+            {
+                left = Math.Max(least, Math.Min(left, right - swatch - 5 - graphics.MeasureString(series.Name, font).Width));
+            }
             using (SolidBrush brush = new SolidBrush(ColorOfLegend))
             {
                 foreach (GraphSeries series in Series)
@@ -256,6 +261,7 @@ namespace Library
                     top += size.Height + font.Height / 3f;
                 }
             }
+            return left;
         }
 
         // Grid lines and labels of the rows and columns, the base line, then one line a series.
@@ -348,8 +354,10 @@ namespace Library
                 {
                     points[i] = new PointF(toX(series.XFrom + i) + index * ViewX, toY(series.Values[i]) - index * ViewY);
                 }
+                using (Pen shadow = new Pen(Color.FromArgb(72, Color.Black), series.Width * scale + 1f))
                 using (Pen pen = new Pen(series.Color, series.Width * scale))
                 {
+                    shadow.LineJoin = LineJoin.Round;
                     pen.LineJoin = LineJoin.Round;
                     if (points.Length == 1)
                     {
@@ -357,6 +365,7 @@ namespace Library
                     }
                     else
                     {
+                        graphics.DrawLines(shadow, points);
                         graphics.DrawLines(pen, points);
                     }
                 }
