@@ -6,6 +6,7 @@ namespace Library
         public string VNum = "";
         public string Comment = "";
         public string RPath = "";
+        public ProdProfile Profile;
 
         public abstract void DoCalc(Packet DataPerson, Packet DataIn, Packet DataOut, string Action);
     }
