@@ -103,11 +103,10 @@ namespace Library
 
         public void PutText(string text)
         {
-            FontStyle style = (FontBold ? FontStyle.Bold : 0) | (FontItalic ? FontStyle.Italic : 0) | (FontUnder ? FontStyle.Underline : 0);
             foreach (Match word in Regex.Matches(text, @"\S*\s*"))
             {
                 if (word.Length == 0) continue;
-                CanvasItem item = new CanvasItem { Text = word.Value, FontName = FontName, FontSize = FontSize, Style = style, Height = LineHeight() };
+                CanvasItem item = new CanvasItem { Text = word.Value, FontName = FontName, FontSize = FontSize, Style = Style(), Height = LineHeight() };
                 item.Width = TextWidth(item);
                 paragraph.Add(item);
             }
@@ -156,11 +155,10 @@ namespace Library
         {
             int height = LineHeight();
             Room(height);
-            FontStyle style = (FontBold ? FontStyle.Bold : 0) | (FontItalic ? FontStyle.Italic : 0) | (FontUnder ? FontStyle.Underline : 0);
             for (int i = 0; i < cells.Length && i < edges.Length; i++)
             {
                 int left = MarginLeft + (i > 0 ? edges[i - 1] : 0) + 60, right = MarginLeft + edges[i] - 60;
-                CanvasItem item = new CanvasItem { Text = cells[i].Trim(), FontName = FontName, FontSize = FontSize, Style = style, Y = CursorY, Height = height };
+                CanvasItem item = new CanvasItem { Text = cells[i].Trim(), FontName = FontName, FontSize = FontSize, Style = Style(), Y = CursorY, Height = height };
                 item.Width = TextWidth(item);
                 item.X = Justify == 1 ? (left + right - item.Width) / 2 : Justify == 2 ? right - item.Width : left;
                 CurrentPage().Items.Add(item);
@@ -336,6 +334,8 @@ namespace Library
         }
 
         private int LineHeight() { return FontSize * 24; }
+
+        private FontStyle Style() { return (FontBold ? FontStyle.Bold : 0) | (FontItalic ? FontStyle.Italic : 0) | (FontUnder ? FontStyle.Underline : 0); }
 
         private static int TextWidth(CanvasItem item)
         {

@@ -114,16 +114,15 @@ namespace Split.Tests
             Canvas canvas = new Canvas();
             canvas.Reset("PDF");
             Assert.False(canvas.Status());
-            canvas.Import(Proposal(0, 2, 2));
+            canvas.Import(Proposal(0, 2, 7));
             string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
             DateTime start = DateTime.Now.AddSeconds(-1);
             canvas.Print("Split proposal");
-            string made = null;
-            for (int i = 0; i < 120 && made == null; i++, Thread.Sleep(250))
-                if (Directory.Exists(folder)) made = Directory.GetFiles(folder, "*.pdf").FirstOrDefault(f => File.GetLastWriteTime(f) >= start && new FileInfo(f).Length > 0);
-            Assert.NotNull(made);
-            Thread.Sleep(500);
-            Assert.Equal(canvas.PageTotal, PdfPages(made));
+            int pages = 0;
+            for (int i = 0; i < 120 && pages == 0; i++, Thread.Sleep(250))
+                foreach (string made in Directory.Exists(folder) ? Directory.GetFiles(folder, "*.pdf") : new string[0])
+                    if (File.GetLastWriteTime(made) >= start) pages = Math.Max(pages, PdfPages(made));
+            Assert.Equal(canvas.PageTotal, pages);
         }
 
         [Fact]
@@ -164,7 +163,8 @@ namespace Split.Tests
             Process p = Process.Start(new ProcessStartInfo("pdfinfo", "\"" + file + "\"") { RedirectStandardOutput = true, UseShellExecute = false });
             string info = p.StandardOutput.ReadToEnd();
             p.WaitForExit();
-            return int.Parse(Regex.Match(info, @"Pages:\s+(\d+)").Groups[1].Value);
+            Match pages = Regex.Match(info, @"Pages:\s+(\d+)");
+            return pages.Success ? int.Parse(pages.Groups[1].Value) : 0;
         }
     }
 }
