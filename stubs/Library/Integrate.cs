@@ -1,0 +1,58 @@
+// Stand-in for the maker's framework (Library): the sibling product systems installed beside this one, and the loader
+// of their illustration forms (reflection over <system folder><FormName>.dll).
+using System;
+using System.Collections;
+using System.IO;
+
+namespace Library
+{
+    public class SysItem
+    {
+        public string EName = "";
+        public string RPath = "";
+        public string FormName = "";
+        public string FormType = "";
+        public string UpdateBuild = "";
+        public Packet Info = new Packet();
+        public object Tag;
+    }
+
+    public static class Integrate
+    {
+        // Reads <install folder>Systems.Init, one Token=Value line per installed system:
+        // <EName>=<FormType>|<folder relative to the install folder>|<FormName>|<UpdateBuild>|<Profiles>|<CompanyIndex>|<ProductIndex>
+        // and lists those of the form type. No file: no systems.
+        public static ArrayList GetSystems(string formType)
+        {
+            ArrayList list = new ArrayList();
+            string install = Path.GetDirectoryName(typeof(Integrate).Assembly.Location) + Path.DirectorySeparatorChar;
+            if (!File.Exists(install + "Systems.Init")) return list;
+            foreach (string raw in File.ReadAllLines(install + "Systems.Init"))
+            {
+                int eq = raw.IndexOf('=');
+                if (raw.TrimStart().StartsWith(";") || eq <= 0) continue;
+                string[] p = (raw.Substring(eq + 1) + "||||||").Split('|');
+                if (string.Compare(p[0].Trim(), formType, true) != 0) continue;
+                SysItem item = new SysItem();
+                item.EName = raw.Substring(0, eq).Trim();
+                item.FormType = p[0].Trim();
+                item.RPath = Path.GetFullPath(Path.Combine(install, p[1].Trim().Replace('\\', Path.DirectorySeparatorChar))).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+                item.FormName = p[2].Trim();
+                item.UpdateBuild = p[3].Trim();
+                item.Info["Profiles"] = p[4].Trim();
+                item.Info["CompanyIndex"] = p[5].Trim();
+                item.Info["ProductIndex"] = p[6].Trim();
+                item.Tag = item.EName;
+                list.Add(item);
+            }
+            return list;
+        }
+    }
+
+    public enum ProdFormMode
+    {
+        XLDirect
+    }
+
+    public delegate object CallbackProdFormAction(string command);
+}
