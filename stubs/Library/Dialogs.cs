@@ -1,4 +1,5 @@
-// Stand-in for the maker's framework (Library): the notes editor, the About box and the presentation player (plain WinForms).
+// Stand-in for the maker's framework (Library): the notes editor, the About box and the presentation player (plain WinForms;
+// a show is output through the Canvas).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -155,6 +156,49 @@ namespace Library
             counter.Text = count > 0 ? (slide + 1) + " / " + count : "";
             back.Enabled = slide > 0;
             next.Enabled = slide < count - 1;
+        }
+
+        // Lays the show out on a Canvas, one page a slide, and prints it on the default printer or saves it as a PDF
+        // file (the folder is kept in init as PresentFolder).
+        public void Output(Form parent, InitFile init, float fontFactor)
+        {
+            Canvas canvas = new Canvas();
+            bool print = canvas.Printers != null;
+            DialogResult choice = print
+                ? MessageBox.Show(parent, "Print the presentation on " + canvas.DefaultPrinter + "?\r\n\r\nNo: save it as a PDF file.", TheShow.Title, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question)
+                : MessageBox.Show(parent, "No printer is installed. Save the presentation as a PDF file?", TheShow.Title, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+            if (choice == DialogResult.Cancel) return;
+            print = choice == DialogResult.Yes;
+            string file = "";
+            if (!print)
+            {
+                using (SaveFileDialog save = new SaveFileDialog { Filter = "PDF files (*.pdf)|*.pdf", FileName = FileStore.Filter(TheShow.Title) + ".pdf", InitialDirectory = init.GetString("PresentFolder") })
+                {
+                    if (save.ShowDialog(parent) != DialogResult.OK) return;
+                    file = save.FileName;
+                }
+                init["PresentFolder"] = Path.GetDirectoryName(file);
+            }
+            canvas.Reset(print ? canvas.DefaultPrinter : "");
+            canvas.MarginTop = canvas.MarginBottom = canvas.MarginLeft = canvas.MarginRight = 1440;
+            for (int i = 0; i < TheShow.Slides.Count; i++)
+            {
+                if (i > 0) canvas.NewPage();
+                canvas.FontSize = 20;
+                canvas.FontBold = true;
+                canvas.PutText(Fill(TheShow.Slides[i][0]));
+                canvas.NewParagraph();
+                canvas.FontSize = 12;
+                canvas.FontBold = false;
+                foreach (string line in Fill(TheShow.Slides[i][1]).Replace("\r", "").Split('\n'))
+                {
+                    canvas.PutText(line);
+                    canvas.NewParagraph();
+                }
+            }
+            if (!print) canvas.ExportToPDF(file);
+            else if (canvas.Status()) MessageBox.Show(parent, "The printer " + canvas.DefaultPrinter + " cannot print.", TheShow.Title, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            else canvas.Print(TheShow.Title);
         }
 
         // The text with each $Key of the DataBank replaced by its value.

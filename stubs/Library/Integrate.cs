@@ -3,6 +3,8 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
 
 namespace Library
 {
@@ -55,4 +57,29 @@ namespace Library
     }
 
     public delegate object CallbackProdFormAction(string command);
+
+    // The base of a sibling system's product illustration form.
+    public abstract class BaseProdForm : Form
+    {
+        public virtual DialogResult DoForm(Form parent, ProdFormMode mode, Packet fullIn, Packet externIn, Packet prodIn, Packet prodDataIn, Packet prodDataOut, Packet moreIn, Canvas canvas, ArrayList graphs, InitFile initParent, ProxySetup proxySetup, StateList states, CallbackProdFormAction action)
+        {
+            return ShowDialog(parent);
+        }
+    }
+
+    public static class ProdFormLoad
+    {
+        // Loads <rpath><formName>.dll by its exact path and runs DoForm of the BaseProdForm it holds.
+        public static DialogResult Invoke(string rpath, string formName, Form parent, ProdFormMode mode, Packet fullIn, Packet externIn, Packet prodIn, Packet prodDataIn, Packet prodDataOut, Packet moreIn, Canvas canvas, ArrayList graphs, InitFile initParent, ProxySetup proxySetup, StateList states, CallbackProdFormAction action)
+        {
+            string file = rpath + formName + ".dll";
+            foreach (Type type in Assembly.LoadFrom(file).GetExportedTypes())
+            {
+                if (type.IsAbstract || !type.IsSubclassOf(typeof(BaseProdForm))) continue;
+                using (BaseProdForm form = (BaseProdForm)Activator.CreateInstance(type))
+                    return form.DoForm(parent, mode, fullIn, externIn, prodIn, prodDataIn, prodDataOut, moreIn, canvas, graphs, initParent, proxySetup, states, action);
+            }
+            throw new Exception("No illustration form in " + file);
+        }
+    }
 }
