@@ -229,7 +229,8 @@ namespace Library
             int columns = headings.Length;
             foreach (string[] r in rows) columns = Math.Max(columns, r.Length);
             widths = new int[columns];
-            using (Graphics g = CreateGraphics())
+            using (Bitmap b = new Bitmap(1, 1))
+            using (Graphics g = Graphics.FromImage(b))
             {
                 headHeight = 0;
                 for (int c = 0; c < headings.Length; c++)
@@ -259,10 +260,10 @@ namespace Library
             Graphics g = e.Graphics;
             g.TranslateTransform(AutoScrollPosition.X, AutoScrollPosition.Y);
             if (headFont == null) Measure();
-            StringFormat near = new StringFormat { Alignment = StringAlignment.Near, LineAlignment = StringAlignment.Far };
             StringAlignment[] alignX = { StringAlignment.Far, StringAlignment.Center, StringAlignment.Near };
             StringAlignment[] alignY = { StringAlignment.Center, StringAlignment.Near, StringAlignment.Far };
             StringFormat cell = new StringFormat { Alignment = alignX[Math.Max(0, Math.Min(2, CellAlignX))], LineAlignment = alignY[Math.Max(0, Math.Min(2, CellAlignY))] };
+            StringFormat near = new StringFormat { Alignment = StringAlignment.Near, LineAlignment = cell.LineAlignment };
             int x = 0, y = headHeight + 4;
             for (int c = 0; c < headings.Length; c++)
             {
@@ -345,14 +346,14 @@ namespace Library
             {
                 while (pages.Count <= page) pages.Add(null);
                 pages[page] = value;
-                Layout();
+                Relayout();
             }
         }
 
         public void Clear()
         {
             pages.Clear();
-            Layout();
+            Relayout();
         }
 
         // The drawing resolution at which a page this many inches wide fills the width beside the scroll bar.
@@ -363,7 +364,7 @@ namespace Library
             return Math.Max(10, (int)(width / pageWidthInches));
         }
 
-        private new void Layout()
+        private void Relayout()
         {
             int height = Gap;
             foreach (Image p in pages) height += TitleFont.Height + (p != null ? p.Height : 0) + Gap;
