@@ -175,7 +175,8 @@ namespace Library
 
     // A grid of text cells: SetData(headings, rows) fills it. Headings: one per column ('\n' breaks lines);
     // rows: the cells of each row. Footnote: text under the rows. The first column is left-aligned, the others
-    // by CellAlignX (0 right, 1 center, 2 left). Clicking a cell sets SelectedX/SelectedY (-1 = none).
+    // by CellAlignX (0 right, 1 center, 2 left); CellAlignY: 0 middle, 1 top, 2 bottom.
+    // Clicking a cell sets SelectedX/SelectedY (-1 = none).
     public class CtrlLedger : ScrollableControl
     {
         private string[] headings = new string[0];

@@ -8,6 +8,7 @@ using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.IO.Compression;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
@@ -38,8 +39,8 @@ namespace Library
         }
     }
 
-    // The product's About box: the About.BMP picture of its resource container, the licence code and dates, the next
-    // update check and the company links ("text,url" each).
+    // The product's About box: the About.BMP picture of its resource container, the version of the DLL beside it, the
+    // licence code and dates, the next update check and the company links ("text,url" each).
     public class FormAbout : Form
     {
         public FormAbout(string resFile, string code, string dateOn, string dateOff, string updateNext, ArrayList links)
@@ -51,8 +52,8 @@ namespace Library
             FlowLayoutPanel panel = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, AutoSize = true, Padding = new Padding(8) };
             Image picture = Picture(resFile, "About.BMP");
             if (picture != null) panel.Controls.Add(new PictureBox { Image = picture, SizeMode = PictureBoxSizeMode.AutoSize });
-            AssemblyInfo info = new AssemblyInfo();
-            string text = "Version " + info.Version;
+            string dll = Path.ChangeExtension(resFile, ".dll");
+            string text = File.Exists(dll) ? "Version " + AssemblyName.GetAssemblyName(dll).Version : "";
             if (code.Length > 0) text += "\r\nProduct code: " + code;
             if (dateOn.Length > 0 || dateOff.Length > 0) text += "\r\nLicensed from " + dateOn + " to " + dateOff;
             if (updateNext.Length > 0) text += "\r\nNext update check: " + updateNext;
@@ -82,6 +83,7 @@ namespace Library
                     {
                         MemoryStream m = new MemoryStream();
                         using (Stream s = e.Open()) s.CopyTo(m);
+                        m.Position = 0;
                         return Image.FromStream(m);
                     }
             return null;
