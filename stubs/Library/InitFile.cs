@@ -24,7 +24,7 @@ namespace Library
             set { tokens[token] = value ?? ""; }
         }
 
-        public void FileLoad(string path) { FileText(File.ReadAllText(path)); }
+        public void FileLoad(string path) { FileText(File.Exists(path) ? File.ReadAllText(path) : ""); }
 
         public void FileSave(string path)
         {

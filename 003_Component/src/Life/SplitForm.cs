@@ -18,8 +18,8 @@ public partial class SplitForm: BaseForm
 
   private void PullDataPerson(bool mute)
     { switch(Mode)
-        { case BaseFormMode.FRESH:
-          case BaseFormMode.EDIT:
+        { case BaseFormMode.Input:
+          case BaseFormMode.Interact:
             DataPerson.Reset();
             string ag_name_first  = TextAgentNameFirst.Text.Trim();
             string ag_name_middle = TextAgentNameMiddle.Text.Trim();

@@ -349,9 +349,9 @@ namespace SplitForm
                         break;
                 }
 
-                OnlineHelp = "Help\\Help_Split.html";
+                OnlineHelp = "Help" + Path.DirectorySeparatorChar + "Help_Split.html";
 
-                OnlineTutor = "Help\\Tutor_Split.NETPresent";
+                OnlineTutor = "Help" + Path.DirectorySeparatorChar + "Tutor_Split.NETPresent";
                 if (!File.Exists(RPath + this.OnlineTutor))
                 {
                     MainHelp.MenuItems.Remove(this.MainHelpTutorial);

@@ -244,18 +244,18 @@ namespace SplitForm
 		{
 			switch ( Mode )
 			{
-				case BaseFormMode.OnlyInstall:
+				case BaseFormMode.Input:
 					this.PullDataDescribe( true );
 					this.PullDataPerson( true );
 					this.PullDataIn( true );          // OPT - value
 					this.PullDataOptPrint( true );    // OPT - print
 					StoreSaveDefault();
 					break;
-				case BaseFormMode.OnlyRead:
+				case BaseFormMode.Interact:
 					// check store status
 					if ( StoreResolve() == false ) e.Cancel = true;
 					break;
-				case BaseFormMode.OnlyOutput:
+				case BaseFormMode.Output:
 					// output selected
 					if ( this.DialogResult == DialogResult.OK )
 					{	// check output

@@ -317,6 +317,11 @@ namespace SplitForm
           prod_def3 = null;
           NewProdDef3();
         }
+        resolve_lock++;
+        if (n_periods >= 1) key_def1 = key_def1;
+        if (n_periods >= 2) key_def2 = key_def2;
+        if (n_periods >= 3) key_def3 = key_def3;
+        resolve_lock--;
       }
       
       //--------

@@ -422,8 +422,8 @@ namespace SplitForm
         int t_client_sex = 0;
         switch (Mode)
           {
-          case BaseFormMode.Internal:
-          case BaseFormMode.Prototype:
+          case BaseFormMode.Input:
+          case BaseFormMode.Interact:
             StateItem t_state = (StateItem) DropClientState.SelectedItem;
             t_state_code = t_state.StateCode;
             t_state_name = t_state.StateName;
@@ -432,7 +432,7 @@ namespace SplitForm
             if (RadioClientSexMale.Checked) t_client_sex = 0;
             else t_client_sex = 1;
             break;
-          case BaseFormMode.Remote:
+          case BaseFormMode.Output:
             t_state_code = DataPerson.GetString("ClientStateCode");
             t_state_name = DataPerson.GetString("ClientStateName");
             if (DataPerson.TestValue("ClientDOB")) t_client_dob = DataPerson.GetDateTime("ClientDOB");
@@ -672,8 +672,8 @@ namespace SplitForm
       t_caption += NameProduct;
       switch (Mode)
         {
-        case Library.BaseFormMode.Internal:
-        case Library.BaseFormMode.Prototype:
+        case Library.BaseFormMode.Input:
+        case Library.BaseFormMode.Interact:
           t_caption += " - " + NameCompany + " Edition";
           break;
         }
