@@ -53,11 +53,12 @@ namespace Library
         private readonly Dictionary<Control, Item> items = new Dictionary<Control, Item>();
         private float factor = 1f;
         private SizeF clientSize, minimumSize;
+        private Size lastClient;
 
         public Sizer(Form form)
         {
             this.form = form;
-            clientSize = form.ClientSize;
+            clientSize = lastClient = form.ClientSize;
             minimumSize = form.MinimumSize;
             Take(form, false);
         }
@@ -80,12 +81,21 @@ namespace Library
             foreach (Control c in parent.Controls) Take(c, true);
         }
 
-        // Lays the form out at factor times its designed size; a control the code moved since is taken as it is now.
+        // Lays the form out at factor times its designed size; a control (or the form) sized since by the code or the
+        // system is taken as it is now.
         public void Resize(float newFactor)
         {
             foreach (KeyValuePair<Control, Item> kv in new List<KeyValuePair<Control, Item>>(items))
                 if (kv.Key.Bounds != kv.Value.Last) Take(kv.Key, true);
+            if (form.ClientSize != lastClient) clientSize = new SizeF(form.ClientSize.Width / factor, form.ClientSize.Height / factor);
             factor = newFactor;
+            // Anchors are let go while sizing, else a control would also follow its parent's change of size.
+            Dictionary<Control, AnchorStyles> anchors = new Dictionary<Control, AnchorStyles>();
+            foreach (Control c in items.Keys)
+            {
+                anchors[c] = c.Anchor;
+                c.Anchor = AnchorStyles.Top | AnchorStyles.Left;
+            }
             form.MinimumSize = Size.Round(new SizeF(minimumSize.Width * factor, minimumSize.Height * factor));
             form.ClientSize = Size.Round(new SizeF(clientSize.Width * factor, clientSize.Height * factor));
             foreach (KeyValuePair<Control, Item> kv in items)
@@ -94,8 +104,13 @@ namespace Library
                 Item i = kv.Value;
                 if (Math.Abs(c.Font.Size - i.FontSize * factor) > 0.01f) c.Font = new Font(c.Font.FontFamily, i.FontSize * factor, c.Font.Style);
                 c.Bounds = Rectangle.Round(new RectangleF(i.Bounds.X * factor, i.Bounds.Y * factor, i.Bounds.Width * factor, i.Bounds.Height * factor));
-                i.Last = c.Bounds;
             }
+            foreach (KeyValuePair<Control, Item> kv in items)
+            {
+                kv.Key.Anchor = anchors[kv.Key];
+                kv.Value.Last = kv.Key.Bounds;
+            }
+            lastClient = form.ClientSize;
         }
     }
 
