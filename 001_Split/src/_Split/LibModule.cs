@@ -115,8 +115,8 @@ public override void DoAdd(Packet DataNew) {
 	// default values for the new data
 	bool skip = false;
 	Packet data_in = new Packet();
-		data_in["RateInflation"] = 0.03m;
-		data_in["RateTax"] = 0.28m;
+		data_in["RateInflation"] = 3m;
+		data_in["RateTax"] = 28m;
 	// default values for the source funds
 	string tag = (string)ModuleAction(parent, "SourceFunds");
 	if (tag != null) {
@@ -306,7 +306,7 @@ public override bool DoSetup() {
 	string fname = RPath + "SplitSetup.Init";
 	InitFile init = new InitFile();
 		init.Parent = (InitFile)SystemAction("GetInitParent");
-		init.FileLoad(fname);
+		if (File.Exists(fname)) init.FileLoad(fname);
 
 	FormSetup f = new FormSetup((float)SystemAction("GetFontFactor"));
 		f.Text = "Setup " + Comment;
@@ -353,7 +353,7 @@ public override void MakeTheDraw(ModuleData MyData, ModuleDraw MyDraw) {
 	string fname = RPath + "SplitSetup.Init";
 	InitFile init = new InitFile();
 		init.Parent = (InitFile)SystemAction("GetInitParent");
-		init.FileLoad(fname);
+		if (File.Exists(fname)) init.FileLoad(fname);
 	bool hide_diagram = !init.GetBoolean("HideDiagram");
 	bool hide_compare = !init.GetBoolean("HideCompare");
 	bool hide_graph = !init.GetBoolean("HideGraph");
@@ -392,8 +392,8 @@ public override void MakeTheDraw(ModuleData MyData, ModuleDraw MyDraw) {
 	string ProdDef3Product = In.GetString("ProdDef3Product");
 	int AgeStart = Out.GetInt32("AgeStart");
 	int AgeStop = Out.GetInt32("AgeStop");
-	string AccountTotal_txt = TextForm.SetDollar(Out.GetDecimal("AccountTotal"), 0);
-	string SplitTotal_txt = TextForm.SetDollar(Out.GetDecimal("SplitTotal"), 0);
+	string AccountTotal_txt = TextForm.SetDollar(Out.GetDecimal("ATotal", Out.GetInt32("AgeExpire") - 1), 0);
+	string SplitTotal_txt = TextForm.SetDollar(Out.GetDecimal("STotal", Out.GetInt32("AgeExpire") - 1), 0);
 	// ignoring "IncomeTax"
 	string title1_txt = NumSplit.ToString() + "-Way Split";
 	string title2_txt = SplitTotal_txt + " Total After-Tax Income Over " + TotalYears.ToString() + " Years";
@@ -750,7 +750,7 @@ public override bool OpenTheData(ModuleData MyData) {
 	ProxySetup psys = (ProxySetup)SystemAction("GetProxySetup");
 	StateList slist = (StateList)SystemAction("GetStateList");
 	try {
-		if (BaseFormLoad.Invoke(RPath, "SplitForm", ActiveForm, BaseFormMode.Modify,
+		if (BaseFormLoad.Invoke(RPath, "SplitForm", ActiveForm, BaseFormMode.Output,
 			Description, Msys, Data, Data2, DataOptPrint, GraphicImage, list,
 			init, psys, slist, new CallbackBaseFormAction(SubBaseFormAction)
 			) == DialogResult.OK
@@ -862,7 +862,7 @@ private void AddImmediate(string IDParent, string Type, Packet data_in, Packet d
 		data_in2.Import(data_out.GetPacket("ProdImmDataIn"));
 		data_in2["Type"] = data_in.GetInt32("Type");
 		data_in2["Premium"] = data_out.GetDecimal("ProdImmPrem");
-		data_in2["ModePay"] = data_in.GetInt32("IncomeMode");
+		data_in2["ModePay"] = data_in.GetInt32("SplitIncMode");
 	pckAdd["DataIn"] = data_in2;
 	ModuleAdd(IDParent, Type, pckAdd);
 }
@@ -980,8 +980,8 @@ private string SubmitData(ModuleData MyData) {
 	pckData["ProdDef2Product"] = In.GetString("ProdDef2Product");
 	pckData["ProdDef3Company"] = In.GetString("ProdDef3Company");
 	pckData["ProdDef3Product"] = In.GetString("ProdDef3Product");
-	pckData["AccountTotal"] = Out.GetDecimal("AccountTotal");
-	pckData["SplitTotal"] = Out.GetDecimal("SplitTotal");
+	pckData["AccountTotal"] = Out.GetDecimal("ATotal", Out.GetInt32("AgeExpire") - 1);
+	pckData["SplitTotal"] = Out.GetDecimal("STotal", Out.GetInt32("AgeExpire") - 1);
 	return "<Packet>\r\n" + pckData.MarkupOut(false) + "</Packet>\r\n";
 }
 
