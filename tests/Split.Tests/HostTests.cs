@@ -76,6 +76,7 @@ namespace Split.Tests
             ModuleData data = host.Records[host.CurrentID];
             Assert.Equal("Retirement", data.GetField("Description"));
             Assert.Equal(250000m, Field("DataIn").GetDecimal("AccountValue"));
+            Assert.Equal(65, Field("DataOut").GetInt32("AgeStart"));
             Assert.True(Field("DataOut").GetDecimal("ProdImmPrem") > 0);
             Assert.Equal(1, Field("DataOptPrint").GetInt32("PageCover"));
             Assert.NotEmpty((string)data.GetField("TheCanvas"));
@@ -87,14 +88,16 @@ namespace Split.Tests
         {
             Add("Retirement");
             decimal premium = Field("DataOut").GetDecimal("ProdImmPrem");
-            string shown = null;
+            string shown = null, amount = null;
             When("SplitForm", form =>
             {
                 shown = Find(form, "TextDescription").Text;
+                amount = Find(form, "TextSplitIncAmount").Text;
                 ((Button)form.AcceptButton).PerformClick();
             });
             host.Command("edit");
             Assert.Equal("Retirement", shown);
+            Assert.Equal(TextForm.SetDollar(Field("DataIn").GetDecimal("SplitIncAmount"), 2), amount);
             Assert.Equal(premium, Field("DataOut").GetDecimal("ProdImmPrem"));
         }
 

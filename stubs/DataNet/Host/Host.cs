@@ -16,8 +16,8 @@ namespace DataNet
             + " | setup | preview | viewgraph N | submit | menu [N] | cut | paste | quit";
         public readonly Module Module;
         public readonly InitFile Settings = new InitFile();
-        // Person packets, the module's illustrations and the product illustrations added under persons, by ID.
-        public readonly Dictionary<string, Packet> Persons = new Dictionary<string, Packet>(StringComparer.OrdinalIgnoreCase);
+        // The persons, the module's illustrations and the product illustrations added under persons, by ID.
+        private readonly Dictionary<string, Packet> persons = new Dictionary<string, Packet>(StringComparer.OrdinalIgnoreCase);
         public readonly Dictionary<string, ModuleData> Records = new Dictionary<string, ModuleData>(StringComparer.OrdinalIgnoreCase);
         public readonly Dictionary<string, Packet> Children = new Dictionary<string, Packet>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<string, string> parents = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
@@ -27,6 +27,7 @@ namespace DataNet
         private ModuleData adding;
         private string person = "";
         private int count;
+        private bool exit;
         public string CurrentID { get; private set; }
 
         public Host(TextWriter output)
@@ -88,7 +89,7 @@ namespace DataNet
                         p["ClientSex"] = s.Length > 4 && s[4].ToUpper() == "M" ? 0 : 1;
                         p["ClientStateCode"] = s.Length > 5 ? s[5].ToUpper() : "";
                         person = "P" + ++count;
-                        Persons[person] = p;
+                        persons[person] = p;
                         output.WriteLine("person " + person + ": " + p.GetString("ClientName"));
                         break;
                     case "funds":
@@ -98,10 +99,10 @@ namespace DataNet
                         funds["balance"] = decimal.Parse(s[2]);
                         funds["rate_min"] = decimal.Parse(s[3]);
                         FundsList.Records["Funds." + person] = funds;
-                        Persons[person]["SourceFunds"] = "Funds." + person;
+                        persons[person]["SourceFunds"] = "Funds." + person;
                         break;
                     case "add":
-                        if (!Persons.ContainsKey(person)) throw new Exception("Select a person first");
+                        if (!persons.ContainsKey(person)) throw new Exception("Select a person first");
                         adding = new ModuleData("S" + ++count, Module.ListData);
                         parents[adding.ID] = person;
                         CurrentID = adding.ID;
@@ -110,12 +111,12 @@ namespace DataNet
                         else Changed();
                         break;
                     case "select":
-                        if (Persons.ContainsKey(s[1])) person = s[1];
+                        if (persons.ContainsKey(s[1])) person = s[1];
                         else if (Records.ContainsKey(s[1])) { CurrentID = s[1]; Module.OnEnter(); }
                         else throw new Exception("No record " + s[1]);
                         break;
                     case "list":
-                        foreach (KeyValuePair<string, Packet> pair in Persons)
+                        foreach (KeyValuePair<string, Packet> pair in persons)
                         {
                             output.WriteLine(pair.Key + " " + pair.Value.GetString("ClientName"));
                             foreach (ModuleData d in Records.Values)
@@ -187,8 +188,6 @@ namespace DataNet
             return !exit;
         }
 
-        private bool exit;
-
         private string Current()
         {
             if (CurrentID == null || !Records.ContainsKey(CurrentID)) throw new Exception("Select an illustration first");
@@ -242,10 +241,10 @@ namespace DataNet
             switch (command.ToLower())
             {
                 case "sourcefunds":
-                    return Persons[id]["SourceFunds"];
+                    return persons[id]["SourceFunds"];
                 case "getpacket":
                     Packet p = new Packet();
-                    p.Import(Persons[id]);
+                    p.Import(persons[id]);
                     return p;
             }
             return null;
