@@ -12,7 +12,7 @@ namespace DataNet
 {
     public class Host : ModuleHost
     {
-        public const string Help = "person FIRST LAST AGE [M|F] [STATE] | funds TYPE BALANCE RATE | add | edit | select ID | list | draw FILE.png"
+        private const string Help = "person FIRST LAST AGE [M|F] [STATE] | funds TYPE BALANCE RATE | add | edit | select ID | list | draw FILE.png"
             + " | setup | preview | viewgraph N | submit | menu [N] | cut | paste | quit";
         public readonly Module Module;
         public readonly InitFile Settings = new InitFile();
@@ -52,7 +52,7 @@ namespace DataNet
             Module = (Module)System.Reflection.Assembly.LoadFrom(rpath + "Split.dll").CreateInstance("Split.ModSplit");
             Module.Host = this;
             Module.Type = "Split";
-            Module.ActiveForm = new Form { Text = "DataNet", Tag = "DataNetForm" };
+            Module.ActiveForm = new Form { Text = "DataNet" };
             output.WriteLine("module " + Module.Type + ": " + Module.Comment + " by " + Module.Company + ", code " + Module.Code
                 + ", table " + Module.Table + ", extension " + Module.Extension + ", node " + Module.TreeNode);
             foreach (MyParent p in Module.ListParent)
