@@ -210,7 +210,7 @@ namespace SplitForm
             decimal high = which == 0 ? TextForm.GetDecimal(TextAccountValue.Text) : product[which].MaxBase;
             try
             {
-                if (which == 0 ? FindMet(box, low, 2) : !FindMet(box, high, 3))
+                if (FindMet(box, which == 0 ? low : high, which == 0 ? 2 : 3))
                 {
                     for (int i = 0; i < 40; i++)
                     {

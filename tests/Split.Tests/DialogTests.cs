@@ -1,0 +1,188 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Windows.Forms;
+using Library;
+using SplitForm;
+using Xunit;
+
+namespace Split.Tests
+{
+    // The dialog's jobs, run as the program runs them (BaseFormLoad.Invoke) and acted on from the driver's steps.
+    public class DialogTests
+    {
+        private static string Text(DialogDriver x, string name)
+        {
+            return x.Get<Control>(name).Text;
+        }
+
+        [Fact]
+        public void StartOpensTheDialogWithItsPages()
+        {
+            string[] pages = null;
+            Assert.Equal(DialogResult.Cancel, new DialogDriver().Run(BaseFormMode.Interact,
+                x => pages = x.Get<TabControl>("TabMain").TabPages.Cast<TabPage>().Select(p => p.Text).ToArray()));
+            Assert.Equal(new[] { "Advisor", "Client", "Assumptions", "Account", "Split", "Summary", "Graph", "Preview", "Presentation" }, pages);
+        }
+
+        [Fact]
+        public void FirstRunAsksForTheUpdateAndNoLeavesTheDialogUnopened()
+        {
+            DialogDriver d = new DialogDriver(null, false);
+            bool opened = false;
+            Assert.Equal(DialogResult.Cancel, d.Run(BaseFormMode.Interact, x => opened = true));
+            Assert.False(opened);
+            Assert.StartsWith("It is time to check the internet for an update", Assert.Single(d.Messages));
+        }
+
+        [Fact]
+        public void InternetUpdateAsksThenClosesTheDialogAndRunsTheUpdate()
+        {
+            DialogDriver d = new DialogDriver();
+            long before = AppUpdate.LastGet("SSL", "SSL_Split");
+            Assert.Equal(DialogResult.Abort, d.Run(BaseFormMode.Interact, x => { x.Reply = DialogResult.Yes; x.Click("MainFileUpdate"); }));
+            Assert.StartsWith("Check the internet for an update", d.Messages[0]);
+            Assert.Equal("No newer version of SSL_Split is published.", d.Messages[1]);
+            Assert.True(AppUpdate.LastGet("SSL", "SSL_Split") > before);
+        }
+
+        [Fact]
+        public void AdvisorAndClientDataAreTakenWithTheAgeFromTheBirthDate()
+        {
+            Packet person = null;
+            new DialogDriver().Run(BaseFormMode.Interact,
+                x =>
+                {
+                    x.Enter("TextAgentNameFirst", "Bob");
+                    x.Enter("TextAgentLicense", "L-17");
+                    x.Client();
+                    x.Get<CheckBox>("CheckClientDOB").Checked = true;
+                    CtrlDate date = x.Get<CtrlDate>("DateClientDOB");
+                    date.Value = DateTime.Today.AddYears(-70).AddDays(-1);
+                    DialogDriver.Raise(date, "OnLeave");
+                },
+                x => { Assert.Equal("70", Text(x, "TextClientAge")); x.Tab("PageSummary"); },
+                x => person = x.Get<Packet>("DataPerson"));
+            Assert.Equal("Bob", person.GetString("AgentNameFirst"));
+            Assert.Equal("L-17", person.GetString("AgentLicense"));
+            Assert.Equal("Smith, Ann", person.GetString("ClientNameReverse"));
+            Assert.Equal(70, person.GetInt32("ClientAge"));
+            Assert.Equal(DateTime.Today.AddYears(-70).AddDays(-1), person.GetDateTime("ClientDOB"));
+            Assert.Equal("NM", person.GetString("ClientStateCode"));
+        }
+
+        [Fact]
+        public void AnAgeOutOfRangeAndAMissingClientNameGetTheirMessages()
+        {
+            string page = null;
+            DialogDriver d = new DialogDriver();
+            d.Run(BaseFormMode.Interact,
+                x => { x.Client(); x.Enter("TextClientAge", "95"); x.Tab("PageSplit"); },
+                x => { x.Enter("TextClientNameFirst", ""); x.Enter("TextClientNameLast", ""); x.Enter("TextClientAge", "65"); x.Click("MainFileSave"); },
+                x => page = x.Get<TabControl>("TabMain").SelectedTab.Name);
+            Assert.StartsWith("No product is offered for this client's age and state", d.Messages[0]);
+            Assert.Equal("Enter the client name", d.Messages[1]);
+            Assert.Equal("PageClient", page);
+        }
+
+        [Fact]
+        public void ValidationRejectsRatesPastTheirLimitsAndAMissingBalance()
+        {
+            string[] pages = new string[4];
+            DialogDriver d = new DialogDriver();
+            d.Run(BaseFormMode.Interact,
+                x => { x.Client(); x.Enter("TextRateInflation", "11"); x.Tab("PageSummary"); },
+                x => { pages[0] = x.Get<TabControl>("TabMain").SelectedTab.Name; x.Enter("TextRateInflation", "3"); x.Enter("TextRateTax", "51"); x.Tab("PageSummary"); },
+                x => { pages[1] = x.Get<TabControl>("TabMain").SelectedTab.Name; x.Enter("TextRateTax", "28"); x.Enter("TextAccountRate", "12"); x.Tab("PageSummary"); },
+                x => { pages[2] = x.Get<TabControl>("TabMain").SelectedTab.Name; x.Enter("TextAccountRate", "4"); x.Get<TextBox>("TextAccountValue").Text = "0"; x.Tab("PageSummary"); },
+                x => pages[3] = x.Get<TabControl>("TabMain").SelectedTab.Name);
+            Assert.Equal(new[] { "Enter an assumed inflation rate of 10% or less", "Enter an estimated tax bracket of 50% or less",
+                "Enter an existing account rate of 10.000% or less", "Enter the existing account balance" }, d.Messages.Take(4));
+            Assert.Equal(new[] { "PageAssume", "PageAssume", "PageAccount", "PageAccount" }, pages);
+        }
+
+        [Fact]
+        public void AssumptionsAndAccountDataAreTaken()
+        {
+            Packet data = null;
+            string tax = null;
+            new DialogDriver().Run(BaseFormMode.Interact,
+                x =>
+                {
+                    x.Client();
+                    x.Enter("TextRateInflation", "3");
+                    x.Enter("TextRateTax", "28");
+                    x.Enter("TextAccountRate", "4");
+                    x.Get<RadioButton>("RadioAccountTypeQ").Checked = true;
+                    x.Enter("TextAccountIncAmount", "6000");
+                    x.Tab("PageSummary");
+                },
+                x => { data = x.Get<Packet>("DataIn"); tax = x.Get<CtrlLedger>("GridSummary").Rows[0][4]; });
+            Assert.Equal(3m, data.GetDecimal("RateInflation"));
+            Assert.Equal(28m, data.GetDecimal("RateTax"));
+            Assert.Equal(4m, data.GetDecimal("AccountRate"));
+            Assert.Equal(200000m, data.GetDecimal("AccountValue"));
+            Assert.Equal(1, data.GetInt32("Type"));
+            Assert.Equal(6000m, data.GetDecimal("AccountIncAmount"));
+            Assert.Equal("$1,680", tax);
+        }
+
+        [Fact]
+        public void SplitShowsTheAnnuitiesForOneToThreePeriodsStartingNowOrLater()
+        {
+            string[] now = null, three = null, later = null;
+            new DialogDriver().Run(BaseFormMode.Interact,
+                x => { x.Client(); x.Tab("PageSplit"); },
+                x => { now = Labels(x); x.Get<ComboBox>("DropPeriods").SelectedIndex = 2; },
+                x => { three = Labels(x); x.Get<RadioButton>("RadioIncStartYears").Checked = true; },
+                x => later = Labels(x));
+            Assert.Equal(new[] { "$7,562.20", "$34,143.73", "Annual Income of $7,562.20", "$165,856.27", "Builds over 5 years to $200,000.00  Target of $200,000.00" }, now.Take(5));
+            Assert.Equal("Builds over 15 years to $217,208.43  Target of $200,000.00", three[10]);
+            Assert.All(new[] { three[1], three[3], three[6], three[9] }, t => Assert.StartsWith("$", t));
+            Assert.Equal(new[] { "", "", "$28,314.76" }, later.Skip(1).Take(3));
+            Assert.Equal("Builds over 15 years to $281,565.75  Target of $200,000.00", later[10]);
+        }
+
+        private static string[] Labels(DialogDriver x)
+        {
+            return new[] { "TextSplitIncAmount", "LabelImmPremium", "LabelImmIncome", "LabelDef1Premium", "LabelDef1Value", "LabelDef1Income",
+                "LabelDef2Premium", "LabelDef2Value", "LabelDef2Income", "LabelDef3Premium", "LabelDef3Value", "LabelDef3Income" }
+                .Select(n => Text(x, n).Replace("\r\n", " ")).ToArray();
+        }
+
+        [Fact]
+        public void FindFillsTheIncomeAndTheRateAndAnEnteredFactorRecomputes()
+        {
+            string[] seen = new string[5];
+            new DialogDriver().Run(BaseFormMode.Interact,
+                x => { x.Client(); x.Enter("TextSplitIncAmount", "5000"); x.Tab("PageSplit"); },
+                x => { x.Click("PushSplitIncAmount"); seen[0] = Text(x, "TextSplitIncAmount"); x.Enter("TextDef1RateCurr", "6"); x.Click("PushDef1RateCurr"); },
+                x => { seen[1] = Text(x, "TextDef1RateCurr"); seen[2] = Text(x, "TextImmFactor"); x.Get<CheckBox>("CheckImmFactor").Checked = true; x.Enter("TextImmFactor", "0.2"); },
+                x => { seen[3] = Text(x, "LabelImmPremium"); x.Enter("TextImmFactor", "0.25"); },
+                x => seen[4] = Text(x, "LabelImmRate"));
+            Assert.Equal(new[] { "$7,562.20", "4.250%", "0.22148137", "$37,811.00", "Outside Limits" }, seen);
+        }
+
+        [Fact]
+        public void SelectPicksAnotherProductFromTheList()
+        {
+            string[] columns = null;
+            string company = null;
+            new DialogDriver().Run(BaseFormMode.Interact,
+                x => { x.Client(); x.Tab("PageSplit"); },
+                x => x.Click("PushDef1Select"),
+                x =>
+                {
+                    ListView list = ((FormList)x.Top).List;
+                    columns = list.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray();
+                    list.Items[1].Selected = true;
+                    x.Top.DialogResult = DialogResult.OK;
+                },
+                x => company = Text(x, "TextDef1Company"));
+            Assert.Equal(new[] { "Guaranty Five SPDA", "Flex Saver FPDA" }, columns);
+            Assert.Equal("Rio Grande Annuity Company", company);
+        }
+    }
+}
