@@ -14,7 +14,7 @@ namespace Split.Tests
     public class DialogDriver
     {
         public static readonly string RPath = new AssemblyInfo().RPath;
-        public readonly string UserFolder;
+        public readonly string ConfigHome, UserFolder;
         public Packet Describe = new Packet(), Person = new Packet(), In = new Packet(), Out = new Packet(), OptPrint = new Packet();
         public Canvas Canvas = new Canvas();
         public ArrayList Graphs = new ArrayList();
@@ -30,8 +30,8 @@ namespace Split.Tests
 
         public DialogDriver(string configHome = null, bool updateChecked = true)
         {
-            configHome = configHome ?? Path.Combine(Path.GetTempPath(), "SplitUser" + Guid.NewGuid().ToString("N"));
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", configHome);
+            ConfigHome = configHome ?? Path.Combine(Path.GetTempPath(), "SplitUser" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", ConfigHome);
             UserFolder = WorkPath.FolderBuild(WorkPathType.Local, "SSL", "SSL_Split");
             if (updateChecked)
             {

@@ -184,5 +184,109 @@ namespace Split.Tests
             Assert.Equal(new[] { "Guaranty Five SPDA", "Flex Saver FPDA" }, columns);
             Assert.Equal("Rio Grande Annuity Company", company);
         }
+
+        [Fact]
+        public void SummaryAndBothGraphsShowAndAGraphClickOpensTheLayoutEditor()
+        {
+            int rows = 0;
+            string[] text = new string[2];
+            Form editor = null;
+            new DialogDriver().Run(BaseFormMode.Interact,
+                x => { x.Client(); x.Get<ComboBox>("DropPeriods").SelectedIndex = 2; x.Tab("PageSummary"); },
+                x => { rows = x.Get<CtrlLedger>("GridSummary").Rows.Count; x.Tab("PageGraph"); },
+                x => { text[0] = x.Get<Packet>("DataOptGraph").GetString("Graph"); x.Get<RadioButton>("RadioGraph1").Checked = true; },
+                x =>
+                {
+                    text[1] = x.Get<Packet>("DataOptGraph").GetString("Graph");
+                    Assert.StartsWith("This graph illustrates", Text(x, "LabelGraphText"));
+                    Assert.NotNull(x.Get<PictureBox>("PictureGraph").Image);
+                    typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .Invoke(x.Get<PictureBox>("PictureGraph"), new object[] { new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0) });
+                },
+                x => { editor = x.Top; x.Top.DialogResult = DialogResult.Cancel; });
+            Assert.Equal(15, rows);
+            Assert.Equal(new[] { "AccountIncome", "SplitIncome" }, text);
+            Assert.IsType<FormGraphView>(editor);
+        }
+
+        [Fact]
+        public void PreviewShowsTheProposalAndPrintAndPdfPutItOut()
+        {
+            string pdf = Path.Combine(Path.GetTempPath(), "SplitDialog" + Guid.NewGuid().ToString("N") + ".pdf");
+            string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+            DateTime start = DateTime.Now.AddSeconds(-1);
+            int[] pages = new int[2];
+            DialogDriver d = new DialogDriver();
+            d.Run(BaseFormMode.Interact,
+                x => { x.Client(); x.Get<CheckBox>("CheckPrintCover").Checked = true; x.Tab("PagePreview"); },
+                x => { pages[0] = x.Get<CtrlPreview>("PreviewPrint").PageCount; x.Get<CheckBox>("CheckPrintLedger").Checked = true; },
+                x => { pages[1] = x.Get<CtrlPreview>("PreviewPrint").PageCount; x.Get<ComboBox>("DropPrinter").SelectedItem = "PDF"; x.Click("PushPrint"); },
+                x => x.Click("PushPDF"),
+                x => x.FileDialog(pdf));
+            Assert.True(pages[0] > 0 && pages[1] > pages[0]);
+            Assert.Equal("%PDF", File.ReadAllText(pdf).Substring(0, 4));
+            bool printed = false;
+            for (int i = 0; i < 120 && !printed; i++, System.Threading.Thread.Sleep(250))
+                printed = Directory.Exists(folder) && Directory.GetFiles(folder, "*.pdf").Any(f => File.GetLastWriteTime(f) >= start);
+            Assert.True(printed);
+            Assert.Empty(d.Messages.Where(m => m != "Save changes?"));
+        }
+
+        [Fact]
+        public void StoreSavesOpensAndAsksToSaveChanges()
+        {
+            string[] seen = new string[3];
+            DialogDriver d = new DialogDriver();
+            d.Run(BaseFormMode.Interact,
+                x => { x.Client(); x.Enter("TextRateTax", "28"); x.Click("MainFileSave"); },
+                x => { x.Click("MainFileNew"); seen[0] = Text(x, "TextClientNameLast"); },
+                x => x.Click("MainFileOpen"),
+                x => { ((FormList)x.Top).List.Items[0].Selected = true; x.Top.DialogResult = DialogResult.OK; },
+                x => { seen[1] = Text(x, "TextClientNameLast") + " " + Text(x, "TextRateTax") + " " + Text(x, "TextAccountValue"); x.Enter("TextClientCity", "Taos"); },
+                x => x.Click("MainFileNew"),
+                x => seen[2] = Text(x, "TextClientCity"));
+            Assert.Equal(new[] { "", "Smith 28.000% $200,000.00", "" }, seen);
+            Assert.Equal("Save changes?", d.Messages[0]);
+            Assert.True(File.Exists(d.UserFolder + "Storage" + Path.DirectorySeparatorChar + "Smith, Ann.Store"));
+        }
+
+        [Fact]
+        public void StoreKeepsDefaultsAndBacksUpAndRestores()
+        {
+            string zip = Path.Combine(Path.GetTempPath(), "SplitBackup" + Guid.NewGuid().ToString("N") + ".zip");
+            string stored = null;
+            string tax = null;
+            DialogDriver d = new DialogDriver();
+            d.Run(BaseFormMode.Interact,
+                x => { x.Client(); x.Enter("TextRateTax", "33"); x.Click("MainFileSaveDefault"); },
+                x => { x.Click("MainFileSave"); stored = x.UserFolder + "Storage" + Path.DirectorySeparatorChar + "Smith, Ann.Store"; },
+                x => x.Click("MainFileBackup"),
+                x => x.FileDialog(zip),
+                x => { File.Delete(stored); x.Click("MainFileRestore"); },
+                x => x.FileDialog(zip),
+                x => { x.Click("MainFileNew"); tax = Text(x, "TextRateTax") + " " + Text(x, "TextClientNameLast"); });
+            Assert.True(File.Exists(stored));
+            Assert.Equal("33.000% ", tax);
+        }
+
+        [Fact]
+        public void PoolDeselectsAProductAndTheChoiceIsKept()
+        {
+            DialogDriver d = new DialogDriver();
+            string[] company = new string[2];
+            d.Run(BaseFormMode.Interact,
+                x => { x.Client(); x.Tab("PageSplit"); },
+                x => x.Click("MainProductsPool"),
+                x =>
+                {
+                    foreach (ListViewItem item in ((FormList)x.Top).List.Items) item.Checked = item.SubItems[1].Text != "Guaranty Five SPDA";
+                    x.Top.DialogResult = DialogResult.OK;
+                },
+                x => company[0] = Text(x, "TextDef1Company"));
+            new DialogDriver(d.ConfigHome).Run(BaseFormMode.Interact,
+                x => { x.Client(); x.Tab("PageSplit"); },
+                x => company[1] = Text(x, "TextDef1Company") + " " + x.Get<System.Collections.ArrayList>("DefList").Count);
+            Assert.Equal(new[] { "Rio Grande Annuity Company", "Rio Grande Annuity Company 1" }, company);
+        }
     }
 }
