@@ -288,5 +288,118 @@ namespace Split.Tests
                 x => company[1] = Text(x, "TextDef1Company") + " " + x.Get<System.Collections.ArrayList>("DefList").Count);
             Assert.Equal(new[] { "Rio Grande Annuity Company", "Rio Grande Annuity Company 1" }, company);
         }
+
+        [Fact]
+        public void FontSizeChangesAndIsKept()
+        {
+            DialogDriver d = new DialogDriver();
+            float[] size = new float[2];
+            bool kept = false;
+            d.Run(BaseFormMode.Interact,
+                x => { x.Click("MainViewSizeSmallest"); size[0] = x.Get<TextBox>("TextClientNameFirst").Font.Size; x.Click("MainViewSizeLargest"); },
+                x => size[1] = x.Get<TextBox>("TextClientNameFirst").Font.Size);
+            new DialogDriver(d.ConfigHome).Run(BaseFormMode.Interact, x => kept = x.Get<MenuItem>("MainViewSizeLargest").Checked);
+            Assert.Equal(size[0] * 1.5f, size[1], 1);
+            Assert.True(kept);
+        }
+
+        // The dialog starts Internet Explorer (Windows only) with the help file; here only the file is found.
+        [Fact]
+        public void HelpContentsResolvesItsFile()
+        {
+            Exception error = null;
+            new DialogDriver().Run(BaseFormMode.Interact, x => error = Record.Exception(() => x.Click("MainHelpContents")));
+            Assert.True(File.Exists(DialogDriver.RPath + "Help" + Path.DirectorySeparatorChar + "Help_Split.html"));
+            Assert.IsType<Win32Exception>(error);
+        }
+
+        [Fact]
+        public void TutorialPlaysItsShow()
+        {
+            string title = null;
+            new DialogDriver().Run(BaseFormMode.Interact, x => x.Click("MainHelpTutorial"), x => { title = x.Top.Text; x.Top.Close(); });
+            Assert.Equal("Flexible Income Stream Tutorial", title);
+        }
+
+        [Fact]
+        public void AboutShowsTheProductAndVersion()
+        {
+            string text = null;
+            new DialogDriver().Run(BaseFormMode.Interact, x => x.Click("MainHelpAbout"), x => { text = x.Top.Text + " " + string.Join(" ", x.Top.Controls[0].Controls.Cast<Control>().Select(c => c.Text)); x.Top.Close(); });
+            Assert.StartsWith("About Flexible Income Stream Version ", text);
+        }
+
+        [Fact]
+        public void PresentationPlaysWithTheClientsFigures()
+        {
+            string[] slide = null;
+            new DialogDriver().Run(BaseFormMode.Interact,
+                x => { x.Client(); x.Tab("PagePresent"); },
+                x => x.Click("PushPresentStart"),
+                x => { slide = x.Top.Controls.Cast<Control>().Select(c => c.Text).ToArray(); x.Top.Close(); });
+            Assert.Contains("Ann Smith, your account of $200,000 pays income that is taxed as it is earned and may run out.", slide);
+        }
+
+        [Fact]
+        public void AnEditMakesTheNextSummaryGraphAndPreviewRecompute()
+        {
+            string[] before = null, after = null;
+            new DialogDriver().Run(BaseFormMode.Interact,
+                x => { x.Client(); x.Get<CheckBox>("CheckPrintLedger").Checked = true; x.Tab("PageSummary"); },
+                x => x.Tab("PageGraph"),
+                x => x.Tab("PagePreview"),
+                x => { before = Made(x); x.Enter("TextRateTax", "28"); after = Made(x); x.Tab("PageSummary"); },
+                x => x.Tab("PageGraph"),
+                x => { x.Tab("PagePreview"); before = before.Concat(after).Concat(Made(x)).ToArray(); });
+            Assert.Equal(new[] { "True", "True", "True", "0.00%", "False", "False", "False", "0.00%", "True", "True", "True", "28.00%" }, before);
+        }
+
+        // Whether the summary, the graph and the preview are made, and the tax rate the graph was made with.
+        private static string[] Made(DialogDriver x)
+        {
+            string text = Text(x, "LabelGraphText");
+            return new[] { x.Get<bool>("ValidSummary").ToString(), x.Get<bool>("ValidGraphMake").ToString(), x.Get<bool>("ValidPreview").ToString(), text.Substring(text.LastIndexOf(' ') + 1) };
+        }
+
+        [Fact]
+        public void TheFactorIsTheProductsAndAnEnteredOneIsCheckedThroughItsRate()
+        {
+            string[] seen = new string[3];
+            new DialogDriver().Run(BaseFormMode.Interact,
+                x => { x.Client(); x.Tab("PageSplit"); },
+                x => { seen[0] = Text(x, "TextImmFactor"); x.Get<CheckBox>("CheckImmFactor").Checked = true; x.Enter("TextImmFactor", "0.24388"); },
+                x => { seen[1] = Text(x, "LabelImmRate"); x.Enter("TextImmFactor", "0.2439"); },
+                x => seen[2] = Text(x, "LabelImmRate"));
+            Assert.Equal(new[] { "0.22148137", "", "Outside Limits" }, seen);
+        }
+
+        // A licence entry in the resource container starts the licence check; the server refuses and the dialog stays closed.
+        [Fact]
+        public void WithALicenceEntryTheCheckRefusesAndTheDialogDoesNotOpen()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "SplitInstall" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(dir);
+            foreach (string file in Directory.GetFiles(DialogDriver.RPath)) File.Copy(file, dir + Path.GetFileName(file));
+            using (ZipArchive zip = ZipFile.Open(dir + "SplitForm.NETRes", ZipArchiveMode.Update))
+            using (StreamWriter writer = new StreamWriter(zip.CreateEntry("Credential.Init").Open()))
+            {
+                writer.Write("NameDatabase=Agents\r\nNameTable=Licence\r\n");
+            }
+            AppDomain domain = AppDomain.CreateDomain("Licence", null, new AppDomainSetup { ApplicationBase = dir });
+            domain.DoCallBack(RunLicensed);
+            Assert.Equal(DialogResult.Cancel + " " + false + " " + dir, domain.GetData("Result"));
+            Assert.Contains("The licence server refused to register SSL_Split.", (string)domain.GetData("Message"));
+            AppDomain.Unload(domain);
+        }
+
+        private static void RunLicensed()
+        {
+            bool opened = false;
+            DialogDriver d = new DialogDriver();
+            d.Reply = DialogResult.Cancel;
+            DialogResult result = d.Run(BaseFormMode.Interact, x => opened = true);
+            AppDomain.CurrentDomain.SetData("Result", result + " " + opened + " " + DialogDriver.RPath);
+            AppDomain.CurrentDomain.SetData("Message", string.Join("|", d.Messages));
+        }
     }
 }
