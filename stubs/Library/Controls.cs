@@ -103,13 +103,26 @@ namespace Library
                 Control c = kv.Key;
                 Item i = kv.Value;
                 if (Math.Abs(c.Font.Size - i.FontSize * factor) > 0.01f) c.Font = new Font(c.Font.FontFamily, i.FontSize * factor, c.Font.Style);
-                c.Bounds = Rectangle.Round(new RectangleF(i.Bounds.X * factor, i.Bounds.Y * factor, i.Bounds.Width * factor, i.Bounds.Height * factor));
+                // A tab control sizes its pages itself, before their controls are placed.
+                if (!(c.Parent is TabControl)) c.Bounds = Rectangle.Round(new RectangleF(i.Bounds.X * factor, i.Bounds.Y * factor, i.Bounds.Width * factor, i.Bounds.Height * factor));
+                if (c is TabControl) c.PerformLayout();
             }
-            foreach (KeyValuePair<Control, Item> kv in items)
+            foreach (KeyValuePair<Control, Item> kv in items) kv.Key.Anchor = anchors[kv.Key];
+            // Kept on the screen: the anchored controls follow.
+            Rectangle screen = Screen.FromControl(form).WorkingArea;
+            form.Size = new Size(Math.Min(form.Width, screen.Width), Math.Min(form.Height, screen.Height));
+            // A control anchored on both sides stays inside its parent, whatever the system made of it.
+            int margin = (int)(4 * factor);
+            foreach (Control c in items.Keys)
             {
-                kv.Key.Anchor = anchors[kv.Key];
-                kv.Value.Last = kv.Key.Bounds;
+                if (c.Parent == null) continue;
+                Size room = c.Parent.ClientSize;
+                if ((c.Anchor & AnchorStyles.Right) != 0 && (c.Anchor & AnchorStyles.Left) != 0 && c.Right > room.Width - margin)
+                    c.Width = Math.Max(0, room.Width - margin - c.Left);
+                if ((c.Anchor & AnchorStyles.Bottom) != 0 && (c.Anchor & AnchorStyles.Top) != 0 && c.Bottom > room.Height - margin)
+                    c.Height = Math.Max(0, room.Height - margin - c.Top);
             }
+            foreach (KeyValuePair<Control, Item> kv in items) kv.Value.Last = kv.Key.Bounds;
             lastClient = form.ClientSize;
         }
     }
@@ -188,7 +201,7 @@ namespace Library
         None
     }
 
-    // A grid of text cells: SetData(headings, rows) fills it. Headings: one per column ('\n' breaks lines);
+    // A grid of text cells: SetData(headings, rows) fills it. Headings: one per column (wrapped at spaces, '\n' breaks);
     // rows: the cells of each row. Footnote: text under the rows. The first column is left-aligned, the others
     // by CellAlignX (0 right, 1 center, 2 left); CellAlignY: 0 middle, 1 top, 2 bottom.
     // Clicking a cell sets SelectedX/SelectedY (-1 = none).
@@ -248,18 +261,20 @@ namespace Library
             using (Bitmap b = new Bitmap(1, 1))
             using (Graphics g = Graphics.FromImage(b))
             {
-                headHeight = 0;
+                // A column is as wide as its widest cell or heading word; headings wrap within it.
                 for (int c = 0; c < headings.Length; c++)
-                {
-                    Size s = Size.Ceiling(g.MeasureString(headings[c], headFont));
-                    widths[c] = s.Width;
-                    headHeight = Math.Max(headHeight, s.Height);
-                }
+                    foreach (string word in headings[c].Split(' ', '\n'))
+                        widths[c] = Math.Max(widths[c], (int)Math.Ceiling(g.MeasureString(word, headFont).Width));
                 rowHeight = Font.Height + 4;
                 foreach (string[] r in rows)
                     for (int c = 0; c < r.Length; c++) widths[c] = Math.Max(widths[c], (int)Math.Ceiling(g.MeasureString(r[c] ?? "", Font).Width));
                 int total = 0;
-                for (int c = 0; c < columns; c++) total += widths[c] += 12;
+                headHeight = 0;
+                for (int c = 0; c < columns; c++)
+                {
+                    if (c < headings.Length) headHeight = Math.Max(headHeight, (int)Math.Ceiling(g.MeasureString(headings[c], headFont, widths[c] + 1).Height));
+                    total += widths[c] += 12;
+                }
                 int footHeight = Footnote.Length > 0 ? (int)Math.Ceiling(g.MeasureString(Footnote, footFont, Math.Max(1, total)).Height) : 0;
                 AutoScrollMinSize = new Size(CanScrollH ? total : 0, CanScrollV ? headHeight + 4 + rows.Count * rowHeight + footHeight + 4 : 0);
             }
@@ -284,7 +299,7 @@ namespace Library
             for (int c = 0; c < headings.Length; c++)
             {
                 StringFormat head = new StringFormat { Alignment = c == 0 ? StringAlignment.Near : cell.Alignment, LineAlignment = StringAlignment.Far };
-                g.DrawString(headings[c], headFont, SystemBrushes.WindowText, new RectangleF(x + 6, 0, widths[c] - 12, headHeight), head);
+                g.DrawString(headings[c], headFont, SystemBrushes.WindowText, new RectangleF(x + 6, 0, widths[c] - 11, headHeight), head);
                 x += widths[c];
             }
             g.DrawLine(SystemPens.WindowText, 0, y - 2, x, y - 2);
