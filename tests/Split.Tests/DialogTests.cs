@@ -218,7 +218,7 @@ namespace Split.Tests
             int[] pages = new int[2];
             DialogDriver d = new DialogDriver();
             d.Run(BaseFormMode.Interact,
-                x => { x.Client(); x.Get<CheckBox>("CheckPrintCover").Checked = true; x.Tab("PagePreview"); },
+                x => { x.Client(); x.Get<CheckBox>("CheckPrintLedger").Checked = false; x.Get<CheckBox>("CheckPrintReport").Checked = false; x.Tab("PagePreview"); },
                 x => { pages[0] = x.Get<CtrlPreview>("PreviewPrint").PageCount; x.Get<CheckBox>("CheckPrintLedger").Checked = true; },
                 x => { pages[1] = x.Get<CtrlPreview>("PreviewPrint").PageCount; x.Get<ComboBox>("DropPrinter").SelectedItem = "PDF"; x.Click("PushPrint"); },
                 x => x.Click("PushPDF"),
@@ -345,7 +345,7 @@ namespace Split.Tests
         {
             string[] before = null, after = null;
             new DialogDriver().Run(BaseFormMode.Interact,
-                x => { x.Client(); x.Get<CheckBox>("CheckPrintLedger").Checked = true; x.Tab("PageSummary"); },
+                x => { x.Client(); x.Tab("PageSummary"); },
                 x => x.Tab("PageGraph"),
                 x => x.Tab("PagePreview"),
                 x => { before = Made(x); x.Enter("TextRateTax", "28"); after = Made(x); x.Tab("PageSummary"); },
@@ -400,6 +400,29 @@ namespace Split.Tests
             DialogResult result = d.Run(BaseFormMode.Interact, x => opened = true);
             AppDomain.CurrentDomain.SetData("Result", result + " " + opened + " " + DialogDriver.RPath);
             AppDomain.CurrentDomain.SetData("Message", string.Join("|", d.Messages));
+        }
+
+        // Opened by a host with its record: OK makes the output, asks for a description and hands back canvas and graphs.
+        [Fact]
+        public void HostedOkMakesTheOutputAndNeedsADescription()
+        {
+            DialogDriver d = new DialogDriver();
+            d.Person["ClientName"] = "Ann Smith";
+            d.Person["ClientAge"] = 65;
+            d.Person["ClientStateCode"] = "NM";
+            d.In["AccountValue"] = 200000m;
+            d.In["SplitIncAmount"] = 7000m;
+            d.In["NumPeriods"] = 1;
+            d.In["YearsPeriod"] = 5;
+            d.OptPrint["PageCover"] = 1;
+            Assert.Equal(DialogResult.OK, d.Run(BaseFormMode.Output,
+                x => x.Click("PushOK"),
+                x => { x.Get<TextBox>("TextDescription").Text = "Split for Ann"; x.Click("PushOK"); }));
+            Assert.Equal("Enter a description", Assert.Single(d.Messages));
+            Assert.Equal("Split for Ann", d.Describe.GetString("Description"));
+            Assert.Equal(1, d.Canvas.PageTotal);
+            Assert.Equal(2, d.Graphs.Count);
+            Assert.Equal(7000m, d.In.GetDecimal("SplitIncAmount"));
         }
     }
 }

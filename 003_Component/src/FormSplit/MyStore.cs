@@ -43,9 +43,19 @@ namespace SplitForm
             Directory.CreateDirectory(StoreFolder);
         }
 
+        // The defaults saved last; before any, a proposal of all its pages.
         public ArrayList LoadDef()
         {
-            return Read(DefaultFile);
+            if (File.Exists(DefaultFile))
+            {
+                return Read(DefaultFile);
+            }
+            Packet pages = new Packet();
+            pages.Tag = "OptPrint";
+            pages["PageCover"] = 1;
+            pages["PageLedger"] = 1;
+            pages["PageReport"] = 1;
+            return new ArrayList(new object[] { pages });
         }
 
         public ArrayList Load(string name)
