@@ -117,7 +117,7 @@ namespace Library
         public ShowFile TheShow = new ShowFile();
         public Packet DataBank = new Packet();
         private int slide;
-        private readonly Label heading = new Label { Dock = DockStyle.Top, Height = 48, TextAlign = ContentAlignment.MiddleLeft };
+        private readonly Label heading = new Label { Dock = DockStyle.Top, Height = 48, TextAlign = ContentAlignment.MiddleLeft, Padding = new Padding(12, 0, 0, 0) };
         private readonly Label body = new Label { Dock = DockStyle.Fill, Padding = new Padding(12) };
         private readonly Label counter = new Label { AutoSize = true, Padding = new Padding(0, 6, 12, 0) };
         private readonly Button back = new Button { Text = "< Back" };
