@@ -1,5 +1,4 @@
-// Stand-in for the maker's framework (Library): drop-down items, font sizes, proportional form sizing, the progress popup,
-// and the date, ledger and print-preview controls (plain WinForms).
+// Stand-in for the maker's framework (Library): drop-down items, font sizes, form sizing, progress popup, date/ledger/preview controls.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

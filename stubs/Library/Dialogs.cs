@@ -1,5 +1,4 @@
-// Stand-in for the maker's framework (Library): the notes editor, the About box and the presentation player (plain WinForms;
-// a show is output through the Canvas).
+// Stand-in for the maker's framework (Library): the notes editor, the About box and the presentation player (plain WinForms).
 using System;
 using System.Collections;
 using System.Collections.Generic;

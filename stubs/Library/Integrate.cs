@@ -1,5 +1,4 @@
-// Stand-in for the maker's framework (Library): the sibling product systems installed beside this one, and the loader
-// of their illustration forms (reflection over <system folder><FormName>.dll).
+// Stand-in for the maker's framework (Library): the product systems installed beside this one and their illustration form loader.
 using System;
 using System.Collections;
 using System.IO;

@@ -1,5 +1,4 @@
-// Stand-in for the maker's framework (Library): per-user folders (for the registry), first run, proxy, file names,
-// finance, and the licence and update services (no network: the licence server refuses, no newer version is published).
+// Stand-in for the maker's framework (Library): per-user folder (registry), first run, finance, licence and update services.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
