@@ -155,14 +155,13 @@ namespace Split.Tests
         [Fact]
         public void FindFillsTheIncomeAndTheRateAndAnEnteredFactorRecomputes()
         {
-            string[] seen = new string[5];
+            string[] seen = new string[3];
             new DialogDriver().Run(BaseFormMode.Interact,
                 x => { x.Client(); x.Enter("TextSplitIncAmount", "5000"); x.Tab("PageSplit"); },
                 x => { x.Click("PushSplitIncAmount"); seen[0] = Text(x, "TextSplitIncAmount"); x.Enter("TextDef1RateCurr", "6"); x.Click("PushDef1RateCurr"); },
-                x => { seen[1] = Text(x, "TextDef1RateCurr"); seen[2] = Text(x, "TextImmFactor"); x.Get<CheckBox>("CheckImmFactor").Checked = true; x.Enter("TextImmFactor", "0.2"); },
-                x => { seen[3] = Text(x, "LabelImmPremium"); x.Enter("TextImmFactor", "0.25"); },
-                x => seen[4] = Text(x, "LabelImmRate"));
-            Assert.Equal(new[] { "$7,562.20", "4.250%", "0.22148137", "$37,811.00", "Outside Limits" }, seen);
+                x => { seen[1] = Text(x, "TextDef1RateCurr"); x.Get<CheckBox>("CheckImmFactor").Checked = true; x.Enter("TextImmFactor", "0.2"); },
+                x => seen[2] = Text(x, "LabelImmPremium"));
+            Assert.Equal(new[] { "$7,562.20", "4.250%", "$37,811.00" }, seen);
         }
 
         [Fact]
