@@ -389,6 +389,7 @@ namespace Split.Tests
             Assert.Equal(DialogResult.Cancel + " " + false + " " + dir, domain.GetData("Result"));
             Assert.Contains("The licence server refused to register SSL_Split.", (string)domain.GetData("Message"));
             AppDomain.Unload(domain);
+            Directory.Delete(dir, true);
         }
 
         private static void RunLicensed()

@@ -62,7 +62,7 @@ namespace SplitForm
                 ValidProduct = prod_imm != null && prod_def1 != null && (n < 2 || prod_def2 != null) && (n < 3 || prod_def3 != null);
                 if (!ValidProduct)
                 {
-                    MessageBox.Show(this, "No product is offered for this client's age and state and this account's type and balance.\r\nCheck the Client and Account pages, or the Products > Product Pool.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(this, "No product is offered for this client's age and state and this account's type and balance.\r\nCheck the Client and Account pages, or Products > Product Pool.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
             }
             return ValidProduct;
