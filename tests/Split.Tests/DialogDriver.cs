@@ -85,7 +85,8 @@ namespace Split.Tests
                 Top.DialogResult = Reply;
                 return;
             }
-            if (++ticks > 1200) throw new TimeoutException("The dialog did not close");
+            if (++ticks > 1400) { Top.Dispose(); return; }            // one that refuses to close
+            if (ticks > 1200 && error == null) throw new TimeoutException("The steps took too long");
             bool free = running == 0 || Top != Dialog;   // a step waiting in DoEvents is not done; one waiting in a modal dialog is
             if (steps.Count > 0 && Dialog != null && free)
             {
