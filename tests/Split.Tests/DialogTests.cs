@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -302,14 +301,16 @@ namespace Split.Tests
             Assert.True(kept);
         }
 
-        // The dialog starts Internet Explorer (Windows only) with the help file; here only the file is found.
         [Fact]
-        public void HelpContentsResolvesItsFile()
+        public void HelpContentsOpensItsFileInTheBrowser()
         {
-            Exception error = null;
-            new DialogDriver().Run(BaseFormMode.Interact, x => error = Record.Exception(() => x.Click("MainHelpContents")));
-            Assert.True(File.Exists(DialogDriver.RPath + "Help" + Path.DirectorySeparatorChar + "Help_Split.html"));
-            Assert.IsType<Win32Exception>(error);
+            string opened = Path.Combine(Path.GetTempPath(), "SplitHelp" + Guid.NewGuid().ToString("N"));
+            File.WriteAllText(opened + ".sh", "#!/bin/sh\ncp \"$1\" " + opened + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + opened + ".sh").WaitForExit();
+            Environment.SetEnvironmentVariable("BROWSER", opened + ".sh");
+            new DialogDriver().Run(BaseFormMode.Interact, x => x.Click("MainHelpContents"));
+            for (int i = 0; i < 100 && !File.Exists(opened); i++) System.Threading.Thread.Sleep(50);
+            Assert.Equal(File.ReadAllText(DialogDriver.RPath + "Help" + Path.DirectorySeparatorChar + "Help_Split.html"), File.ReadAllText(opened));
         }
 
         [Fact]

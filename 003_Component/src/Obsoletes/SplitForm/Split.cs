@@ -530,7 +530,7 @@ namespace SplitForm
             {
                 String v_name = RPath + this.OnlineHelp;
                 if (anchor.Length > 0) { v_name = v_name + "#" + anchor; } 
-                System.Diagnostics.Process.Start("IExplore.exe", v_name);
+                System.Diagnostics.Process.Start(Path.DirectorySeparatorChar == '\\' ? "IExplore.exe" : "xdg-open", v_name);
             }
         }
 
