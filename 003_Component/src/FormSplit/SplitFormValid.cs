@@ -62,7 +62,7 @@ namespace SplitForm
                 ValidProduct = prod_imm != null && prod_def1 != null && (n < 2 || prod_def2 != null) && (n < 3 || prod_def3 != null);
                 if (!ValidProduct)
                 {
-                    MessageBox.Show(this, "No product is offered for this client's age and state and this account's type and balance.\r\nCheck the Client and Account pages, or the Products > Product Pool.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(this, "No product is offered for this client's age and state and this account's type and balance.\r\nCheck the Client and Account pages, or Products > Product Pool.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
             }
             return ValidProduct;
@@ -210,7 +210,7 @@ namespace SplitForm
             decimal high = which == 0 ? TextForm.GetDecimal(TextAccountValue.Text) : product[which].MaxBase;
             try
             {
-                if (which == 0 ? FindMet(box, low, 2) : !FindMet(box, high, 3))
+                if (FindMet(box, which == 0 ? low : high, which == 0 ? 2 : 3))
                 {
                     for (int i = 0; i < 40; i++)
                     {
