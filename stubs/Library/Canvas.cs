@@ -86,7 +86,7 @@ namespace Library
             {
                 if (PrinterSettings.InstalledPrinters.Count == 0) return null;
                 string[] names = new string[PrinterSettings.InstalledPrinters.Count];
-                PrinterSettings.InstalledPrinters.CopyTo(names, 0);
+                for (int i = 0; i < names.Length; i++) names[i] = PrinterSettings.InstalledPrinters[i];   // Mono has no CopyTo
                 return names;
             }
         }
