@@ -179,7 +179,7 @@ namespace Split.Tests
                     x.Top.DialogResult = DialogResult.OK;
                 },
                 x => company = Text(x, "TextDef1Company"));
-            Assert.Equal(new[] { "Guaranty Five SPDA", "Flex Saver FPDA" }, columns);
+            Assert.Equal(new[] { "Guaranty Five SPDA", "Flex Saver FPDA", "Acme Secure Seven", "North Flex Five" }, columns);
             Assert.Equal("Rio Grande Annuity Company", company);
         }
 
@@ -284,7 +284,7 @@ namespace Split.Tests
             new DialogDriver(d.ConfigHome).Run(BaseFormMode.Interact,
                 x => { x.Client(); x.Tab("PageSplit"); },
                 x => company[1] = Text(x, "TextDef1Company") + " " + x.Get<System.Collections.ArrayList>("DefList").Count);
-            Assert.Equal(new[] { "Rio Grande Annuity Company", "Rio Grande Annuity Company 1" }, company);
+            Assert.Equal(new[] { "Rio Grande Annuity Company", "Rio Grande Annuity Company 3" }, company);
         }
 
         [Fact]

@@ -1,24 +1,61 @@
+using System;
 using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
 using Library;
 using SplitForm;
 using Xunit;
 
 namespace Split.Tests
 {
+    // The sibling product system installed in bin/XSystem (stubs/ProductSystem), reached as the dialog reaches it.
     public class ProductSystemTests
     {
-        private static readonly string SystemPath = new AssemblyInfo().RPath + "XSystem" + Path.DirectorySeparatorChar;
-        private static readonly int[] Years = { 5, 10, 15 };
+        private static string Text(DialogDriver x, string name)
+        {
+            return x.Get<Control>(name).Text;
+        }
+
+        [Fact]
+        public void BestPicksTheExternalAnnuityOfTheHigherRate()
+        {
+            string[] seen = new string[3];
+            new DialogDriver().Run(BaseFormMode.Interact,
+                x => { x.Client(); x.Tab("PageSplit"); },
+                x => { seen[0] = Text(x, "TextImmProduct"); x.Click("PushImmBest"); },
+                x => { seen[1] = Text(x, "TextImmCompany"); seen[2] = Text(x, "TextImmProduct"); });
+            Assert.NotEqual("North Star Income", seen[0]);
+            Assert.Equal(new[] { "North Mutual Life", "North Star Income" }, new[] { seen[1], seen[2] });
+        }
+
+        [Fact]
+        public void LaunchHandsTheComputedPremiumToTheForm()
+        {
+            string premium = null, shown = null;
+            new DialogDriver().Run(BaseFormMode.Interact,
+                x => { x.Client(); x.Tab("PageSplit"); },
+                x => x.Click("PushImmBest"),
+                x =>
+                {
+                    premium = Text(x, "LabelImmPremium");
+                    x.Dialog.GetType().GetMethod("IntegrateImm", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(x.Dialog, new object[] { null, EventArgs.Empty });
+                },
+                x => { shown = x.Top.Controls.Find("TextShown", true)[0].Text; x.Top.Close(); });
+            Assert.StartsWith("$", premium);
+            Assert.Contains("Product: NSPIA\r\nClient: Ann Smith, age 65, NM\r\nPremium: " + premium, shown);
+        }
 
         [Fact]
         public void SystemWithoutCalculatorContributesNoProduct()
         {
+            string system = DialogDriver.RPath + "XSystem" + Path.DirectorySeparatorChar;
             string copy = Path.Combine(Path.GetTempPath(), "XSystemNoCalc") + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(copy);
-            File.Copy(SystemPath + "XProducts.NETRes", copy + "XProducts.NETRes", true);
+            File.Copy(system + "XProducts.NETRes", copy + "XProducts.NETRes", true);
+            int[] years = { 5, 10, 15 };
 
-            Assert.Equal(4, new RemoteItem(SystemPath, "XProducts.NETRes", null, null, "XForm", null, Years, null).Profile.ListRecord("").Length);
-            Assert.False(new RemoteItem(copy, "XProducts.NETRes", null, null, "XForm", null, Years, null).IsValid);
+            Assert.Equal(4, new RemoteItem(system, "XProducts.NETRes", null, null, "XForm", null, years, null).Profile.ListRecord("").Length);
+            Assert.False(new RemoteItem(copy, "XProducts.NETRes", null, null, "XForm", null, years, null).IsValid);
         }
     }
 }
