@@ -1,7 +1,5 @@
 // Stand-in for the maker's framework (Library): the graph plug-in base class and its loader (by exact path in the install folder).
 using System;
-using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 
 namespace Library
@@ -20,25 +18,7 @@ namespace Library
         // Loads <RPath><GraphName>.dll, creates the BaseGraph it holds and lets it fill TheGraph.
         public static void Invoke(string RPath, string GraphName, Packet DataPerson, Packet DataIn, Packet DataOut, Packet DataOption, Graph TheGraph)
         {
-            string path = RPath + GraphName + ".dll";
-            if (!File.Exists(path))
-            {
-                throw new Exception("Graph plug-in \"" + path + "\" not found");
-            }
-            BaseGraph plugin = null;
-            foreach (Type type in Assembly.LoadFrom(path).GetTypes())
-            {
-                if (type.IsSubclassOf(typeof(BaseGraph)) && !type.IsAbstract)
-                {
-                    plugin = (BaseGraph)Activator.CreateInstance(type);
-                    break;
-                }
-            }
-            if (plugin == null)
-            {
-                throw new Exception("Graph plug-in \"" + path + "\" holds no graph");
-            }
-            plugin.DoGraph(DataPerson, DataIn, DataOut, DataOption, TheGraph);
+            PlugIn.Create<BaseGraph>(RPath + GraphName + ".dll").DoGraph(DataPerson, DataIn, DataOut, DataOption, TheGraph);
         }
 
         // The graph web service: not reachable here (the dialog uses it only when ProxyMode is Service).

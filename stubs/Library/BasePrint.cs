@@ -1,7 +1,5 @@
 // Stand-in for the maker's framework (Library): the base of a print plug-in and its loader by name from the install folder.
 using System;
-using System.IO;
-using System.Reflection;
 
 namespace Library
 {
@@ -19,17 +17,7 @@ namespace Library
         // Loads <rpath><name>.dll by its exact path and runs DoPrint of the BasePrint it holds.
         public static void Invoke(string rpath, string name, Packet DataPerson, Packet DataIn, Packet DataOut, Packet DataOption, Canvas TheCanvas)
         {
-            string file = rpath + name + ".dll";
-            if (!File.Exists(file)) throw new Exception("Print module \"" + file + "\" not found");
-            foreach (Type t in Assembly.LoadFrom(file).GetTypes())
-            {
-                if (t.IsSubclassOf(typeof(BasePrint)) && !t.IsAbstract)
-                {
-                    ((BasePrint)Activator.CreateInstance(t)).DoPrint(DataPerson, DataIn, DataOut, DataOption, TheCanvas);
-                    return;
-                }
-            }
-            throw new Exception("Print module \"" + file + "\" holds no BasePrint");
+            PlugIn.Create<BasePrint>(rpath + name + ".dll").DoPrint(DataPerson, DataIn, DataOut, DataOption, TheCanvas);
         }
     }
 }

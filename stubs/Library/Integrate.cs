@@ -2,7 +2,6 @@
 using System;
 using System.Collections;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 
 namespace Library
@@ -71,14 +70,8 @@ namespace Library
         // Loads <rpath><formName>.dll by its exact path and runs DoForm of the BaseProdForm it holds.
         public static DialogResult Invoke(string rpath, string formName, Form parent, ProdFormMode mode, Packet fullIn, Packet externIn, Packet prodIn, Packet prodDataIn, Packet prodDataOut, Packet moreIn, Canvas canvas, ArrayList graphs, InitFile initParent, ProxySetup proxySetup, StateList states, CallbackProdFormAction action)
         {
-            string file = rpath + formName + ".dll";
-            foreach (Type type in Assembly.LoadFrom(file).GetExportedTypes())
-            {
-                if (type.IsAbstract || !type.IsSubclassOf(typeof(BaseProdForm))) continue;
-                using (BaseProdForm form = (BaseProdForm)Activator.CreateInstance(type))
-                    return form.DoForm(parent, mode, fullIn, externIn, prodIn, prodDataIn, prodDataOut, moreIn, canvas, graphs, initParent, proxySetup, states, action);
-            }
-            throw new Exception("No illustration form in " + file);
+            using (BaseProdForm form = PlugIn.Create<BaseProdForm>(rpath + formName + ".dll"))
+                return form.DoForm(parent, mode, fullIn, externIn, prodIn, prodDataIn, prodDataOut, moreIn, canvas, graphs, initParent, proxySetup, states, action);
         }
     }
 }

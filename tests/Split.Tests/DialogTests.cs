@@ -227,7 +227,7 @@ namespace Split.Tests
             for (int i = 0; i < 120 && !printed; i++, System.Threading.Thread.Sleep(250))
                 printed = Directory.Exists(folder) && Directory.GetFiles(folder, "*.pdf").Any(f => File.GetLastWriteTime(f) >= start);
             Assert.True(printed);
-            Assert.Empty(d.Messages.Where(m => m != "Save changes?"));
+            Assert.DoesNotContain(d.Messages, m => m != "Save changes?");
         }
 
         [Fact]
