@@ -179,7 +179,7 @@ namespace Split.Tests
                     x.Top.DialogResult = DialogResult.OK;
                 },
                 x => company = Text(x, "TextDef1Company"));
-            Assert.Equal(new[] { "Guaranty Five SPDA", "Flex Saver FPDA" }, columns);
+            Assert.Equal(new[] { "Guaranty Five SPDA", "Flex Saver FPDA", "Acme Secure Seven", "North Flex Five" }, columns);
             Assert.Equal("Rio Grande Annuity Company", company);
         }
 
@@ -227,7 +227,7 @@ namespace Split.Tests
             for (int i = 0; i < 120 && !printed; i++, System.Threading.Thread.Sleep(250))
                 printed = Directory.Exists(folder) && Directory.GetFiles(folder, "*.pdf").Any(f => File.GetLastWriteTime(f) >= start);
             Assert.True(printed);
-            Assert.Empty(d.Messages.Where(m => m != "Save changes?"));
+            Assert.DoesNotContain(d.Messages, m => m != "Save changes?");
         }
 
         [Fact]
@@ -284,7 +284,7 @@ namespace Split.Tests
             new DialogDriver(d.ConfigHome).Run(BaseFormMode.Interact,
                 x => { x.Client(); x.Tab("PageSplit"); },
                 x => company[1] = Text(x, "TextDef1Company") + " " + x.Get<System.Collections.ArrayList>("DefList").Count);
-            Assert.Equal(new[] { "Rio Grande Annuity Company", "Rio Grande Annuity Company 1" }, company);
+            Assert.Equal(new[] { "Rio Grande Annuity Company", "Rio Grande Annuity Company 3" }, company);
         }
 
         [Fact]
