@@ -41,14 +41,21 @@ namespace Split.Tests
 
         public DialogResult Run(BaseFormMode mode, params Action<DialogDriver>[] actions)
         {
-            foreach (Action<DialogDriver> a in actions) steps.Enqueue(a);
             Form splash = new Form();
             splash.Tag = "Splash";
+            DialogResult result = DialogResult.None;
+            Run(() => result = BaseFormLoad.Invoke(RPath, "SplitForm", splash, mode, Describe, Person, In, Out, OptPrint, Canvas, Graphs, null, null, null, Action), actions);
+            return result;
+        }
+
+        // Runs the steps on what open shows (a host's command that opens the dialog, for one).
+        public void Run(Action open, params Action<DialogDriver>[] actions)
+        {
+            foreach (Action<DialogDriver> a in actions) steps.Enqueue(a);
             Schedule();
-            DialogResult result = BaseFormLoad.Invoke(RPath, "SplitForm", splash, mode, Describe, Person, In, Out, OptPrint, Canvas, Graphs, null, null, null, Action);
+            open();
             done = true;
             if (error != null) throw new Exception("A step failed", error);
-            return result;
         }
 
         // A new timer for every tick: one timer does not tick again while its own tick waits in a modal dialog.

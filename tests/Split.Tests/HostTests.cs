@@ -23,7 +23,7 @@ namespace Split.Tests
             host.Command("funds CD 250000 4.5");
         }
 
-        // Acts on the first shown form whose type name holds type, once the next command opens it.
+        // Acts on the first shown form whose type name holds type, once the next command opens it (forms other than the dialog).
         private static void When(string type, Action<Form> act)
         {
             Timer timer = new Timer { Interval = 300 };
@@ -37,22 +37,15 @@ namespace Split.Tests
             timer.Start();
         }
 
-        private static Control Find(Control parent, string name) { return parent.Controls.Find(name, true)[0]; }
-
-        private string Add(string description)
+        // Adds an illustration: the description, the buttons given (on the Split page), Find amount, OK.
+        private void Add(string description, params string[] buttons)
         {
             string page = null;
-            When("SplitForm", form =>
-            {
-                page = ((TabControl)Find(form, "TabMain")).SelectedTab.Name;
-                Find(form, "TextDescription").Text = description;
-                ((TabControl)Find(form, "TabMain")).SelectedTab = (TabPage)Find(form, "PageSplit");
-                ((Button)Find(form, "PushSplitIncAmount")).PerformClick();
-                ((Button)form.AcceptButton).PerformClick();
-            });
-            host.Command("add");
+            new DialogDriver().Run(() => host.Command("add"),
+                x => { page = x.Get<TabControl>("TabMain").SelectedTab.Name; x.Enter("TextDescription", description); x.Tab("PageSplit"); },
+                x => { foreach (string button in buttons.Concat(new[] { "PushSplitIncAmount" })) x.Click(button); },
+                x => x.Click("PushOK"));
             Assert.Equal("PageDescription", page);
-            return host.CurrentID;
         }
 
         private Packet Field(string name)
@@ -76,6 +69,7 @@ namespace Split.Tests
             ModuleData data = host.Records[host.CurrentID];
             Assert.Equal("Retirement", data.GetField("Description"));
             Assert.Equal(250000m, Field("DataIn").GetDecimal("AccountValue"));
+            Assert.Equal(28m, Field("DataIn").GetDecimal("RateTax"));
             Assert.Equal(65, Field("DataOut").GetInt32("AgeStart"));
             Assert.True(Field("DataOut").GetDecimal("ProdImmPrem") > 0);
             Assert.Equal(1, Field("DataOptPrint").GetInt32("PageCover"));
@@ -89,13 +83,12 @@ namespace Split.Tests
             Add("Retirement");
             decimal premium = Field("DataOut").GetDecimal("ProdImmPrem");
             string shown = null, amount = null;
-            When("SplitForm", form =>
+            new DialogDriver().Run(() => host.Command("edit"), x =>
             {
-                shown = Find(form, "TextDescription").Text;
-                amount = Find(form, "TextSplitIncAmount").Text;
-                ((Button)form.AcceptButton).PerformClick();
+                shown = x.Get<TextBox>("TextDescription").Text;
+                amount = x.Get<TextBox>("TextSplitIncAmount").Text;
+                x.Click("PushOK");
             });
-            host.Command("edit");
             Assert.Equal("Retirement", shown);
             Assert.Equal(TextForm.SetDollar(Field("DataIn").GetDecimal("SplitIncAmount"), 2), amount);
             Assert.Equal(premium, Field("DataOut").GetDecimal("ProdImmPrem"));
@@ -168,26 +161,30 @@ namespace Split.Tests
         }
 
         [Fact]
-        public void ProductActionsRefuseWhenNotIntegrable()
+        public void ProductActionsAddTheChildOrRefuse()
         {
-            Add("Retirement");
+            Add("Retirement", "PushImmBest", "PushDef1Best");
             host.Command("AddImmediate");
-            Assert.Contains("error: Action \"AddImmediate\" - Invalid request", output.ToString());
-            Assert.Empty(host.Children);
+            host.Command("AddDeferred1");
+            host.Command("AddDeferred2");
+            Packet[] children = host.Children.Values.ToArray();
+            Assert.Equal(new[] { "NSPIA", "FPDA5" }, children.Select(c => c.GetString("ProductIndex")));
+            Assert.Equal("XSystem", children[0].GetString("Type"));
+            Assert.Equal(Field("DataOut").GetDecimal("ProdImmPrem"), children[0].GetPacket("DataIn").GetDecimal("Premium"));
+            Assert.Equal(Field("DataIn").GetInt32("SplitIncMode"), children[0].GetPacket("DataIn").GetInt32("ModePay"));
+            Assert.Equal(Field("DataOut").GetDecimal("ProdDef1Prem"), children[1].GetPacket("DataIn").GetDecimal("Premium"));
+            Assert.Contains("error: Action \"AddDeferred2\" - Invalid request", output.ToString());
         }
 
         [Fact]
         public void CutAndPasteAreRefused()
         {
             Add("Retirement");
-            string title = null;
-            When("MessageBox", form => { title = form.Text; form.Close(); });
-            host.Command("cut");
-            When("MessageBox", form => form.Close());
-            host.Command("paste");
+            DialogDriver driver = new DialogDriver();
+            driver.Run(() => { host.Command("cut"); host.Command("paste"); });
             Assert.Contains("cut refused", output.ToString());
             Assert.Contains("paste refused", output.ToString());
-            Assert.Equal("Error", title);
+            Assert.Equal(2, driver.Messages.Count(m => m == "The illustration cannot be moved because it is matched to the person."));
         }
     }
 }
