@@ -110,6 +110,11 @@ namespace Split.Tests
             return (T)Dialog.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(Dialog);
         }
 
+        public string Text(string name)
+        {
+            return Get<Control>(name).Text;
+        }
+
         public void Click(string name)
         {
             object item = Get<object>(name);

@@ -12,11 +12,6 @@ namespace Split.Tests
     // The dialog's jobs, run as the program runs them (BaseFormLoad.Invoke) and acted on from the driver's steps.
     public class DialogTests
     {
-        private static string Text(DialogDriver x, string name)
-        {
-            return x.Get<Control>(name).Text;
-        }
-
         [Fact]
         public void StartOpensTheDialogWithItsPages()
         {
@@ -62,7 +57,7 @@ namespace Split.Tests
                     date.Value = DateTime.Today.AddYears(-70).AddDays(-1);
                     DialogDriver.Raise(date, "OnLeave");
                 },
-                x => { Assert.Equal("70", Text(x, "TextClientAge")); x.Tab("PageSummary"); },
+                x => { Assert.Equal("70", x.Text("TextClientAge")); x.Tab("PageSummary"); },
                 x => person = x.Get<Packet>("DataPerson"));
             Assert.Equal("Bob", person.GetString("AgentNameFirst"));
             Assert.Equal("L-17", person.GetString("AgentLicense"));
@@ -148,7 +143,7 @@ namespace Split.Tests
         {
             return new[] { "TextSplitIncAmount", "LabelImmPremium", "LabelImmIncome", "LabelDef1Premium", "LabelDef1Value", "LabelDef1Income",
                 "LabelDef2Premium", "LabelDef2Value", "LabelDef2Income", "LabelDef3Premium", "LabelDef3Value", "LabelDef3Income" }
-                .Select(n => Text(x, n).Replace("\r\n", " ")).ToArray();
+                .Select(n => x.Text(n).Replace("\r\n", " ")).ToArray();
         }
 
         [Fact]
@@ -157,9 +152,9 @@ namespace Split.Tests
             string[] seen = new string[3];
             new DialogDriver().Run(BaseFormMode.Interact,
                 x => { x.Client(); x.Enter("TextSplitIncAmount", "5000"); x.Tab("PageSplit"); },
-                x => { x.Click("PushSplitIncAmount"); seen[0] = Text(x, "TextSplitIncAmount"); x.Enter("TextDef1RateCurr", "6"); x.Click("PushDef1RateCurr"); },
-                x => { seen[1] = Text(x, "TextDef1RateCurr"); x.Get<CheckBox>("CheckImmFactor").Checked = true; x.Enter("TextImmFactor", "0.2"); },
-                x => seen[2] = Text(x, "LabelImmPremium"));
+                x => { x.Click("PushSplitIncAmount"); seen[0] = x.Text("TextSplitIncAmount"); x.Enter("TextDef1RateCurr", "6"); x.Click("PushDef1RateCurr"); },
+                x => { seen[1] = x.Text("TextDef1RateCurr"); x.Get<CheckBox>("CheckImmFactor").Checked = true; x.Enter("TextImmFactor", "0.2"); },
+                x => seen[2] = x.Text("LabelImmPremium"));
             Assert.Equal(new[] { "$7,562.20", "4.250%", "$37,811.00" }, seen);
         }
 
@@ -178,7 +173,7 @@ namespace Split.Tests
                     list.Items[1].Selected = true;
                     x.Top.DialogResult = DialogResult.OK;
                 },
-                x => company = Text(x, "TextDef1Company"));
+                x => company = x.Text("TextDef1Company"));
             Assert.Equal(new[] { "Guaranty Five SPDA", "Flex Saver FPDA", "Acme Secure Seven", "North Flex Five" }, columns);
             Assert.Equal("Rio Grande Annuity Company", company);
         }
@@ -196,7 +191,7 @@ namespace Split.Tests
                 x =>
                 {
                     text[1] = x.Get<Packet>("DataOptGraph").GetString("Graph");
-                    Assert.StartsWith("This graph illustrates", Text(x, "LabelGraphText"));
+                    Assert.StartsWith("This graph illustrates", x.Text("LabelGraphText"));
                     Assert.NotNull(x.Get<PictureBox>("PictureGraph").Image);
                     typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                         .Invoke(x.Get<PictureBox>("PictureGraph"), new object[] { new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0) });
@@ -237,12 +232,12 @@ namespace Split.Tests
             DialogDriver d = new DialogDriver();
             d.Run(BaseFormMode.Interact,
                 x => { x.Client(); x.Enter("TextRateTax", "28"); x.Click("MainFileSave"); },
-                x => { x.Click("MainFileNew"); seen[0] = Text(x, "TextClientNameLast"); },
+                x => { x.Click("MainFileNew"); seen[0] = x.Text("TextClientNameLast"); },
                 x => x.Click("MainFileOpen"),
                 x => { ((FormList)x.Top).List.Items[0].Selected = true; x.Top.DialogResult = DialogResult.OK; },
-                x => { seen[1] = Text(x, "TextClientNameLast") + " " + Text(x, "TextRateTax") + " " + Text(x, "TextAccountValue"); x.Enter("TextClientCity", "Taos"); },
+                x => { seen[1] = x.Text("TextClientNameLast") + " " + x.Text("TextRateTax") + " " + x.Text("TextAccountValue"); x.Enter("TextClientCity", "Taos"); },
                 x => x.Click("MainFileNew"),
-                x => seen[2] = Text(x, "TextClientCity"));
+                x => seen[2] = x.Text("TextClientCity"));
             Assert.Equal(new[] { "", "Smith 28.000% $200,000.00", "" }, seen);
             Assert.Equal("Save changes?", d.Messages[0]);
             Assert.True(File.Exists(d.UserFolder + "Storage" + Path.DirectorySeparatorChar + "Smith, Ann.Store"));
@@ -262,7 +257,7 @@ namespace Split.Tests
                 x => x.FileDialog(zip),
                 x => { File.Delete(stored); x.Click("MainFileRestore"); },
                 x => x.FileDialog(zip),
-                x => { x.Click("MainFileNew"); tax = Text(x, "TextRateTax") + " " + Text(x, "TextClientNameLast"); });
+                x => { x.Click("MainFileNew"); tax = x.Text("TextRateTax") + " " + x.Text("TextClientNameLast"); });
             Assert.True(File.Exists(stored));
             Assert.Equal("33.000% ", tax);
         }
@@ -280,10 +275,10 @@ namespace Split.Tests
                     foreach (ListViewItem item in ((FormList)x.Top).List.Items) item.Checked = item.SubItems[1].Text != "Guaranty Five SPDA";
                     x.Top.DialogResult = DialogResult.OK;
                 },
-                x => company[0] = Text(x, "TextDef1Company"));
+                x => company[0] = x.Text("TextDef1Company"));
             new DialogDriver(d.ConfigHome).Run(BaseFormMode.Interact,
                 x => { x.Client(); x.Tab("PageSplit"); },
-                x => company[1] = Text(x, "TextDef1Company") + " " + x.Get<System.Collections.ArrayList>("DefList").Count);
+                x => company[1] = x.Text("TextDef1Company") + " " + x.Get<System.Collections.ArrayList>("DefList").Count);
             Assert.Equal(new[] { "Rio Grande Annuity Company", "Rio Grande Annuity Company 3" }, company);
         }
 
@@ -357,7 +352,7 @@ namespace Split.Tests
         // Whether the summary, the graph and the preview are made, and the tax rate the graph was made with.
         private static string[] Made(DialogDriver x)
         {
-            string text = Text(x, "LabelGraphText");
+            string text = x.Text("LabelGraphText");
             return new[] { x.Get<bool>("ValidSummary").ToString(), x.Get<bool>("ValidGraphMake").ToString(), x.Get<bool>("ValidPreview").ToString(), text.Substring(text.LastIndexOf(' ') + 1) };
         }
 
@@ -367,9 +362,9 @@ namespace Split.Tests
             string[] seen = new string[3];
             new DialogDriver().Run(BaseFormMode.Interact,
                 x => { x.Client(); x.Tab("PageSplit"); },
-                x => { seen[0] = Text(x, "TextImmFactor"); x.Get<CheckBox>("CheckImmFactor").Checked = true; x.Enter("TextImmFactor", "0.24388"); },
-                x => { seen[1] = Text(x, "LabelImmRate"); x.Enter("TextImmFactor", "0.2439"); },
-                x => seen[2] = Text(x, "LabelImmRate"));
+                x => { seen[0] = x.Text("TextImmFactor"); x.Get<CheckBox>("CheckImmFactor").Checked = true; x.Enter("TextImmFactor", "0.24388"); },
+                x => { seen[1] = x.Text("LabelImmRate"); x.Enter("TextImmFactor", "0.2439"); },
+                x => seen[2] = x.Text("LabelImmRate"));
             Assert.Equal(new[] { "0.22148137", "", "Outside Limits" }, seen);
         }
 

@@ -11,19 +11,14 @@ namespace Split.Tests
     // The sibling product system installed in bin/XSystem (stubs/ProductSystem), reached as the dialog reaches it.
     public class ProductSystemTests
     {
-        private static string Text(DialogDriver x, string name)
-        {
-            return x.Get<Control>(name).Text;
-        }
-
         [Fact]
         public void BestPicksTheExternalAnnuityOfTheHigherRate()
         {
             string[] seen = new string[3];
             new DialogDriver().Run(BaseFormMode.Interact,
                 x => { x.Client(); x.Tab("PageSplit"); },
-                x => { seen[0] = Text(x, "TextImmProduct"); x.Click("PushImmBest"); },
-                x => { seen[1] = Text(x, "TextImmCompany"); seen[2] = Text(x, "TextImmProduct"); });
+                x => { seen[0] = x.Text("TextImmProduct"); x.Click("PushImmBest"); },
+                x => { seen[1] = x.Text("TextImmCompany"); seen[2] = x.Text("TextImmProduct"); });
             Assert.NotEqual("North Star Income", seen[0]);
             Assert.Equal(new[] { "North Mutual Life", "North Star Income" }, new[] { seen[1], seen[2] });
         }
@@ -37,7 +32,7 @@ namespace Split.Tests
                 x => x.Click("PushImmBest"),
                 x =>
                 {
-                    premium = Text(x, "LabelImmPremium");
+                    premium = x.Text("LabelImmPremium");
                     x.Dialog.GetType().GetMethod("IntegrateImm", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(x.Dialog, new object[] { null, EventArgs.Empty });
                 },
                 x => { shown = x.Top.Controls.Find("TextShown", true)[0].Text; x.Top.Close(); });

@@ -306,7 +306,7 @@ public override bool DoSetup() {
 	string fname = RPath + "SplitSetup.Init";
 	InitFile init = new InitFile();
 		init.Parent = (InitFile)SystemAction("GetInitParent");
-		if (File.Exists(fname)) init.FileLoad(fname);
+		init.FileLoad(fname);
 
 	FormSetup f = new FormSetup((float)SystemAction("GetFontFactor"));
 		f.Text = "Setup " + Comment;
@@ -353,7 +353,7 @@ public override void MakeTheDraw(ModuleData MyData, ModuleDraw MyDraw) {
 	string fname = RPath + "SplitSetup.Init";
 	InitFile init = new InitFile();
 		init.Parent = (InitFile)SystemAction("GetInitParent");
-		if (File.Exists(fname)) init.FileLoad(fname);
+		init.FileLoad(fname);
 	bool hide_diagram = !init.GetBoolean("HideDiagram");
 	bool hide_compare = !init.GetBoolean("HideCompare");
 	bool hide_graph = !init.GetBoolean("HideGraph");
