@@ -22,7 +22,7 @@ namespace Library
         }
 
         // The graph web service: not reachable here (the dialog uses it only when ProxyMode is Service).
-        public static void Service(Form Parent, object Proxy, string ServiceURL, int ServiceTimeout, string ServiceGate, string ServiceKey, string GraphName, Packet DataPerson, Packet DataIn, Packet DataOut, Packet DataOption, Graph TheGraph)
+        public static void Service(Form Parent, ProxySetup Proxy, string ServiceURL, int ServiceTimeout, string ServiceGate, string ServiceKey, string GraphName, Packet DataPerson, Packet DataIn, Packet DataOut, Packet DataOption, Graph TheGraph)
         {
             throw new NotSupportedException("The graph web service is not available: graph \"" + GraphName + "\" can only be drawn by the installed plug-in");
         }

@@ -201,7 +201,7 @@ namespace Library
     }
 
     // A grid of text cells: SetData(headings, rows) fills it. Headings: one per column (wrapped at spaces, '\n' breaks);
-    // rows: the cells of each row. Footnote: text under the rows. The first column is left-aligned, the others
+    // rows: the cells of each row. The first column is left-aligned, the others
     // by CellAlignX (0 right, 1 center, 2 left); CellAlignY: 0 middle, 1 top, 2 bottom.
     // Clicking a cell sets SelectedX/SelectedY (-1 = none).
     public class CtrlLedger : ScrollableControl
@@ -216,7 +216,6 @@ namespace Library
             SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint, true);
             BackColor = SystemColors.Window;
             SelectedX = SelectedY = -1;
-            Footnote = "";
         }
 
         public LedgerAutoSelect AutoSelect { get; set; }
@@ -232,9 +231,7 @@ namespace Library
         public int SelectedX { get; set; }
         public int SelectedY { get; set; }
         public bool TipActive { get; set; }
-        public string Footnote { get; set; }
 
-        public string[] Headings { get { return headings; } }
         public List<string[]> Rows { get { return rows; } }
 
         public void SetData(string[] headings, List<string[]> rows)
@@ -246,14 +243,13 @@ namespace Library
             Invalidate();
         }
 
-        private Font headFont, footFont;
+        private Font headFont;
         private int[] widths = new int[0];
         private int headHeight, rowHeight;
 
         private void Measure()
         {
             headFont = new Font(Font.FontFamily, HeadingSize > 0 ? HeadingSize : Font.Size, FontStyle.Bold);
-            footFont = new Font(Font.FontFamily, FootnoteSize > 0 ? FootnoteSize : Math.Max(6f, Font.Size - 2));
             int columns = headings.Length;
             foreach (string[] r in rows) columns = Math.Max(columns, r.Length);
             widths = new int[columns];
@@ -274,8 +270,7 @@ namespace Library
                     if (c < headings.Length) headHeight = Math.Max(headHeight, (int)Math.Ceiling(g.MeasureString(headings[c], headFont, widths[c] + 1).Height));
                     total += widths[c] += 12;
                 }
-                int footHeight = Footnote.Length > 0 ? (int)Math.Ceiling(g.MeasureString(Footnote, footFont, Math.Max(1, total)).Height) : 0;
-                AutoScrollMinSize = new Size(CanScrollH ? total : 0, CanScrollV ? headHeight + 4 + rows.Count * rowHeight + footHeight + 4 : 0);
+                AutoScrollMinSize = new Size(CanScrollH ? total : 0, CanScrollV ? headHeight + 4 + rows.Count * rowHeight + 4 : 0);
             }
         }
 
@@ -316,7 +311,6 @@ namespace Library
                     cx += widths[c];
                 }
             }
-            if (Footnote.Length > 0) g.DrawString(Footnote, footFont, SystemBrushes.WindowText, new RectangleF(0, y + 4, Math.Max(x, ClientSize.Width), 1000));
         }
 
         private bool CellAt(Point p, out int column, out int row)

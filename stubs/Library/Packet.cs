@@ -57,7 +57,6 @@ namespace Library
         public int SizeArray(string key) { List<object> a; return arrays.TryGetValue(key, out a) ? a.Count : 0; }
 
         public string[] ListValue() { return new List<string>(values.Keys).ToArray(); }
-        public string[] ListArray() { return new List<string>(arrays.Keys).ToArray(); }
 
         public void DropValue(string key) { values.Remove(key); arrays.Remove(key); }
 
