@@ -139,6 +139,8 @@ namespace Split.Tests
         // Answers the open file dialog (Save or Open) with the file name given.
         public void FileDialog(string file)
         {
+            // Mono lists the dialog's folder on a worker thread that fails if the dialog closes first: let it finish.
+            System.Threading.Thread.Sleep(500);
             foreach (Control c in Top.Controls)
             {
                 if (c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown) c.Text = file;

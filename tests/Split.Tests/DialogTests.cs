@@ -205,11 +205,11 @@ namespace Split.Tests
         [Fact]
         public void PreviewShowsTheProposalAndPrintAndPdfPutItOut()
         {
-            string pdf = Path.Combine(Path.GetTempPath(), "SplitDialog" + Guid.NewGuid().ToString("N") + ".pdf");
+            DialogDriver d = new DialogDriver();
+            string pdf = Path.Combine(d.ConfigHome, "Proposal.pdf");
             string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
             DateTime start = DateTime.Now.AddSeconds(-1);
             int[] pages = new int[2];
-            DialogDriver d = new DialogDriver();
             d.Run(BaseFormMode.Interact,
                 x => { x.Client(); x.Get<CheckBox>("CheckPrintLedger").Checked = false; x.Get<CheckBox>("CheckPrintReport").Checked = false; x.Tab("PagePreview"); },
                 x => { pages[0] = x.Get<CtrlPreview>("PreviewPrint").PageCount; x.Get<CheckBox>("CheckPrintLedger").Checked = true; },
@@ -246,10 +246,10 @@ namespace Split.Tests
         [Fact]
         public void StoreKeepsDefaultsAndBacksUpAndRestores()
         {
-            string zip = Path.Combine(Path.GetTempPath(), "SplitBackup" + Guid.NewGuid().ToString("N") + ".zip");
+            DialogDriver d = new DialogDriver();
+            string zip = Path.Combine(d.ConfigHome, "Backup.zip");
             string stored = null;
             string tax = null;
-            DialogDriver d = new DialogDriver();
             d.Run(BaseFormMode.Interact,
                 x => { x.Client(); x.Enter("TextRateTax", "33"); x.Click("MainFileSaveDefault"); },
                 x => { x.Click("MainFileSave"); stored = x.UserFolder + "Storage" + Path.DirectorySeparatorChar + "Smith, Ann.Store"; },
