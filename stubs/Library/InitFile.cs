@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace Library
@@ -30,11 +31,11 @@ namespace Library
         {
             StringBuilder sb = new StringBuilder();
             foreach (KeyValuePair<string, string> kv in tokens)
-                sb.Append(kv.Key).Append('=').Append(kv.Value.Replace("\r", "").Replace("\n", "\\n")).Append("\r\n");
+                sb.Append(kv.Key).Append('=').Append(kv.Value.Replace("\\", "\\\\").Replace("\r", "").Replace("\n", "\\n")).Append("\r\n");
             File.WriteAllText(path, sb.ToString());
         }
 
-        // Reads Token=Value lines; blank lines and lines starting with ';' are skipped.
+        // Reads Token=Value lines (\n a line break, \\ a backslash); blank lines and lines starting with ';' are skipped.
         public void FileText(string text)
         {
             tokens.Clear();
@@ -43,7 +44,7 @@ namespace Library
                 string line = raw.TrimEnd('\r');
                 int eq = line.IndexOf('=');
                 if (line.Trim().Length == 0 || line.TrimStart().StartsWith(";") || eq <= 0) continue;
-                tokens[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Replace("\\n", "\r\n");
+                tokens[line.Substring(0, eq).Trim()] = Regex.Replace(line.Substring(eq + 1), @"\\[\\n]", m => m.Value == "\\n" ? "\r\n" : "\\");
             }
         }
 

@@ -43,10 +43,8 @@ namespace Library
         public int GetInt32(string key, int index) { return AsInt32(this[key, index]); }
         public decimal GetDecimal(string key) { return AsDecimal(this[key]); }
         public decimal GetDecimal(string key, int index) { return AsDecimal(this[key, index]); }
-        public double GetDouble(string key) { return (double)AsDecimal(this[key]); }
         public double GetDouble(string key, int index) { return (double)AsDecimal(this[key, index]); }
         public bool GetBoolean(string key) { return AsBoolean(this[key]); }
-        public bool GetBoolean(string key, int index) { return AsBoolean(this[key, index]); }
         public DateTime GetDateTime(string key) { return AsDateTime(this[key]); }
         public Packet GetPacket(string key) { return this[key] as Packet ?? new Packet(); }
         public Packet GetPacket(string key, int index) { return this[key, index] as Packet ?? new Packet(); }

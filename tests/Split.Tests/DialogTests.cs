@@ -320,7 +320,7 @@ namespace Split.Tests
         public void AboutShowsTheProductAndVersion()
         {
             string text = null;
-            new DialogDriver().Run(BaseFormMode.Interact, x => x.Click("MainHelpAbout"), x => { text = x.Top.Text + " " + string.Join(" ", x.Top.Controls[0].Controls.Cast<Control>().Select(c => c.Text)); x.Top.Close(); });
+            new DialogDriver().Run(BaseFormMode.Interact, x => x.Click("MainHelpAbout"), x => { text = x.Top.Text + " " + string.Join(" ", x.Top.Controls[0].Controls.Cast<Control>().Where(c => c.Text.Length > 0).Select(c => c.Text)); x.Top.Close(); });
             Assert.StartsWith("About Flexible Income Stream Version ", text);
         }
 

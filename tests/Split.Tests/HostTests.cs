@@ -161,9 +161,12 @@ namespace Split.Tests
         }
 
         [Fact]
-        public void ProductActionsAddTheChildOrRefuse()
+        public void MenuAndProductActionsAddTheChildOrRefuse()
         {
             Add("Retirement", "PushImmBest", "PushDef1Best");
+            host.Command("menu");
+            Assert.Contains("Product Illustration|Immediate Annuity \"" + Field("DataIn").GetString("ProdImmProduct") + "\"\n", output.ToString().Replace("\r", ""));
+            Assert.Contains("Product Illustration|Deferred Annuity 2 (disabled)", output.ToString());
             host.Command("AddImmediate");
             host.Command("AddDeferred1");
             host.Command("AddDeferred2");

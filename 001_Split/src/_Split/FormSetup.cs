@@ -14,6 +14,7 @@ namespace Split
 
         public FormSetup(float fontFactor)
         {
+            Name = "FormSetup";
             Font = new Font(Font.FontFamily, Font.Size * fontFactor);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MinimizeBox = MaximizeBox = ShowInTaskbar = false;

@@ -139,7 +139,10 @@ namespace SplitForm
                 {
                     foreach (ZipArchiveEntry entry in zip.Entries)
                     {
-                        entry.ExtractToFile(StoreFolder + Path.GetFileName(entry.FullName), true);
+                        if (entry.Name.EndsWith(".Store", StringComparison.OrdinalIgnoreCase))
+                        {
+                            entry.ExtractToFile(StoreFolder + entry.Name, true);
+                        }
                     }
                 }
             }
