@@ -116,12 +116,18 @@ namespace Library
         // Reads text made by MarkupOut inside a root element named root.
         public void MarkupIn(string xml, string root)
         {
+            ReadItems(MarkupRoot(xml, root));
+        }
+
+        // The root element of the markup, which must be named root.
+        internal static XmlElement MarkupRoot(string xml, string root)
+        {
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(xml);
             XmlElement top = doc.DocumentElement;
             if (top == null || string.Compare(top.Name, root, true) != 0)
                 throw new Exception("Markup has no <" + root + "> root");
-            ReadItems(top);
+            return top;
         }
 
         private void ReadItems(XmlElement parent)

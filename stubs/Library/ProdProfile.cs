@@ -16,14 +16,7 @@ namespace Library
         // Appends the records of the markup; a record already present takes the new values.
         public void MarkupIn(string xml, string root)
         {
-            XmlDocument doc = new XmlDocument();
-            doc.LoadXml(xml);
-            XmlElement top = doc.DocumentElement;
-            if (top == null || string.Compare(top.Name, root, true) != 0)
-            {
-                throw new Exception("Markup has no <" + root + "> root");
-            }
-            foreach (XmlNode node in top.ChildNodes)
+            foreach (XmlNode node in Packet.MarkupRoot(xml, root).ChildNodes)
             {
                 XmlElement record = node as XmlElement;
                 if (record != null)
