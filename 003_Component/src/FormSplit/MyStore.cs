@@ -115,37 +115,44 @@ namespace SplitForm
         // Writes every stored illustration into one zip file chosen by the user.
         public void Backup(Form parent, InitFile init, float font_factor)
         {
-            SaveFileDialog dialog = new SaveFileDialog();
-            dialog.Filter = "Backup Files (*.zip)|*.zip";
-            dialog.FileName = init.GetString("StoreBackup");
-            if (dialog.ShowDialog(parent) == DialogResult.OK)
+            string file = BackupFile(new SaveFileDialog(), parent, init);
+            if (file.Length > 0)
             {
-                init.TokenSet("StoreBackup", dialog.FileName);
-                File.Delete(dialog.FileName);
-                ZipFile.CreateFromDirectory(StoreFolder, dialog.FileName);
+                File.Delete(file);
+                ZipFile.CreateFromDirectory(StoreFolder, file);
             }
         }
 
         // Brings back the illustrations of a backup file, replacing stored ones of the same name.
         public void Restore(Form parent, InitFile init, float font_factor)
         {
-            OpenFileDialog dialog = new OpenFileDialog();
-            dialog.Filter = "Backup Files (*.zip)|*.zip";
-            dialog.FileName = init.GetString("StoreBackup");
-            if (dialog.ShowDialog(parent) == DialogResult.OK)
+            string file = BackupFile(new OpenFileDialog(), parent, init);
+            if (file.Length > 0)
             {
-                init.TokenSet("StoreBackup", dialog.FileName);
-                using (ZipArchive zip = ZipFile.OpenRead(dialog.FileName))
+                using (ZipArchive zip = ZipFile.OpenRead(file))
                 {
                     foreach (ZipArchiveEntry entry in zip.Entries)
                     {
-                        if (entry.Name.EndsWith(".Store", StringComparison.OrdinalIgnoreCase))
+                        if (entry.Name.EndsWith(Extension, StringComparison.OrdinalIgnoreCase))
                         {
                             entry.ExtractToFile(StoreFolder + entry.Name, true);
                         }
                     }
                 }
             }
+        }
+
+        // The backup file the user chooses in the dialog, starting from (and kept as) StoreBackup; "" when cancelled.
+        private static string BackupFile(FileDialog dialog, Form parent, InitFile init)
+        {
+            dialog.Filter = "Backup Files (*.zip)|*.zip";
+            dialog.FileName = init.GetString("StoreBackup");
+            if (dialog.ShowDialog(parent) != DialogResult.OK)
+            {
+                return string.Empty;
+            }
+            init.TokenSet("StoreBackup", dialog.FileName);
+            return dialog.FileName;
         }
 
         private static string Cell(ArrayList info, string[] column)
