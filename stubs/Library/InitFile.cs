@@ -48,6 +48,9 @@ namespace Library
             }
         }
 
+        // The file's own tokens, in the order read.
+        internal IEnumerable<string> Tokens { get { return tokens.Keys; } }
+
         public bool Exists(string token) { return tokens.ContainsKey(token) || (Parent != null && Parent.Exists(token)); }
         public string GetString(string token) { return this[token]; }
         public int GetInt32(string token) { return Packet.AsInt32(this[token]); }

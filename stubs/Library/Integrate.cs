@@ -19,22 +19,21 @@ namespace Library
 
     public static class Integrate
     {
-        // Reads <install folder>Systems.Init, one Token=Value line per installed system:
+        // Reads the InitFile <install folder>Systems.Init, one token per installed system:
         // <EName>=<FormType>|<folder relative to the install folder>|<FormName>|<UpdateBuild>|<Profiles>|<CompanyIndex>|<ProductIndex>
         // and lists those of the form type. No file: no systems.
         public static ArrayList GetSystems(string formType)
         {
             ArrayList list = new ArrayList();
             string install = Path.GetDirectoryName(typeof(Integrate).Assembly.Location) + Path.DirectorySeparatorChar;
-            if (!File.Exists(install + "Systems.Init")) return list;
-            foreach (string raw in File.ReadAllLines(install + "Systems.Init"))
+            InitFile systems = new InitFile();
+            systems.FileLoad(install + "Systems.Init");
+            foreach (string name in systems.Tokens)
             {
-                int eq = raw.IndexOf('=');
-                if (raw.TrimStart().StartsWith(";") || eq <= 0) continue;
-                string[] p = (raw.Substring(eq + 1) + "||||||").Split('|');
+                string[] p = (systems[name] + "||||||").Split('|');
                 if (string.Compare(p[0].Trim(), formType, true) != 0) continue;
                 SysItem item = new SysItem();
-                item.EName = raw.Substring(0, eq).Trim();
+                item.EName = name;
                 item.FormType = p[0].Trim();
                 item.RPath = Path.GetFullPath(Path.Combine(install, p[1].Trim().Replace('\\', Path.DirectorySeparatorChar))).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
                 item.FormName = p[2].Trim();

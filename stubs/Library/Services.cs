@@ -32,7 +32,7 @@ namespace Library
         public static InitFile Load(string gate, string build)
         {
             InitFile init = new InitFile();
-            if (File.Exists(PathOf(gate, build))) init.FileLoad(PathOf(gate, build));
+            init.FileLoad(PathOf(gate, build));
             return init;
         }
 

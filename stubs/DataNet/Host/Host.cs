@@ -35,7 +35,7 @@ namespace DataNet
             this.output = output;
             rpath = new AssemblyInfo().RPath;
             settingsFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "DataNet") + Path.DirectorySeparatorChar + "DataNet.Init";
-            if (File.Exists(settingsFile)) Settings.FileLoad(settingsFile);
+            Settings.FileLoad(settingsFile);
             // The installed product systems (<install folder>Systems.Init) as masters of the host's module table.
             foreach (SysItem item in Integrate.GetSystems("LibProdForm"))
             {
