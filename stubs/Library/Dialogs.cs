@@ -6,7 +6,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
-using System.IO.Compression;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
@@ -72,20 +71,11 @@ namespace Library
             AutoSizeMode = AutoSizeMode.GrowAndShrink;
         }
 
-        // A picture entry of a resource container (a zip; names match case-insensitively); null if there is none.
+        // A picture entry of a resource container; null if there is none.
         private static Image Picture(string resFile, string entry)
         {
-            if (!File.Exists(resFile)) return null;
-            using (ZipArchive zip = ZipFile.OpenRead(resFile))
-                foreach (ZipArchiveEntry e in zip.Entries)
-                    if (string.Compare(e.FullName, entry, true) == 0)
-                    {
-                        MemoryStream m = new MemoryStream();
-                        using (Stream s = e.Open()) s.CopyTo(m);
-                        m.Position = 0;
-                        return Image.FromStream(m);
-                    }
-            return null;
+            try { return Image.FromStream(new MemoryStream(ResLoad.LoadBytes(resFile + "|" + entry))); }
+            catch (FileNotFoundException) { return null; }
         }
     }
 

@@ -17,6 +17,18 @@ namespace Library
             }
         }
 
+        // The bytes of an entry.
+        internal static byte[] LoadBytes(string address)
+        {
+            using (ZipArchive archive = ZipFile.OpenRead(FilePart(address)))
+            using (Stream entry = Find(archive, address).Open())
+            using (MemoryStream bytes = new MemoryStream())
+            {
+                entry.CopyTo(bytes);
+                return bytes.ToArray();
+            }
+        }
+
         public void Extract(string address, string target)
         {
             using (ZipArchive archive = ZipFile.OpenRead(FilePart(address)))
