@@ -177,6 +177,13 @@ namespace Library
 
         public bool AllowNull { get; set; }
 
+        // Mono's DateTimePicker does not redraw when its format changes.
+        public new string CustomFormat
+        {
+            get { return base.CustomFormat; }
+            set { base.CustomFormat = value; Invalidate(); }
+        }
+
         public bool NullValue
         {
             get { return nullValue; }

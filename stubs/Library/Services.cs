@@ -231,7 +231,8 @@ namespace Library
     public enum UpdateAction
     {
         Okay,
-        Ask
+        Ask,
+        Wait
     }
 
     public static class AppUpdate
@@ -250,8 +251,8 @@ namespace Library
             RegistryFile.Save(gate, build, registry);
         }
 
-        // delay "DayCount=n": ask when n days have passed since the last check; last -1 (a beta) never asks, 0 always does.
-        // next gets the date of the next check.
+        // delay "DayCount=n": ask when n days have passed since the last check, else wait; last -1 (a beta) never asks
+        // (Okay), 0 always does. next gets the date of the next check.
         public static UpdateAction UpdateTest(string delay, long last, ref string next)
         {
             next = "";
@@ -266,7 +267,7 @@ namespace Library
             DateTime due = new DateTime(last).AddDays(days);
             if (DateTime.Now >= due) return UpdateAction.Ask;
             next = due.ToString("d", CultureInfo.InvariantCulture);
-            return UpdateAction.Okay;
+            return UpdateAction.Wait;
         }
 
         public static DialogResult UpdateAsk(Form parent, float fontFactor, ProxySetup proxy, bool atStartup)

@@ -36,7 +36,8 @@ namespace Split.Tests
         {
             DialogDriver d = new DialogDriver();
             long before = AppUpdate.LastGet("SSL", "SSL_Split");
-            Assert.Equal(DialogResult.Abort, d.Run(BaseFormMode.Interact, x => { x.Reply = DialogResult.Yes; x.Click("MainFileUpdate"); }));
+            Assert.Equal(DialogResult.Abort, d.Run(BaseFormMode.Interact,
+                x => { x.Reply = DialogResult.Yes; x.Get<MenuItem>("MainFile").MenuItems.Cast<MenuItem>().Single(m => m.Text == "Internet Update").PerformClick(); }));
             Assert.StartsWith("Check the internet for an update", d.Messages[0]);
             Assert.Equal("No newer version of SSL_Split is published.", d.Messages[1]);
             Assert.True(AppUpdate.LastGet("SSL", "SSL_Split") > before);
@@ -223,6 +224,20 @@ namespace Split.Tests
                 printed = Directory.Exists(folder) && Directory.GetFiles(folder, "*.pdf").Any(f => File.GetLastWriteTime(f) >= start);
             Assert.True(printed);
             Assert.DoesNotContain(d.Messages, m => m != "Save changes?");
+        }
+
+        [Fact]
+        public void PreviewShowsNoPagesWhenTheOutputIsEmpty()
+        {
+            int[] pages = new int[3];
+            DialogDriver d = new DialogDriver();
+            d.Run(BaseFormMode.Interact,
+                x => { x.Client(); x.Get<CheckBox>("CheckPrintLedger").Checked = false; x.Get<CheckBox>("CheckPrintReport").Checked = false; x.Tab("PagePreview"); },
+                x => { pages[0] = x.Get<CtrlPreview>("PreviewPrint").PageCount; x.Get<CheckBox>("CheckPrintCover").Checked = false; },
+                x => { pages[1] = x.Get<CtrlPreview>("PreviewPrint").PageCount; x.Get<CheckBox>("CheckPrintCover").Checked = true; },
+                x => pages[2] = x.Get<CtrlPreview>("PreviewPrint").PageCount);
+            Assert.Equal(new[] { 1, 0, 1 }, pages);
+            Assert.Contains(d.Messages, m => m.StartsWith("Empty output"));
         }
 
         [Fact]

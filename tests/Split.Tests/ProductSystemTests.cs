@@ -24,6 +24,26 @@ namespace Split.Tests
         }
 
         [Fact]
+        public void BestWithNoQualifyingProductKeepsTheShownOne()
+        {
+            object[] product = new object[2];
+            string[] premium = new string[2];
+            new DialogDriver().Run(BaseFormMode.Interact,
+                x => { x.Client(); x.Tab("PageSplit"); x.Get<ComboBox>("DropSplitIncMode").SelectedIndex = 1; x.Enter("TextSplitIncAmount", "600"); },
+                x =>
+                {
+                    product[0] = x.Get<object>("prod_imm");
+                    premium[0] = x.Text("LabelImmPremium");
+                    x.Enter("TextSplitIncAmount", "200000");
+                    x.Click("PushImmBest");
+                    x.Enter("TextSplitIncAmount", "600");
+                },
+                x => { product[1] = x.Get<object>("prod_imm"); premium[1] = x.Text("LabelImmPremium"); });
+            Assert.Same(product[0], product[1]);
+            Assert.Equal(premium[0], premium[1]);
+        }
+
+        [Fact]
         public void LaunchHandsTheComputedPremiumToTheForm()
         {
             string premium = null, shown = null;

@@ -183,6 +183,7 @@ namespace SplitForm
         {
             if (!DoOutput() || ValidPreview)
             {
+                if (!ValidPreview) { PreviewPrint.Clear(); }
                 return;
             }
             TheCanvas.DrawResolution = PreviewPrint.PixelPerInch(TheCanvas.PageMaxWidth / 1440M);

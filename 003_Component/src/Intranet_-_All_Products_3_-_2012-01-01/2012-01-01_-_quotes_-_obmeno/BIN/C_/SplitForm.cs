@@ -65,6 +65,7 @@ namespace SplitForm
 
                 string best = string.Empty;
 
+                ProductImm keep = prod_imm;   // the product shown, put back when none qualifies
                 decimal premium = 0m;
 
 
@@ -241,6 +242,7 @@ namespace SplitForm
 
                     ResolveSplit();
                 }
+                else { prod_imm = keep; }
 
 
 
@@ -380,6 +382,7 @@ namespace SplitForm
 
                 string best = string.Empty;
 
+                ProductDef keep = prod_def1;   // the product shown, put back when none qualifies
                 decimal value = 0m;
 
 
@@ -544,6 +547,7 @@ namespace SplitForm
 
                     ResolveSplit();
                 }
+                else { prod_def1 = keep; }
 
 
 
@@ -721,6 +725,7 @@ namespace SplitForm
 
                 string best = string.Empty;
 
+                ProductDef keep = prod_def2;   // the product shown, put back when none qualifies
                 decimal value = 0m;
 
 
@@ -885,6 +890,7 @@ namespace SplitForm
 
                     ResolveSplit();
                 }
+                else { prod_def2 = keep; }
 
 
 
@@ -1062,6 +1068,7 @@ namespace SplitForm
 
                 string best = string.Empty;
 
+                ProductDef keep = prod_def3;   // the product shown, put back when none qualifies
                 decimal value = 0m;
 
 
@@ -1226,6 +1233,7 @@ namespace SplitForm
 
                     ResolveSplit();
                 }
+                else { prod_def3 = keep; }
 
 
 
