@@ -150,17 +150,35 @@ namespace Library
         // The next thing placed starts a new page.
         public void NewPage() { breakPending = true; }
 
-        // One table row in the current font: cells between the left margin and their right edges (twips from the left margin).
+        // One table row in the current font: cells between the left margin and their right edges (twips from the left margin),
+        // each cell's words broken into lines inside its column; the row is as tall as its tallest cell.
         public void PutRow(string[] cells, int[] edges)
         {
-            int height = LineHeight();
-            Room(height);
+            int line = LineHeight(), height = line;
+            List<CanvasItem> items = new List<CanvasItem>();
             for (int i = 0; i < cells.Length && i < edges.Length; i++)
             {
                 int left = MarginLeft + (i > 0 ? edges[i - 1] : 0) + 60, right = MarginLeft + edges[i] - 60;
-                CanvasItem item = new CanvasItem { Text = cells[i].Trim(), FontName = FontName, FontSize = FontSize, Style = Style(), Y = CursorY, Height = height };
-                item.Width = TextWidth(item);
-                item.X = Justify == 1 ? (left + right - item.Width) / 2 : Justify == 2 ? right - item.Width : left;
+                List<string> lines = new List<string> { "" };
+                foreach (string word in cells[i].Trim().Split(' '))
+                {
+                    string last = lines[lines.Count - 1], joined = last.Length == 0 ? word : last + " " + word;
+                    if (last.Length == 0 || TextWidth(new CanvasItem { Text = joined, FontName = FontName, FontSize = FontSize, Style = Style() }) <= right - left) lines[lines.Count - 1] = joined;
+                    else lines.Add(word);
+                }
+                for (int k = 0; k < lines.Count; k++)
+                {
+                    CanvasItem item = new CanvasItem { Text = lines[k], FontName = FontName, FontSize = FontSize, Style = Style(), Y = k * line, Height = line };
+                    item.Width = TextWidth(item);
+                    item.X = Justify == 1 ? (left + right - item.Width) / 2 : Justify == 2 ? right - item.Width : left;
+                    items.Add(item);
+                }
+                height = Math.Max(height, lines.Count * line);
+            }
+            Room(height);
+            foreach (CanvasItem item in items)
+            {
+                item.Y += CursorY;
                 CurrentPage().Items.Add(item);
             }
             CursorY += height;
