@@ -104,6 +104,8 @@ namespace Library
                 if (Math.Abs(c.Font.Size - i.FontSize * factor) > 0.01f) c.Font = new Font(c.Font.FontFamily, i.FontSize * factor, c.Font.Style);
                 // A tab control sizes its pages itself, before their controls are placed.
                 if (!(c.Parent is TabControl)) c.Bounds = Rectangle.Round(new RectangleF(i.Bounds.X * factor, i.Bounds.Y * factor, i.Bounds.Width * factor, i.Bounds.Height * factor));
+                // Mono draws no caption on a button of 21 px or less.
+                if (c is Button && c.Height < 22) c.Height = 22;
                 if (c is TabControl) c.PerformLayout();
             }
             foreach (KeyValuePair<Control, Item> kv in items) kv.Key.Anchor = anchors[kv.Key];

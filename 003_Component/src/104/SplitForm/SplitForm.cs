@@ -1836,7 +1836,7 @@ namespace SplitForm
             this.LabelDef3Value.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Italic, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
             this.LabelDef3Value.Location = new System.Drawing.Point(648, 40);
             this.LabelDef3Value.Name = "LabelDef3Value";
-            this.LabelDef3Value.Size = new System.Drawing.Size(124, 48);
+            this.LabelDef3Value.Size = new System.Drawing.Size(124, 56);
             this.LabelDef3Value.TabIndex = 2;
             this.LabelDef3Value.Text = "Builds over 5 years to $1,000,000.00 Target of $1,000,000.00";
             this.LabelDef3Value.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
@@ -2128,7 +2128,7 @@ namespace SplitForm
             this.LabelDef2Value.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Italic, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
             this.LabelDef2Value.Location = new System.Drawing.Point(648, 40);
             this.LabelDef2Value.Name = "LabelDef2Value";
-            this.LabelDef2Value.Size = new System.Drawing.Size(124, 48);
+            this.LabelDef2Value.Size = new System.Drawing.Size(124, 56);
             this.LabelDef2Value.TabIndex = 2;
             this.LabelDef2Value.Text = "Builds over 10 years to $1,000,000.00 Annual income of $100,000.00";
             this.LabelDef2Value.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
@@ -2420,7 +2420,7 @@ namespace SplitForm
             this.LabelDef1Value.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Italic, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
             this.LabelDef1Value.Location = new System.Drawing.Point(648, 40);
             this.LabelDef1Value.Name = "LabelDef1Value";
-            this.LabelDef1Value.Size = new System.Drawing.Size(124, 48);
+            this.LabelDef1Value.Size = new System.Drawing.Size(124, 56);
             this.LabelDef1Value.TabIndex = 2;
             this.LabelDef1Value.Text = "Builds over 5 years to $1,000,000.00 Annual income of $100,000.00";
             this.LabelDef1Value.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
@@ -2604,7 +2604,7 @@ namespace SplitForm
             this.LabelImmIncome.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Italic, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
             this.LabelImmIncome.Location = new System.Drawing.Point(648, 40);
             this.LabelImmIncome.Name = "LabelImmIncome";
-            this.LabelImmIncome.Size = new System.Drawing.Size(124, 24);
+            this.LabelImmIncome.Size = new System.Drawing.Size(124, 30);
             this.LabelImmIncome.TabIndex = 2;
             this.LabelImmIncome.Text = "Annual income of $100,000.00";
             this.LabelImmIncome.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
