@@ -52,7 +52,7 @@ namespace DataNet
             Module = (Module)System.Reflection.Assembly.LoadFrom(rpath + "Split.dll").CreateInstance("Split.ModSplit");
             Module.Host = this;
             Module.Type = "Split";
-            Module.ActiveForm = new Form { Text = "DataNet" };
+            Module.ActiveForm = new Form { Text = "DataNet", StartPosition = FormStartPosition.Manual, Bounds = Screen.PrimaryScreen.WorkingArea };
             output.WriteLine("module " + Module.Type + ": " + Module.Comment + " by " + Module.Company + ", code " + Module.Code
                 + ", table " + Module.Table + ", extension " + Module.Extension + ", node " + Module.TreeNode);
             foreach (MyParent p in Module.ListParent)
