@@ -106,9 +106,7 @@ namespace Library
             foreach (Match word in Regex.Matches(text, @"\S*\s*"))
             {
                 if (word.Length == 0) continue;
-                CanvasItem item = new CanvasItem { Text = word.Value, FontName = FontName, FontSize = FontSize, Style = Style(), Height = LineHeight() };
-                item.Width = TextWidth(item);
-                paragraph.Add(item);
+                paragraph.Add(TextItem(word.Value));
             }
         }
 
@@ -159,17 +157,18 @@ namespace Library
             for (int i = 0; i < cells.Length && i < edges.Length; i++)
             {
                 int left = MarginLeft + (i > 0 ? edges[i - 1] : 0) + 60, right = MarginLeft + edges[i] - 60;
-                List<string> lines = new List<string> { "" };
+                List<CanvasItem> lines = new List<CanvasItem> { TextItem("") };
                 foreach (string word in cells[i].Trim().Split(' '))
                 {
-                    string last = lines[lines.Count - 1], joined = last.Length == 0 ? word : last + " " + word;
-                    if (last.Length == 0 || TextWidth(new CanvasItem { Text = joined, FontName = FontName, FontSize = FontSize, Style = Style() }) <= right - left) lines[lines.Count - 1] = joined;
-                    else lines.Add(word);
+                    string last = lines[lines.Count - 1].Text;
+                    CanvasItem joined = TextItem(last.Length == 0 ? word : last + " " + word);
+                    if (last.Length == 0 || joined.Width <= right - left) lines[lines.Count - 1] = joined;
+                    else lines.Add(TextItem(word));
                 }
                 for (int k = 0; k < lines.Count; k++)
                 {
-                    CanvasItem item = new CanvasItem { Text = lines[k], FontName = FontName, FontSize = FontSize, Style = Style(), Y = k * line, Height = line };
-                    item.Width = TextWidth(item);
+                    CanvasItem item = lines[k];
+                    item.Y = k * line;
                     item.X = Justify == 1 ? (left + right - item.Width) / 2 : Justify == 2 ? right - item.Width : left;
                     items.Add(item);
                 }
@@ -352,6 +351,14 @@ namespace Library
         }
 
         private int LineHeight() { return FontSize * 24; }
+
+        // A piece of text in the current font, one line high, measured.
+        private CanvasItem TextItem(string text)
+        {
+            CanvasItem item = new CanvasItem { Text = text, FontName = FontName, FontSize = FontSize, Style = Style(), Height = LineHeight() };
+            item.Width = TextWidth(item);
+            return item;
+        }
 
         private FontStyle Style() { return (FontBold ? FontStyle.Bold : 0) | (FontItalic ? FontStyle.Italic : 0) | (FontUnder ? FontStyle.Underline : 0); }
 
