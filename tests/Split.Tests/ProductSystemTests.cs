@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Linq;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -58,6 +60,24 @@ namespace Split.Tests
                 x => { shown = x.Top.Controls.Find("TextShown", true)[0].Text; x.Top.Close(); });
             Assert.StartsWith("$", premium);
             Assert.Contains("Product: NSPIA\r\nClient: Ann Smith, age 65, NM\r\nPremium: " + premium, shown);
+        }
+
+        // A host that hands in a system with a product index and no company index: only the listed products load.
+        [Fact]
+        public void SystemWithOnlyAProductIndexContributesJustThoseProducts()
+        {
+            SysItem system = new SysItem { RPath = DialogDriver.RPath + "XSystem" + Path.DirectorySeparatorChar, FormName = "XForm" };
+            system.Info["Profiles"] = "XProducts";
+            system.Info["ProductIndex"] = "NSPIA,FPDA5";
+            DialogDriver d = new DialogDriver();
+            d.Action = command => command == "WhoIsParent" ? "DataNetForm" : command == "GetSystems LibProdForm" ? new ArrayList { system } : null;
+            d.Person["ClientAge"] = 65;
+            d.Person["ClientStateCode"] = "NM";
+            d.In["AccountValue"] = 200000m;
+            string[] external = null;
+            d.Run(BaseFormMode.Output, x => external = x.Get<ArrayList>("ImmList").Cast<ProductBase>().Concat(x.Get<ArrayList>("DefList").Cast<ProductBase>())
+                .Where(p => !p.IsInternal).Select(p => p.ProductIndex).ToArray());
+            Assert.Equal(new[] { "NSPIA", "FPDA5" }, external);
         }
 
         [Fact]

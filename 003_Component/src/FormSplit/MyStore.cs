@@ -105,11 +105,18 @@ namespace SplitForm
                 }
                 item.Tag = Path.GetFileNameWithoutExtension(file);
             }
-            if (form.ShowDialog(parent) != DialogResult.OK || list.SelectedItems.Count == 0)
+            try
             {
-                return string.Empty;
+                if (form.ShowDialog(parent) != DialogResult.OK || list.SelectedItems.Count == 0)
+                {
+                    return string.Empty;
+                }
+                return (string)list.SelectedItems[0].Tag;
             }
-            return (string)list.SelectedItems[0].Tag;
+            finally
+            {
+                form.Dispose();
+            }
         }
 
         // Writes every stored illustration into one zip file chosen by the user.

@@ -426,7 +426,7 @@ namespace SplitForm
                         if (si.Info.GetString("CompanyIndex").Length > 0)
                         { coind = si.Info.GetString("CompanyIndex").Split(','); }
                         string[] prind = null;
-                        if (si.Info.GetString("CompanyIndex").Length > 0)
+                        if (si.Info.GetString("ProductIndex").Length > 0)
                         { prind = si.Info.GetString("ProductIndex").Split(','); }
                         meter.RangeMin = 66 + ( 34 * i ) / n;
                         meter.RangeMax = 66 + ( 34 * (i + 1)) / n;

@@ -369,6 +369,7 @@ namespace SplitForm
 						break;
 				}
 			}
+			f_pool.Dispose();
 		}
 		// Menu View------------------
 		private void MainViewSizeSmallest_Click( object sender, System.EventArgs e )
@@ -795,6 +796,7 @@ namespace SplitForm
 				this.NoValue();
 				ResolveSplit();
 			}
+			f_select.Dispose();
 		}
 	}
 }

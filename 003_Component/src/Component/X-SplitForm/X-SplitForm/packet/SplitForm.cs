@@ -333,11 +333,11 @@ namespace SplitForm
 
                         bool found = true;
 
-                        if (sfalse.IndexOf(key) != -1)
+                        if (Array.IndexOf(sfalse.Split('\t'), key) != -1)
                         {
                             found = false;
                         }
-                        if (strue.IndexOf(key) != -1)
+                        if (Array.IndexOf(strue.Split('\t'), key) != -1)
                         {
                             found = true;
                         }

@@ -337,6 +337,8 @@ namespace SplitForm
 
                 ResolveSplit();
             }
+
+            form.Dispose();
         }
 
 
@@ -680,6 +682,8 @@ namespace SplitForm
 
                 ResolveSplit();
             }
+
+            form.Dispose();
         }
 
 
@@ -1023,6 +1027,8 @@ namespace SplitForm
 
                 ResolveSplit();
             }
+
+            form.Dispose();
         }
 
 
@@ -1435,6 +1441,8 @@ namespace SplitForm
 
                             Init.TokenSet("Layout" + name, TheGraph.Layout);
                         }
+
+                        form.Dispose();
                     }
                 }
             }

@@ -89,7 +89,7 @@ namespace SplitForm
       else DataOptPrint["PageLedger"] = 0;
       if (CheckPrintReport.Checked)
         DataOptPrint["PageReport"] = 1;
-      else DataOptPrint["PageGraph"] = 0;
+      else DataOptPrint["PageReport"] = 0;
       string t_graphs = DataOut.GetString("GraphList");
       if (t_graphs.Length > 0)
         {
