@@ -36,7 +36,7 @@ namespace SplitPrint
 			string[] TypeList = {"Male","Female"};
 			string[] QualList = {"Non-Qualified","Qualified"};
 			string[] ModeList = {"Annual","Semi-Annual","Quarterly","Monthly"};
-			string[] ModeText = {"Years","","Quarters","Months"};
+			string[] ModeText = {"Years","Half-Years","Quarters","Months"};
 			int[] ModeFactor = {1,2,4,12};
 
 			ArrayList TempList = new ArrayList();
@@ -52,6 +52,8 @@ namespace SplitPrint
 			Type = DataIn.GetInt32("Type");
 
 			int ii;
+			try
+			{
 			Template layout = new Template();
 			ResLoad loader = new ResLoad();
 			string ResName = "SplitPrint.NETRes";
@@ -654,7 +656,7 @@ namespace SplitPrint
 						BaseGraphLoad.Invoke(RPath,"SplitGraph",DataPerson,DataIn,DataOut,data1,layer1);
 						string newtemp = Path.GetTempFileName();
 						TempList.Add(newtemp);
-						((Image)layer1.Draw(480,360)).Save(newtemp,System.Drawing.Imaging.ImageFormat.Bmp);
+						using(Image drawn = (Image)layer1.Draw(480,360)) drawn.Save(newtemp,System.Drawing.Imaging.ImageFormat.Bmp);
 						layout.SubToken("$GraphFile" + graphs[ii],CanvasEscape.Out(newtemp).Replace("\\","\\\\"));
 						layout.SubToken("$GraphText" + graphs[ii],layer1.Description);
 					}
@@ -783,11 +785,14 @@ namespace SplitPrint
 				TheCanvas.PutText("Copyright " + DateTime.Today.Year + ", TelnoVio, Inc. All rights reserved.");
 				TheCanvas.NewParagraph();
 			}
-
+			}
+			finally
+			{
 			int MaxFile = TempList.Count;
 			for(ii=0; ii<MaxFile; ii++)
 			{
 				File.Delete((string)TempList[ii]);
+			}
 			}
 		}
 
