@@ -190,12 +190,16 @@ public override object DoAction(string Command) {
 			string printer = DataOptPrint.GetString("Printer");
 			string bb64 = (string)MyData.GetField("TheCanvas");
 			string tname = Path.GetTempFileName();
+			try {
 			FileWrite(tname, Convert.FromBase64String(bb64));
-			FormOutput f = new FormOutput(printer, tname);
+			using (FormOutput f = new FormOutput(printer, tname)) {
 				f.Text = "Preview " + Comment + " \"" + (string)MyData.GetField("Description") + "\"";
 				f.Init.Parent = (InitFile)SystemAction("GetInitParent");
 				f.ShowDialog(ActiveForm);
+			}
+			} finally {
 			File.Delete(tname);
+			}
 			// Checked/Tested: GetData.SetField() not necessary
 			}
 			break;
