@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
-using System.Linq;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Library;

@@ -315,8 +315,8 @@ namespace SplitForm
             init.Parent = init_parent;
             init.FileLoad(SPath + SName);
 
-            string sfalse = init["SelectFalse"];
-            string strue = init["SelectTrue"];
+            string[] sfalse = init["SelectFalse"].Split('\t');
+            string[] strue = init["SelectTrue"].Split('\t');
 
             int n_remote = RemoteList.Count;
                 for (int k = 0; k < n_remote; k++)
@@ -333,11 +333,11 @@ namespace SplitForm
 
                         bool found = true;
 
-                        if (Array.IndexOf(sfalse.Split('\t'), key) != -1)
+                        if (Array.IndexOf(sfalse, key) != -1)
                         {
                             found = false;
                         }
-                        if (Array.IndexOf(strue.Split('\t'), key) != -1)
+                        if (Array.IndexOf(strue, key) != -1)
                         {
                             found = true;
                         }
