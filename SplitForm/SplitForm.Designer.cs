@@ -2708,7 +2708,7 @@ namespace SplitForm
             this.PushSplitIncAmount.Size = new System.Drawing.Size(52, 20);
             this.PushSplitIncAmount.TabIndex = 5;
             this.PushSplitIncAmount.Text = "Find";
-            this.PushSplitIncAmount.Click += new System.EventHandler(this.PushIncAmount_Click);
+            this.PushSplitIncAmount.Click += new System.EventHandler(this.PushSplitIncAmount_Click);
             // 
             // DropSplitIncMode
             // 

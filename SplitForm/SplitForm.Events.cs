@@ -119,10 +119,9 @@ namespace SplitForm
 		}
 		private decimal GuarImmIncome( int years, int mode, int freq, decimal premium )
 		{	// initialize
-			decimal multIntIEA = 1.00M;
-			int intPeriodFreq = freq;
+			decimal guar_rate = 1.00M;
 			// calc
-			decimal imm_factor = CalcTheFactor( multIntIEA, years, intPeriodFreq );
+			decimal imm_factor = CalcTheFactor( guar_rate, years, freq );
 			return ImmGetIncome( imm_factor, premium );
 		}
 		private void DefOverParam( Library.Packet d_in, int index, ref decimal interest, ref decimal bonusrate, ref decimal bonusprem )
@@ -725,7 +724,7 @@ namespace SplitForm
 				this.ResolveSplit();
 			}
 		}
-		private void PushIncAmount_Click( object sender, System.EventArgs e )
+		private void PushSplitIncAmount_Click( object sender, System.EventArgs e )
 		{
 			DoFind( 0 );
 			this.ResolveSplit();
@@ -761,8 +760,8 @@ namespace SplitForm
 		private void DropPeriods_SelectedIndexChanged( object sender, System.EventArgs e )
 		{
 			this.NoValue();
-			int period = (int) ( (ProfileItem) DropPeriods.SelectedItem ).ItemData;
-			ResolvePeriods( period );
+			int num_periods = (int) ( (ProfileItem) DropPeriods.SelectedItem ).ItemData;
+			ResolvePeriods( num_periods );
 			this.ResolveSplit();
 		}
 		private void DropYears_SelectedIndexChanged( object sender, System.EventArgs e )

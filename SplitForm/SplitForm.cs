@@ -456,7 +456,7 @@ namespace SplitForm
 			RPath=aInfo.RPath;	// (optional) resource path prefix external to assembly
 			VNum="4";
 			RName="SplitForm.NETRes";
-			TheSizer=new Sizer((System.Windows.Forms.Form)this);
+			TheSizer=new Sizer(this);
 			Init=new InitFile();
 			RemoteList=new ArrayList();
 			ImmList=new ArrayList();
