@@ -44,12 +44,12 @@ public partial class SplitForm: BaseForm
             string cl_name_middle = TextClientNameMiddle.Text.Trim();
             string cl_name_last   = TextClientNameLast.Text.Trim();
             string cl_name_full   = PersonName.NameFull(cl_name_first, cl_name_middle, cl_name_last);
-            string cl_name_both   = PersonName.NameFullReverse(cl_name_first, cl_name_middle, cl_name_last);
+            string cl_name_reverse   = PersonName.NameFullReverse(cl_name_first, cl_name_middle, cl_name_last);
             DataPerson["ClientNameFirst"] = cl_name_first;
             DataPerson["ClientNameMiddle"] = cl_name_middle;
             DataPerson["ClientNameLast"] = cl_name_last;
             DataPerson["ClientName"] = cl_name_full;
-            DataPerson["ClientNameReverse"] = cl_name_both;
+            DataPerson["ClientNameReverse"] = cl_name_reverse;
             DataPerson["ClientAddress"] = TextClientAddress.Text.Trim();
             DataPerson["ClientCity"] = TextClientCity.Text.Trim();
             StateItem cl_state_item = (StateItem)DropClientState.SelectedItem;
@@ -109,11 +109,11 @@ public partial class SplitForm: BaseForm
       NewPremium();
       LoadProdList();
       DropFind(DropAccountIncMode, DataIn.GetInt32("AccountIncMode"));
-      int include = DataIn.GetInt32("AccountIncType");
-      if(include < 0 || include > 1)
-        { include = 0;
+      int inc_type = DataIn.GetInt32("AccountIncType");
+      if(inc_type < 0 || inc_type > 1)
+        { inc_type = 0;
         }
-      switch(include)
+      switch(inc_type)
         { case 0:
             RadioAccountIncAmount.Checked = true;
             break;
@@ -121,7 +121,7 @@ public partial class SplitForm: BaseForm
             RadioAccountIncInterest.Checked = true;
             break;
         }
-      ResolveIncType(include);
+      ResolveIncType(inc_type);
       if(TextAccountIncAmount.Enabled)
         { TextAccountIncAmount.Text = TextForm.SetDollar(System.Math.Max(0M, DataIn.GetDecimal("AccountIncAmount")), 2);
         }
@@ -296,8 +296,7 @@ public partial class SplitForm: BaseForm
         { throw new Validation("Enter an estimated tax bracket of 50% or less", TextRateTax);
         }
       DataIn["RateTax"] = rate_bracket;
-      string desc = TextAccountDescribe.Text.Trim();
-      DataIn["AccountDescribe"] = desc;
+      DataIn["AccountDescribe"] = TextAccountDescribe.Text.Trim();
       string[] advantage = CheckBoxGetText(ContAdvantage());
       for(ii = 0; ii < advantage.Length; ii++)
         { DataIn["AccountAdvantage", ii] = advantage[ii];
@@ -324,8 +323,7 @@ public partial class SplitForm: BaseForm
         { throw new Validation("Enter the existing account balance", TextAccountValue);
         }
       DataIn["AccountValue"] = existing_value;
-      int acc_inc_mode = (int)((ProfileItem)DropAccountIncMode.SelectedItem).ItemData;
-      DataIn["AccountIncMode"] = acc_inc_mode;
+      DataIn["AccountIncMode"] = (int)((ProfileItem)DropAccountIncMode.SelectedItem).ItemData;
       if(RadioAccountIncAmount.Checked)
         { DataIn["AccountIncType"] = 0;
         }

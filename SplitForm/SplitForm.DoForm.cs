@@ -7,6 +7,7 @@ namespace SplitForm
     using System.Collections;
     using System.Text;
     using Library;
+    using LibraryLife;
 
     public partial class SplitForm : BaseForm
     {
@@ -183,14 +184,13 @@ namespace SplitForm
                             long updlast = (long)obj;
                             if (updlast <= 0 && updlast >= -1)
                             {
-                                switch (updlast - -1)
+                                switch (updlast)
                                 {
-                                    case 0:
+                                    case -1:
                                         UpdateLast = -1;
                                         break;
-                                    case 1:
-                                        DialogResult cred_result = DoCredential(the_parent);
-                                        if (cred_result == DialogResult.Cancel) { the_result = DialogResult.Cancel; }
+                                    case 0:
+                                        if (DoCredential(the_parent) == DialogResult.Cancel) { the_result = DialogResult.Cancel; }
                                         if (the_result != DialogResult.Yes)
                                         { break; }
                                         UpdateLast = AppUpdate.LastGet(ServiceGate, UpdateBuild);
@@ -223,7 +223,7 @@ namespace SplitForm
                                 }
                                 break;
                             }
-                            UpdateLast = (long)obj;
+                            UpdateLast = updlast;
                             if (IsBetaUpgrade) { UpdateLast = -1; }
                             if (AppUpdate.UpdateTest(
                                 UpdateDelay, UpdateLast, ref UpdateNext)
@@ -256,11 +256,11 @@ namespace SplitForm
                     catch
                     { }
 
-                string router = String.Empty;
+                string parent_name = String.Empty;
                 if (DoAction != null)
                 {
                     Object who = DoAction("WhoIsParent");
-                    if (who is String) { router = (String)who; }
+                    if (who is String) { parent_name = (String)who; }
                 }
 
                 try
@@ -344,7 +344,7 @@ namespace SplitForm
                             if (obj is bool && (bool)obj)
                             { TabMain.TabPages.Remove(this.PageDescription); }
                         }
-                        if (String.Compare(router, "DataNetForm", true) == 0)
+                        if (String.Compare(parent_name, "DataNetForm", true) == 0)
                         { GroupIllustration.Visible = false; }
                         break;
                 }
@@ -406,7 +406,7 @@ namespace SplitForm
                         sysmods = Integrate.GetSystems("LibProdForm");
                         break;
                     case BaseFormMode.Output:
-                        if (String.Compare(router, "DataNetForm", true) == 0)
+                        if (String.Compare(parent_name, "DataNetForm", true) == 0)
                         {
                             if (DoAction != null)
                             {
@@ -760,7 +760,7 @@ namespace SplitForm
                     { TextClientAge.Text = TextForm.SetInteger(TheAge.AgeLast); CheckClientDOB.Checked = false; }
                     ResolveDOB(CheckClientDOB.Checked);
 
-                    if (DataPerson.GetInt32("ClientSex") == 0) { RadioClientSexMale.Checked = true; }
+                    if (DataPerson.GetInt32("ClientSex") == (int)Sex.MALE) { RadioClientSexMale.Checked = true; }
                     else { RadioClientSexFemale.Checked = true; }
 
                     UTF8Encoding uencode = new UTF8Encoding();
@@ -771,7 +771,7 @@ namespace SplitForm
                 case BaseFormMode.Output:
                     LabelBaseNameValue.Text = DataPerson.GetString("ClientName");
                     LabelBaseAgeValue.Text = TextForm.SetInteger(TheAge.AgeLast);
-                    if (DataPerson.GetInt32("ClientSex") == 0) { LabelBaseSexValue.Text = "Male"; }
+                    if (DataPerson.GetInt32("ClientSex") == (int)Sex.MALE) { LabelBaseSexValue.Text = "Male"; }
                     else { LabelBaseSexValue.Text = "Female"; }
                     LabelBaseStateValue.Text = TheState.StateCode;
                     break;
