@@ -33,13 +33,13 @@ namespace SplitForm
 
         {
 
-            // Number of premium periods
+            // Years per period
 
-            int num_periods = DataIn.GetInt32("YearsPeriod");
+            int years_period = DataIn.GetInt32("YearsPeriod");
 
 
 
-            // Premium Amount
+            // Income Amount
 
             decimal targ_amount = DataIn.GetDecimal("SplitIncAmount");
 
@@ -114,7 +114,7 @@ namespace SplitForm
 
                         // Set the premium mode...
 
-                        data_here["Prep"] = "Certain" + num_periods.ToString();
+                        data_here["Prep"] = "Certain" + years_period.ToString();
 
 
 

@@ -9,6 +9,7 @@ using System.Web;
 using Microsoft.Win32;
 
 using Library;
+using LibraryLife;
 #pragma warning disable 0168
 
 namespace SplitForm
@@ -64,7 +65,7 @@ namespace SplitForm
       else CheckPrintReport.Checked = true;
       if (DropPrinter.Enabled)
         {
-        DropPrinter.SelectedItem = (string) TheCanvas.DefaultPrinter;
+        DropPrinter.SelectedItem = TheCanvas.DefaultPrinter;
         string t_printer = DataOptPrint.GetString("Printer");
         int t_printers = DropPrinter.Items.Count;
         for (int t_idx = 0; t_idx < t_printers; t_idx++)
@@ -225,17 +226,17 @@ namespace SplitForm
         {
         RadioButton t_radio = (RadioButton) t_control[t_idx];
         t_radio.Checked = false;
-        bool t_match = true;
+        bool t_missing = true;
         int t_graphs = gname.Length;
         for (t_idx2 = 0; t_idx2 < t_graphs; t_idx2++)
           {
           if (string.Compare((string) t_radio.Tag, gname[t_idx2], true) == 0)
             {
-            t_match = false;
+            t_missing = false;
             break;
             }
           }
-        if (t_match) t_radio.Enabled = false;
+        if (t_missing) t_radio.Enabled = false;
         else t_radio.Enabled = true;
         }
       GraphNameSet(t_control, t_graph);
@@ -343,7 +344,7 @@ namespace SplitForm
     private void PresentNameSet(ArrayList control, string p)
       {
       int t_idx, t_count;
-      bool t_none = false;
+      bool t_found = false;
       t_count = control.Count;
       if (p.Length > 0)
         {
@@ -355,13 +356,13 @@ namespace SplitForm
             if (string.Compare((string) t_radio.Tag, p, true) == 0)
               {
               t_radio.Checked = true;
-              t_none = true;
+              t_found = true;
               break;
               }
             }
           }
         }
-      if (!t_none)
+      if (!t_found)
         {
         for (t_idx = 0; t_idx < t_count; t_idx++)
           {
@@ -410,7 +411,7 @@ namespace SplitForm
       ImmList.Clear();
       DefList.Clear();
       decimal t_principal = TextForm.GetDecimal(TextAccountValue.Text);
-      if (t_principal > (decimal) 0)
+      if (t_principal > 0M)
         {
         Packet t_pin = new Packet();
         Packet t_pdata = new Packet();
@@ -429,8 +430,8 @@ namespace SplitForm
             t_state_name = t_state.StateName;
             if (CheckClientDOB.Checked) t_client_dob = DateClientDOB.Value;
             t_client_age = TextForm.GetInt32(TextClientAge.Text);
-            if (RadioClientSexMale.Checked) t_client_sex = 0;
-            else t_client_sex = 1;
+            if (RadioClientSexMale.Checked) t_client_sex = (int) Sex.MALE;
+            else t_client_sex = (int) Sex.FEMALE;
             break;
           case BaseFormMode.Output:
             t_state_code = DataPerson.GetString("ClientStateCode");
@@ -450,10 +451,10 @@ namespace SplitForm
         t_pdata["AgeStart"] = t_client_age;
         t_pdata["AgeStop"] = t_client_age;
         t_pdata["Premium"] = t_principal;
-        int t_product_type = 0;
-        if (RadioAccountTypeQ.Checked) t_product_type = (int) 1;
-        else t_product_type = (int) 0;
-        t_pdata["Type"] = t_product_type;
+        int t_life_type = 0;
+        if (RadioAccountTypeQ.Checked) t_life_type = (int) LifeType.Q;
+        else t_life_type = (int) LifeType.NQ;
+        t_pdata["Type"] = t_life_type;
         this.Cursor = Cursors.WaitCursor;
         for (int t_remote_idx = 0; t_remote_idx < RemoteList.Count; t_remote_idx++)
           {
@@ -478,12 +479,12 @@ namespace SplitForm
               string t_product_type_name = t_remote.Profile.GetString("Type"); // FPDA SPDA SPIA etc
               if (string.Compare(t_product_type_name, "SPIA", true) == 0)
                 {
-                bool t_imm_suspend_calc = true;
+                bool t_imm_info_ok = true;
                 bool t_imm_state_approval = false;
                 int t_imm_age_min = 0;
                 int t_imm_age_max = 0;
-                decimal t_imm_prem_min = (decimal) 0;
-                decimal t_imm_prem_max = (decimal) 0;
+                decimal t_imm_prem_min = 0M;
+                decimal t_imm_prem_max = 0M;
                 if (t_internal)
                   {
                   if (t_remote.Profile.GetInt32("State()." + t_state_code) == 1) t_imm_state_approval = true;
@@ -505,10 +506,10 @@ namespace SplitForm
                     }
                   catch
                     {
-                    t_imm_suspend_calc = false;
+                    t_imm_info_ok = false;
                     }
                   }
-                if (t_imm_suspend_calc)
+                if (t_imm_info_ok)
                   {
                   if (t_imm_state_approval && (t_client_age >= t_imm_age_min) && (t_client_age <= t_imm_age_max))
                     ImmList.Add(new ProductImm(t_remote, t_list[t_prod_idx], t_key, t_prod_index, t_company_name, t_product_name, t_legal,
@@ -517,23 +518,23 @@ namespace SplitForm
                 }
               if (string.Compare(t_product_type_name, "SPDA", true) == 0 || string.Compare(t_product_type_name, "FPDA", true) == 0)
                 {
-                bool t_def_suspend_calc = true;
+                bool t_def_info_ok = true;
                 bool t_def_state_approval = false;
                 int t_def_age_min = 0;
                 int t_def_age_max = 0;
                 int t_def_age_expire = 0;
-                decimal t_def_prem_min = (decimal) 0;
-                decimal t_def_prem_max = (decimal) 0;
+                decimal t_def_prem_min = 0M;
+                decimal t_def_prem_max = 0M;
                 decimal t_def_in_max_base = MaxFixed;
                 if (string.Compare(t_product_class, "EIA", true) == 0)
                   t_def_in_max_base = MaxIndexed;
                 if (string.Compare(t_product_class, "VA", true) == 0)
                   t_def_in_max_base = MaxVariable;
                 decimal t_def_in_max_bonus = MaxBonus;
-                decimal t_def_rate_guar_curr = (decimal) 0;
-                decimal t_def_rate_curr = (decimal) 0;
-                decimal t_def_rate_bonus = (decimal) 0;
-                decimal t_def_bonus_prem = (decimal) 0;
+                decimal t_def_rate_guar_curr = 0M;
+                decimal t_def_rate_curr = 0M;
+                decimal t_def_rate_bonus = 0M;
+                decimal t_def_bonus_prem = 0M;
                 ArrayList t_def_librs = new ArrayList();
                 int t_def_guar_period = 0;
                 int t_def_guar_years = 0;
@@ -554,7 +555,7 @@ namespace SplitForm
                   t_def_guar_period = t_remote.Profile.GetInt32("Guarantee().Period");
                   t_def_guar_years = t_remote.Profile.GetInt32("Guarantee().Years");
                   int t_def_count = 0;
-                  while (t_remote.Profile.GetDecimal("SurrSchedule(1).Year_" + (t_def_count + 1).ToString()) != (decimal) 0) t_def_count++;
+                  while (t_remote.Profile.GetDecimal("SurrSchedule(1).Year_" + (t_def_count + 1).ToString()) != 0M) t_def_count++;
                   t_def_surr_years = t_def_count;
                   t_def_surr_array = new decimal[t_def_count];
                   for (int t_index = 0; t_index < t_def_count; t_index++)
@@ -591,10 +592,10 @@ namespace SplitForm
                     }
                   catch
                     {
-                    t_def_suspend_calc = false;
+                    t_def_info_ok = false;
                     }
                   }
-                if (t_def_suspend_calc)
+                if (t_def_info_ok)
                   {
                   if (t_def_state_approval && (t_client_age >= t_def_age_min) && (t_client_age <= t_def_age_max))
                     {
@@ -617,10 +618,10 @@ namespace SplitForm
         }
       resolve_lock++;
       key_imm = key_imm;
-      int t_payout = (int) ((ProfileItem) DropPeriods.SelectedItem).ItemData;
-      if (t_payout >= 1) key_def1 = key_def1;
-      if (t_payout >= 2) key_def2 = key_def2;
-      if (t_payout >= 3) key_def3 = key_def3;
+      int t_periods = (int) ((ProfileItem) DropPeriods.SelectedItem).ItemData;
+      if (t_periods >= 1) key_def1 = key_def1;
+      if (t_periods >= 2) key_def2 = key_def2;
+      if (t_periods >= 3) key_def3 = key_def3;
       resolve_lock--;
       if (ImmList.Count > 0 && DefList.Count > 0) ResolveSplit();
       }
@@ -689,13 +690,12 @@ namespace SplitForm
       if (prod_imm != null)
         {
         GroupImm.Enabled = true;
-        bool t_enable = !prod_imm.CanEnterName;
-        TextImmCompany.ReadOnly = t_enable;
+        bool t_read_only = !prod_imm.CanEnterName;
+        TextImmCompany.ReadOnly = t_read_only;
         TextImmCompany.Text = prod_imm.CompanyName;
-        TextImmProduct.ReadOnly = t_enable;
+        TextImmProduct.ReadOnly = t_read_only;
         TextImmProduct.Text = prod_imm.ProductName;
-        bool t_factor_enable = prod_imm.CanEnterFactor;
-        PanelImmFactor.Enabled = t_factor_enable;
+        PanelImmFactor.Enabled = prod_imm.CanEnterFactor;
         CheckImmFactor.Checked = false;
         ResolveFactor(CheckImmFactor.Checked);
         DefaultFactor();
@@ -724,22 +724,22 @@ namespace SplitForm
       if (prod_def1 != null)
         {
         GroupDef1.Enabled = true;
-        bool t_enable = !prod_def1.CanEnterName;
-        TextDef1Company.ReadOnly = t_enable;
+        bool t_read_only = !prod_def1.CanEnterName;
+        TextDef1Company.ReadOnly = t_read_only;
         TextDef1Company.Text = prod_def1.CompanyName;
-        TextDef1Product.ReadOnly = t_enable;
+        TextDef1Product.ReadOnly = t_read_only;
         TextDef1Product.Text = prod_def1.ProductName;
-        t_enable = !prod_def1.CanEnterRate;
-        TextDef1RateCurr.ReadOnly = t_enable;
+        t_read_only = !prod_def1.CanEnterRate;
+        TextDef1RateCurr.ReadOnly = t_read_only;
         TextDef1RateCurr.Text = TextForm.SetPercent(prod_def1.IRate, 3);
-        PushDef1RateCurr.Enabled = !t_enable;
-        t_enable = !prod_def1.CanEnterBonus;
-        TextDef1RateBonus.ReadOnly = t_enable;
+        PushDef1RateCurr.Enabled = !t_read_only;
+        t_read_only = !prod_def1.CanEnterBonus;
+        TextDef1RateBonus.ReadOnly = t_read_only;
         TextDef1RateBonus.Text = TextForm.SetPercent(prod_def1.BonusRate, 3);
-        TextDef1PremBonus.ReadOnly = t_enable;
+        TextDef1PremBonus.ReadOnly = t_read_only;
         TextDef1PremBonus.Text = TextForm.SetPercent(prod_def1.BonusPrem, 3);
-        int t_payout = (int) ((ProfileItem) DropPeriods.SelectedItem).ItemData;
-        if (prod_def1.LIBRArray.Count > 0 && t_payout == 1)
+        int t_periods = (int) ((ProfileItem) DropPeriods.SelectedItem).ItemData;
+        if (prod_def1.LIBRArray.Count > 0 && t_periods == 1)
           {
           PanelDef1Rider.Enabled = true;
           DropFillRider(DropDef1Rider, prod_def1.LIBRArray);

@@ -20,25 +20,25 @@ namespace SplitForm
         {
           GroupDef2.Enabled = true;
 
-          bool editable = !prod_def2.CanEnterName;
-          TextDef2Company.ReadOnly = editable;
+          bool read_only = !prod_def2.CanEnterName;
+          TextDef2Company.ReadOnly = read_only;
           TextDef2Company.Text = prod_def2.CompanyName;
-          TextDef2Product.ReadOnly = editable;
+          TextDef2Product.ReadOnly = read_only;
           TextDef2Product.Text = prod_def2.ProductName;
 
-          editable = !prod_def2.CanEnterRate;
-          TextDef2RateCurr.ReadOnly = editable;
+          read_only = !prod_def2.CanEnterRate;
+          TextDef2RateCurr.ReadOnly = read_only;
           TextDef2RateCurr.Text = TextForm.SetPercent(prod_def2.IRate, 3);
-          PushDef2RateCurr.Enabled = !editable;
+          PushDef2RateCurr.Enabled = !read_only;
 
-          editable = !prod_def2.CanEnterBonus;
-          TextDef2RateBonus.ReadOnly = editable;
+          read_only = !prod_def2.CanEnterBonus;
+          TextDef2RateBonus.ReadOnly = read_only;
           TextDef2RateBonus.Text = TextForm.SetPercent(prod_def2.BonusRate, 3);
-          TextDef2PremBonus.ReadOnly = editable;
+          TextDef2PremBonus.ReadOnly = read_only;
           TextDef2PremBonus.Text = TextForm.SetPercent(prod_def2.BonusPrem, 3);
 
-          int n_mode = (int)((ProfileItem)DropPeriods.SelectedItem).ItemData;
-          if (prod_def2.LIBRArray.Count>0 && n_mode == 2)
+          int n_periods = (int)((ProfileItem)DropPeriods.SelectedItem).ItemData;
+          if (prod_def2.LIBRArray.Count>0 && n_periods == 2)
           {
             PanelDef2Rider.Enabled = true;
             DropFillRider(DropDef2Rider, prod_def2.LIBRArray);
@@ -103,24 +103,24 @@ namespace SplitForm
         {
           GroupDef3.Enabled = true;
 
-          bool editable = !prod_def3.CanEnterName;
-          TextDef3Company.ReadOnly = editable;
+          bool read_only = !prod_def3.CanEnterName;
+          TextDef3Company.ReadOnly = read_only;
           TextDef3Company.Text = prod_def3.CompanyName;
-          TextDef3Product.ReadOnly = editable;
+          TextDef3Product.ReadOnly = read_only;
           TextDef3Product.Text = prod_def3.ProductName;
 
-          editable = !prod_def3.CanEnterRate;
-          TextDef3RateCurr.ReadOnly = editable;
+          read_only = !prod_def3.CanEnterRate;
+          TextDef3RateCurr.ReadOnly = read_only;
           TextDef3RateCurr.Text = TextForm.SetPercent(prod_def3.IRate, 3);
-          PushDef3RateCurr.Enabled = !editable;
-          editable = !prod_def3.CanEnterBonus;
-          TextDef3RateBonus.ReadOnly = editable;
+          PushDef3RateCurr.Enabled = !read_only;
+          read_only = !prod_def3.CanEnterBonus;
+          TextDef3RateBonus.ReadOnly = read_only;
           TextDef3RateBonus.Text = TextForm.SetPercent(prod_def3.BonusRate, 3);
-          TextDef3PremBonus.ReadOnly = editable;
+          TextDef3PremBonus.ReadOnly = read_only;
           TextDef3PremBonus.Text = TextForm.SetPercent(prod_def3.BonusPrem, 3);
 
-          int n_mode = (int)((ProfileItem)DropPeriods.SelectedItem).ItemData;
-          if (prod_def3.LIBRArray.Count>0 && n_mode == 3)
+          int n_periods = (int)((ProfileItem)DropPeriods.SelectedItem).ItemData;
+          if (prod_def3.LIBRArray.Count>0 && n_periods == 3)
           {
             PanelDef3Rider.Enabled = true;
             DropFillRider(DropDef3Rider, prod_def3.LIBRArray);
@@ -185,12 +185,12 @@ namespace SplitForm
         if (DropDef1Rider.SelectedItem != null)
           rider_code = (string)((ProfileItem)DropDef1Rider.SelectedItem).ItemData;
 
-        LIBRInfo the_lsv_info = prod_def1.GetLIBR(rider_code);
-        if (the_lsv_info != null)
+        LIBRInfo the_libr_info = prod_def1.GetLIBR(rider_code);
+        if (the_libr_info != null)
         { 
           LabelDef1RiderAge.Text = 
-            Bullet + " Age " + the_lsv_info.age_from.ToString() + 
-            " to " + the_lsv_info.age_to.ToString();
+            Bullet + " Age " + the_libr_info.age_from.ToString() + 
+            " to " + the_libr_info.age_to.ToString();
         }
         else
         { 
@@ -205,12 +205,12 @@ namespace SplitForm
         if (DropDef2Rider.SelectedItem != null)
           rider_code = (string)((ProfileItem)DropDef2Rider.SelectedItem).ItemData;
 
-        LIBRInfo the_lsv_info = prod_def2.GetLIBR(rider_code);
-        if (the_lsv_info != null)
+        LIBRInfo the_libr_info = prod_def2.GetLIBR(rider_code);
+        if (the_libr_info != null)
         { 
           LabelDef2RiderAge.Text = 
-            Bullet + " Age " + the_lsv_info.age_from.ToString() + 
-            " to " + the_lsv_info.age_to.ToString();
+            Bullet + " Age " + the_libr_info.age_from.ToString() + 
+            " to " + the_libr_info.age_to.ToString();
         }
         else
         { 
@@ -225,12 +225,12 @@ namespace SplitForm
         if (DropDef3Rider.SelectedItem != null)
           rider_code = (string)((ProfileItem)DropDef3Rider.SelectedItem).ItemData;
 
-        LIBRInfo the_lsv_info = prod_def3.GetLIBR(rider_code);
-        if (the_lsv_info != null)
+        LIBRInfo the_libr_info = prod_def3.GetLIBR(rider_code);
+        if (the_libr_info != null)
         { 
           LabelDef3RiderAge.Text = 
-            Bullet + " Age " + the_lsv_info.age_from.ToString() + 
-            " to " + the_lsv_info.age_to.ToString();
+            Bullet + " Age " + the_libr_info.age_from.ToString() + 
+            " to " + the_libr_info.age_to.ToString();
         }
         else
         { 
@@ -285,8 +285,8 @@ namespace SplitForm
           if (DropIncStartDelay.Items.Count == 0)
           { 
             StartDelayFill(DropIncStartDelay);
-            int n_periods = (int)((ProfileItem)DropYears.SelectedItem).ItemData;
-            StartDelayFind(DropIncStartDelay, n_periods);
+            int years_period = (int)((ProfileItem)DropYears.SelectedItem).ItemData;
+            StartDelayFind(DropIncStartDelay, years_period);
           }
         }
         else
@@ -503,11 +503,11 @@ namespace SplitForm
               if (LabelDef1Value.Text.Length > 0)
                 LabelDef1Value.Text += "\r\n Target of\r\n" + TextForm.SetDollar(dollars_targ ,2);
               
-              LIBRInfo lsv_applied = prod_def1.GetLIBR(DataIn.GetString("ProdDef1LIBRCode"));
-              if (lsv_applied != null)
+              LIBRInfo libr_applied = prod_def1.GetLIBR(DataIn.GetString("ProdDef1LIBRCode"));
+              if (libr_applied != null)
               { 
-                if (n_age_stop < lsv_applied.age_from || 
-                    n_age_stop > lsv_applied.age_to)
+                if (n_age_stop < libr_applied.age_from || 
+                    n_age_stop > libr_applied.age_to)
                 { 
                   has_error = true;
                   LabelDef1RiderAge.ForeColor = ColorError;
@@ -574,11 +574,11 @@ namespace SplitForm
                 if (LabelDef2Value.Text.Length > 0)
                   LabelDef2Value.Text += "\r\n Target of\r\n" + TextForm.SetDollar(dollars_targ, 2);
                 
-                LIBRInfo lsv_applied = prod_def2.GetLIBR(DataIn.GetString("ProdDef2LIBRCode"));
-                if (lsv_applied != null)
+                LIBRInfo libr_applied = prod_def2.GetLIBR(DataIn.GetString("ProdDef2LIBRCode"));
+                if (libr_applied != null)
                 { 
-                  if (n_age_stop < lsv_applied.age_from || 
-                      n_age_stop > lsv_applied.age_to)
+                  if (n_age_stop < libr_applied.age_from || 
+                      n_age_stop > libr_applied.age_to)
                   { 
                     has_error = true;
                     LabelDef2RiderAge.ForeColor = ColorError;
@@ -645,11 +645,11 @@ namespace SplitForm
                   if (LabelDef3Value.Text.Length > 0)
                     LabelDef3Value.Text += "\r\n Target of\r\n" + TextForm.SetDollar(dollars_targ, 2);
                   
-                  LIBRInfo lsv_applied = prod_def3.GetLIBR(DataIn.GetString("ProdDef3LIBRCode"));
-                  if (lsv_applied != null)
+                  LIBRInfo libr_applied = prod_def3.GetLIBR(DataIn.GetString("ProdDef3LIBRCode"));
+                  if (libr_applied != null)
                   { 
-                    if (n_age_stop < lsv_applied.age_from || 
-                        n_age_stop > lsv_applied.age_to)
+                    if (n_age_stop < libr_applied.age_from || 
+                        n_age_stop > libr_applied.age_to)
                     { 
                       has_error = true;
                       LabelDef3RiderAge.ForeColor = ColorError;
