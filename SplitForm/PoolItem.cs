@@ -138,8 +138,7 @@ namespace SplitForm
             get
             {
                 // *** Inverted semantics from legacy ***
-                bool temp = Remote.Profile.GetBoolean(Root + ".Root");
-                return !temp;
+                return !Remote.Profile.GetBoolean(Root + ".Root");
             }
             set
             {

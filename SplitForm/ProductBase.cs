@@ -117,13 +117,13 @@ namespace SplitForm
         {
             int diff = 0;
 
-            bool inner = this.IsInternal;
-            bool outer = that.IsInternal;
-            if ((inner == true) && (outer == false))
+            bool this_internal = this.IsInternal;
+            bool that_internal = that.IsInternal;
+            if ((this_internal == true) && (that_internal == false))
             {
                 diff = -1;
             }
-            else if ((inner == false) && (outer == true))
+            else if ((this_internal == false) && (that_internal == true))
             {
                 diff = +1;
             }
@@ -133,9 +133,9 @@ namespace SplitForm
                 diff = String.Compare(this.CompanyName, that.CompanyName, true);
                 if (diff == 0)
                 {
-                    string tclass = this.Remote.Profile.GetString(Root + ".Class").Trim();
-                    string thclass = that.Remote.Profile.GetString(that.Root + ".Class").Trim();
-                    diff = String.Compare(tclass, thclass, true);
+                    string this_class = this.Remote.Profile.GetString(Root + ".Class").Trim();
+                    string that_class = that.Remote.Profile.GetString(that.Root + ".Class").Trim();
+                    diff = String.Compare(this_class, that_class, true);
                     if (diff == 0)
                     {
                         diff = String.Compare(this.ProductName, that.ProductName, true);

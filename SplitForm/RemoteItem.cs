@@ -200,7 +200,7 @@ namespace SplitForm
                                                 foreach (int iprep in years)
                                                 {
                                                     pin_local.Reset();
-                                                    pin_local["Prep"] = "Certain" + (string)iprep.ToString();
+                                                    pin_local["Prep"] = "Certain" + iprep.ToString();
                                                     ProdCalcLoad.Invoke(r_path, obj_calc, Profile, pin, pin_local, pout, "PrepDataIn");
                                                 }
                                             }

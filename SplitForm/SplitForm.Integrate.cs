@@ -27,65 +27,65 @@ namespace SplitForm
 
             int n = DataIn.GetInt32("NumPeriods");
 
-            MenuItem m1 = new MenuItem();
-            m1.Text = "Immediate Annuity";
-            m1.Click += new EventHandler(IntegrateImm);
+            MenuItem menu_imm = new MenuItem();
+            menu_imm.Text = "Immediate Annuity";
+            menu_imm.Click += new EventHandler(IntegrateImm);
             if (prod_imm.Remote.CanIntegrate)
             {
-                    m1.Text = m1.Text + "  \u0022" + prod_imm.ProductName + "\u0022";
+                    menu_imm.Text = menu_imm.Text + "  \"" + prod_imm.ProductName + "\"";
             }
             else
             {
-                m1.Enabled = false;
+                menu_imm.Enabled = false;
             }
-            cmenu.MenuItems.Add(m1);
+            cmenu.MenuItems.Add(menu_imm);
 
             if (n >= 1)
             {
-                MenuItem m2 = new MenuItem();
-                m2.Text = "Deferred Annuity 1";
-                m2.Click += new EventHandler(IntegrateDef1);
+                MenuItem menu_def1 = new MenuItem();
+                menu_def1.Text = "Deferred Annuity 1";
+                menu_def1.Click += new EventHandler(IntegrateDef1);
                 if (prod_def1.Remote.CanIntegrate)
                 {
-                    m2.Text = m2.Text + "  \u0022" + prod_def1.ProductName + "\u0022";
+                    menu_def1.Text = menu_def1.Text + "  \"" + prod_def1.ProductName + "\"";
                 }
                 else
                 {
-                    m2.Enabled = false;
+                    menu_def1.Enabled = false;
                 }
-                cmenu.MenuItems.Add(m2);
+                cmenu.MenuItems.Add(menu_def1);
             }
 
             if (n >= 2)
             {
-                MenuItem m3 = new MenuItem();
-                m3.Text = "Deferred Annuity 2";
-                m3.Click += new EventHandler(IntegrateDef2);
+                MenuItem menu_def2 = new MenuItem();
+                menu_def2.Text = "Deferred Annuity 2";
+                menu_def2.Click += new EventHandler(IntegrateDef2);
                 if (prod_def2.Remote.CanIntegrate)
                 {
-                    m3.Text = m3.Text + "  \u0022" + prod_def2.ProductName + "\u0022";
+                    menu_def2.Text = menu_def2.Text + "  \"" + prod_def2.ProductName + "\"";
                 }
                 else
                 {
-                    m3.Enabled = false;
+                    menu_def2.Enabled = false;
                 }
-                cmenu.MenuItems.Add(m3);
+                cmenu.MenuItems.Add(menu_def2);
             }
 
             if (n >= 3)
             {
-                MenuItem m4 = new MenuItem();
-                m4.Text = "Deferred Annuity 3";
-                m4.Click += new EventHandler(IntegrateDef3);
+                MenuItem menu_def3 = new MenuItem();
+                menu_def3.Text = "Deferred Annuity 3";
+                menu_def3.Click += new EventHandler(IntegrateDef3);
                 if (prod_def3.Remote.CanIntegrate)
                 {
-                    m4.Text = m4.Text + "  \u0022" + prod_def3.ProductName + "\u0022";
+                    menu_def3.Text = menu_def3.Text + "  \"" + prod_def3.ProductName + "\"";
                 }
                 else
                 {
-                    m4.Enabled = false;
+                    menu_def3.Enabled = false;
                 }
-                cmenu.MenuItems.Add(m4);
+                cmenu.MenuItems.Add(menu_def3);
             }
 
             Point here = this.PointToClient(Cursor.Position);
@@ -117,7 +117,7 @@ namespace SplitForm
 
                 string r_path = prod_imm.Remote.RPath;
                 string f_name = prod_imm.Remote.FName;
-                ProdFormLoad.Invoke(r_path, f_name, this, ProdFormMode.XLDirect, full_in, extern_in, prod_in, prod_data_in, prod_data_out, more_in, new Canvas(), new System.Collections.ArrayList(), (InitFile)null, p_setup, s_list, (CallbackProdFormAction)null);
+                ProdFormLoad.Invoke(r_path, f_name, this, ProdFormMode.XLDirect, full_in, extern_in, prod_in, prod_data_in, prod_data_out, more_in, new Canvas(), new System.Collections.ArrayList(), null, p_setup, s_list, null);
             }
             catch (Exception error)
             {
@@ -161,7 +161,7 @@ namespace SplitForm
 
                 string r_path = prod_def1.Remote.RPath;
                 string f_name = prod_def1.Remote.FName;
-                ProdFormLoad.Invoke(r_path, f_name, this, ProdFormMode.XLDirect, full_in, extern_in, prod_in, prod_data_in, prod_data_out, more_in, new Canvas(), new System.Collections.ArrayList(), (InitFile)null, p_setup, s_list, (CallbackProdFormAction)null);
+                ProdFormLoad.Invoke(r_path, f_name, this, ProdFormMode.XLDirect, full_in, extern_in, prod_in, prod_data_in, prod_data_out, more_in, new Canvas(), new System.Collections.ArrayList(), null, p_setup, s_list, null);
             }
             catch (Exception error)
             {
@@ -205,7 +205,7 @@ namespace SplitForm
 
                 string r_path = prod_def2.Remote.RPath;
                 string f_name = prod_def2.Remote.FName;
-                ProdFormLoad.Invoke(r_path, f_name, this, ProdFormMode.XLDirect, full_in, extern_in, prod_in, prod_data_in, prod_data_out, more_in, new Canvas(), new System.Collections.ArrayList(), (InitFile)null, p_setup, s_list, (CallbackProdFormAction)null);
+                ProdFormLoad.Invoke(r_path, f_name, this, ProdFormMode.XLDirect, full_in, extern_in, prod_in, prod_data_in, prod_data_out, more_in, new Canvas(), new System.Collections.ArrayList(), null, p_setup, s_list, null);
             }
             catch (Exception error)
             {
@@ -249,7 +249,7 @@ namespace SplitForm
 
                 string r_path = prod_def3.Remote.RPath;
                 string f_name = prod_def3.Remote.FName;
-                ProdFormLoad.Invoke(r_path, f_name, this, ProdFormMode.XLDirect, full_in, extern_in, prod_in, prod_data_in, prod_data_out, more_in, new Canvas(), new System.Collections.ArrayList(), (InitFile)null, p_setup, s_list, (CallbackProdFormAction)null);
+                ProdFormLoad.Invoke(r_path, f_name, this, ProdFormMode.XLDirect, full_in, extern_in, prod_in, prod_data_in, prod_data_out, more_in, new Canvas(), new System.Collections.ArrayList(), null, p_setup, s_list, null);
             }
             catch (Exception error)
             {
@@ -263,7 +263,7 @@ namespace SplitForm
             {
                 if (PreviewPrint.Visible)
                 {
-                    int res_n = PreviewPrint.PixelPerInch(TheCanvas.PageMaxWidth / (decimal)1440);
+                    int res_n = PreviewPrint.PixelPerInch(TheCanvas.PageMaxWidth / 1440M);
 
                     if (TheCanvas.DrawResolution != res_n)
                     {
@@ -331,18 +331,18 @@ namespace SplitForm
                         PoolItem pool_item = new PoolItem(remote_item, keys[r]);
                         string key = pool_item.TheKey;
 
-                        bool found = true;
+                        bool selected = true;
 
                         if (Array.IndexOf(sfalse, key) != -1)
                         {
-                            found = false;
+                            selected = false;
                         }
                         if (Array.IndexOf(strue, key) != -1)
                         {
-                            found = true;
+                            selected = true;
                         }
 
-                        pool_item.Select = found;
+                        pool_item.Select = selected;
                     }
                 }
         }
@@ -581,8 +581,8 @@ namespace SplitForm
 
             public bool Progress(int Percent)
             {
-                int v1 = RangeMin + (((RangeMax - RangeMin) * Percent) / 100);
-                Popup.CallbackProgress(v1);
+                int position = RangeMin + (((RangeMax - RangeMin) * Percent) / 100);
+                Popup.CallbackProgress(position);
                 return false;
             }
         }
