@@ -2,18 +2,19 @@ using System;
 using System.Windows.Forms;
 
 using Library;
+using LibraryLife;
 
 namespace SplitForm {
 	public partial class SplitForm : Library.BaseForm {
 		private void CalculateValues () {
 			int age, year, i, j;
-			int age1, age8;
+			int ageStart, ageMax;
 			decimal inflate, tax;
 			DataOut.Reset ();
 			DataOut ["Version"] = "1";
 			// Do Person Info
-			age1 = DataPerson.GetInt32 ("ClientAge");
-			age8 = 100;
+			ageStart = DataPerson.GetInt32 ("ClientAge");
+			ageMax = 100;
 			// Do Parameters
 			inflate = DataIn.GetDecimal ("RateInflation");
 			tax = DataIn.GetDecimal ("RateTax");
@@ -25,7 +26,6 @@ namespace SplitForm {
 			if (aValue < 0) throw new System.Exception ("Invalid \"AccountValue\"");
 			int aMode = DataIn.GetInt32 ("AccountIncMode");
 			if (aMode < 0 || aMode > 3) throw new System.Exception ("Invalid \"AccountIncMode\"");
-			int aFreq = ModeFreq [aMode];
 			int aType = DataIn.GetInt32 ("AccountIncType");
 			if (aType < 0 || aType > 1) throw new System.Exception ("Invalid \"AccountIncType\"");
 			decimal aIncome = DataIn.GetDecimal ("AccountIncAmount");
@@ -33,8 +33,8 @@ namespace SplitForm {
 			int sMode = DataIn.GetInt32 ("SplitIncMode");
 			if (sMode < 0 || sMode > 3) throw new System.Exception ("Invalid \"SplitIncMode\"");
 			int sFreq = ModeFreq [sMode];
-			decimal sPremium = DataIn.GetDecimal ("SplitIncAmount");
-			if (sPremium < 0) throw new System.Exception ("Invalid \"SplitIncAmount\"");
+			decimal sIncome = DataIn.GetDecimal ("SplitIncAmount");
+			if (sIncome < 0) throw new System.Exception ("Invalid \"SplitIncAmount\"");
 			int sDelay = DataIn.GetInt32 ("SplitIncDelay");
 			if (sDelay < 0) throw new System.Exception ("Invalid \"SplitIncDelay\"");
 			bool sInflate = DataIn.GetBoolean ("InflateIncome");
@@ -43,15 +43,15 @@ namespace SplitForm {
 			if (nDefs < 1 || nDefs > 3) throw new System.Exception ("Invalid \"NumPeriods\"");
 			int syDef = DataIn.GetInt32 ("YearsPeriod");
 			if (syDef < 5 || syDef > 15) throw new System.Exception ("Invalid \"YearsPeriod\"");
-			int targ0type = DataIn.GetInt32 ("Targeting");
-			if (targ0type != 0 && targ0type != 1) throw new System.Exception ("Invalid \"Targeting\"");
+			int targeting = DataIn.GetInt32 ("Targeting");
+			if (targeting != 0 && targeting != 1) throw new System.Exception ("Invalid \"Targeting\"");
 			bool targInflate = DataIn.GetBoolean ("InflateTarget");
 			// Run Split Accumulation Schedule
 			int AgeLastRoll = -1;
 			int numYears = 0;
 			int age1off = 0, age2off = 0, age3off = 0;
 			if (sDelay == 0) {
-				AgeLastRoll = age1 + numYears;
+				AgeLastRoll = ageStart + numYears;
 				numYears += syDef;
 			} else {
 				numYears += sDelay;
@@ -60,13 +60,13 @@ namespace SplitForm {
 			DataOut ["ProdDef1Years"] = age1off;
 			// Do second definition
 			if (nDefs > 1) {
-				AgeLastRoll = age1 + numYears;
+				AgeLastRoll = ageStart + numYears;
 				numYears += syDef;
 				age2off = numYears;
 				DataOut ["ProdDef2Years"] = age2off;
 				// Do third definition
 				if (nDefs > 2) {
-					AgeLastRoll = age1 + numYears;
+					AgeLastRoll = ageStart + numYears;
 					numYears += syDef;
 					age3off = numYears;
 					DataOut ["ProdDef3Years"] = age3off;
@@ -74,9 +74,8 @@ namespace SplitForm {
 			}
 			DataOut ["TotalYears"] = numYears;
 			DataOut ["AgeLastRoll"] = AgeLastRoll;
-			int age1first = age1;
-			DataOut ["AgeStart"] = age1first;
-			int ageStop = age1 + numYears;
+			DataOut ["AgeStart"] = ageStart;
+			int ageStop = ageStart + numYears;
 			DataOut ["AgeStop"] = ageStop;
 			int ageExpire = ageStop;
 			decimal aAccum = aValue;
@@ -112,14 +111,14 @@ namespace SplitForm {
 					break;
 			}
 			decimal aCummulate = 0;
-			for (age = age1first; age < age8; age++) {
-				year = age - age1first + 1;
+			for (age = ageStart; age < ageMax; age++) {
+				year = age - ageStart + 1;
 				decimal aAnnual = 0;
-				decimal aIncome1 = 0;
+				decimal aInc = 0;
 				decimal aTax = 0;
 				decimal aNet = 0;
 				if (aAccum > 0) {
-					decimal aAnnual1 = 0;
+					decimal aInterest = 0;
 					decimal aTaxable = 0;
 					if (aMode == 0 || year <= sDelay) {
 						aAnnual = Math.Round (aAccum * aRate * 0.01M, 2);
@@ -127,84 +126,84 @@ namespace SplitForm {
 						if (year > sDelay) {
 							switch (aType) {
 								case 0:
-									aIncome1 = Math.Min (aIncome, aAccum);
+									aInc = Math.Min (aIncome, aAccum);
 									break;
 								case 1:
-									aIncome1 = aAnnual;
+									aInc = aAnnual;
 									break;
 							}
 						}
-						if (pType == 0) {
+						if (pType == (int)LifeType.NQ) {
 							aTax = Math.Round (aAnnual * tax * 0.01M, 2);
-							aIncome1 = Math.Max (aIncome1, aTax);
+							aInc = Math.Max (aInc, aTax);
 						} else {
-							aTax = Math.Round (aIncome1 * tax * 0.01M, 2);
+							aTax = Math.Round (aInc * tax * 0.01M, 2);
 						}
-						aNet = aIncome1 - aTax;
-						aAccum -= aIncome1;
+						aNet = aInc - aTax;
+						aAccum -= aInc;
 					} else {
 						for (j = 0; j < 12; j++) {
 							decimal iMonth = Math.Round (aAccum * aiMonth, 2);
 							aAccum += iMonth;
-							aAnnual1 += iMonth;
+							aInterest += iMonth;
 							aTaxable += iMonth;
 							if (aAdd [j]) {
-								decimal aIncome12 = 0;
+								decimal aPayInc = 0;
 								if (year > sDelay) {
 									switch (aType) {
 										case 0:
-											aIncome12 = Math.Min (aIncome, aAccum);
+											aPayInc = Math.Min (aIncome, aAccum);
 											break;
 										case 1:
-											aIncome12 = aAnnual1;
-											aAnnual1 = 0;
+											aPayInc = aInterest;
+											aInterest = 0;
 											break;
 									}
 								}
-								decimal aTax2 = 0;
-								if (pType == 0) {
-									aTax2 = Math.Round (aTaxable * tax * 0.01M, 2);
+								decimal aPayTax = 0;
+								if (pType == (int)LifeType.NQ) {
+									aPayTax = Math.Round (aTaxable * tax * 0.01M, 2);
 									aTaxable = 0;
-									aIncome12 = Math.Max (aIncome12, aTax2);
+									aPayInc = Math.Max (aPayInc, aPayTax);
 								} else {
-									aTax2 = Math.Round (aIncome12 * tax * 0.01M, 2);
+									aPayTax = Math.Round (aPayInc * tax * 0.01M, 2);
 								}
-								decimal aNet1 = aIncome12 - aTax2;
-								aAccum -= aIncome12;
+								decimal aPayNet = aPayInc - aPayTax;
+								aAccum -= aPayInc;
 								aAnnual += iMonth;
-								aIncome1 += aIncome12;
-								aTax += aTax2;
-								aNet += aNet1;
+								aInc += aPayInc;
+								aTax += aPayTax;
+								aNet += aPayNet;
 							}
 						}
 					}
 					aCummulate += aNet;
 				}
 				DataOut ["ABalance", age] = aAccum;
-				DataOut ["AInc", age] = aIncome1;
+				DataOut ["AInc", age] = aInc;
 				DataOut ["ATax", age] = aTax;
 				DataOut ["ANet", age] = aNet;
 				DataOut ["ATotal", age] = aCummulate;
 			}
 			// Increase Account Projected Value With Inflation for Targeting
 			decimal finalTarget = 0;
-			if (targ0type == 0) finalTarget = aValue;
+			if (targeting == (int)Targeting.PRINCIPAL) finalTarget = aValue;
 			else finalTarget = aAccum;
-			if (targInflate) finalTarget = (decimal)Library.Financial.FV ((double)finalTarget, 0.00, (double)(inflate * .01M), (double)numYears, false);
+			if (targInflate) finalTarget = (decimal)Library.Financial.FV ((double)finalTarget, 0.00, (double)(inflate * .01M), numYears, false);
 			DataOut ["FinalTarget"] = finalTarget;
 			// Do inputs for immediate annuities
 			Packet prodImmDataIn = new Packet ();
 			if (!prod_imm.IsInternal) {
-				Packet rProfile = new Packet ();
-				Packet rInit = new Packet ();
+				Packet calcIn = new Packet ();
+				Packet calcOut = new Packet ();
 				prod_imm.Remote.Profile.Root = prod_imm.Root;
-				rProfile ["Prep"] = "Certain" + syDef.ToString ();
+				calcIn ["Prep"] = "Certain" + syDef.ToString ();
 				try {
 					Library.ProdCalcLoad.Invoke (
 						prod_imm.Remote.RPath, prod_imm.Remote.Profile.GetString ("ObjCalc"),
-						prod_imm.Remote.Profile, DataPerson, rProfile, rInit, "PrepDataIn"
+						prod_imm.Remote.Profile, DataPerson, calcIn, calcOut, "PrepDataIn"
 					);
-					prodImmDataIn.Import (rProfile);
+					prodImmDataIn.Import (calcIn);
 				} catch {
 				}
 				prod_imm.Remote.Profile.Root = string.Empty;
@@ -216,8 +215,8 @@ namespace SplitForm {
 			decimal gInc = 0, gTax = 0, gNet = 0, gAnnInc = 0, gAnnTax = 0, gAnnNet = 0, gTotal = 0;
 			decimal immTargInc = 0, immTargPrem = 0, immPrem = 0, immIncome = 0, immRatio = 0;
 			if (sDelay == 0) {
-				ageStop = age1first;
-				immTargInc = sPremium;
+				ageStop = ageStart;
+				immTargInc = sIncome;
 				if (immTargInc > 0) {
 					immTargPrem = CalcImmPremium (
 						prodImmDataIn, syDef,
@@ -236,7 +235,7 @@ namespace SplitForm {
 						prodImmDataIn, syDef,
 						sMode, sFreq, immPrem
 					);
-					if (pType == 0) {
+					if (pType == (int)LifeType.NQ) {
 						immRatio = ExclusionRatio (immPrem, immIncome * sFreq * syDef);
 					}
 				}
@@ -273,26 +272,26 @@ namespace SplitForm {
 				DataOut ["ProdImmAnnNet"] = sAnnNet;
 				DataOut ["ProdImmTotal"] = sAnnNet * syDef;
 			}
-			bool doRider = true;
+			bool doImm = true;
 			if (qPremium > 0) {
 				int targetP1 = 0;
 				decimal iRateP1 = 0, gRateP1 = 0, rateBonusP1 = 0, premBonusP1 = 0;
 				decimal targIncP1 = 0, targValP1 = 0, targPremP1 = 0, premP1 = 0, valP1 = 0;
-				decimal[] aBalanceP1 = new decimal [100];
+				decimal[] aBalanceP1 = new decimal [ageMax];
 				decimal incP1 = 0, ratioP1 = 0, guarValP1 = 0;
-				decimal[] gBalanceP1 = new decimal [100];
+				decimal[] gBalanceP1 = new decimal [ageMax];
 				decimal guarIncP1 = 0, guarRatioP1 = 0;
 				string riderNameP1 = string.Empty;
 				decimal riderRateP1 = 0, riderValueP1 = 0, riderIncomeP1 = 0;
-				ageStop = age1 + age1off;
+				ageStop = ageStart + age1off;
 				if (ageStop <= prod_def1.AgeExpire) {
 					if (nDefs == 1) {
-						doRider = false;
+						doImm = false;
 						targValP1 = finalTarget;
 						premP1 = qPremium;
 						qPremium = 0;
 					} else {
-						targIncP1 = sPremium;
+						targIncP1 = sIncome;
 						if (sInflate) {
 							double iYears = age1off - sDelay;
 							targIncP1 = (decimal)Library.Financial.FV ((double)targIncP1, 0.00, (double)(inflate * .01M), iYears, false);
@@ -304,59 +303,58 @@ namespace SplitForm {
 						if (targValP1 > 0) {
 							if (prod_def1.IsInternal || prod_def1.IsIndexed || prod_def1.IsVariable) {
 								decimal pRateI = prod_def1.IRate;
-								decimal pRateG = prod_def1.BonusRate;
-								decimal pPremSched = prod_def1.BonusPrem;
-								DefOverParam (DataIn, 1, ref pRateI, ref pRateG, ref pPremSched);
-								decimal[] pRateIMult = prod_def1.SCharge;
-								targPremP1 = Math.Round (DefGetPremium (targValP1, pRateI, pRateG, pPremSched, age1off, pRateIMult), 2);
+								decimal pRateBonus = prod_def1.BonusRate;
+								decimal pPremBonus = prod_def1.BonusPrem;
+								DefOverParam (DataIn, 1, ref pRateI, ref pRateBonus, ref pPremBonus);
+								targPremP1 = Math.Round (DefGetPremium (targValP1, pRateI, pRateBonus, pPremBonus, age1off, prod_def1.SCharge), 2);
 								if (prod_def1.DoGuaranteed) {
-									Packet rProfile = new Packet ();
-									Packet rInit = new Packet ();
+									Packet calcIn = new Packet ();
+									Packet calcOut = new Packet ();
 									prod_def1.Remote.Profile.Root = prod_def1.Root;
-									rProfile ["Type"] = DataIn ["Type"];
-									rProfile ["PropStateCode"] = DataIn ["PropStateCode"];
-									rProfile ["PropStateName"] = DataIn ["PropStateName"];
-									rProfile ["AgeStart"] = age1first;
-									rProfile ["AgeStop"] = ageStop;
-									rProfile ["Premium"] = prod_def1.PremMin;
-									DefOverPacket (DataIn, 1, rProfile);
-									rProfile ["FindType"] = 0;
-									rProfile ["FindBasis"] = -1;
-									rProfile ["TargType"] = targetP1;
-									rProfile ["TargAge"] = -age1off;
-									rProfile ["TargAmount"] = targValP1;
+									calcIn ["Type"] = DataIn ["Type"];
+									calcIn ["PropStateCode"] = DataIn ["PropStateCode"];
+									calcIn ["PropStateName"] = DataIn ["PropStateName"];
+									calcIn ["AgeStart"] = ageStart;
+									calcIn ["AgeStop"] = ageStop;
+									calcIn ["Premium"] = prod_def1.PremMin;
+									DefOverPacket (DataIn, 1, calcIn);
+									calcIn ["FindType"] = 0;
+									calcIn ["FindBasis"] = -1;
+									calcIn ["TargType"] = targetP1;
+									calcIn ["TargAge"] = -age1off;
+									calcIn ["TargAmount"] = targValP1;
 									try {
 										Library.ProdCalcLoad.Invoke (
 											prod_def1.Remote.RPath, prod_def1.Remote.Profile.GetString ("ObjCalc"),
-											prod_def1.Remote.Profile, DataPerson, rProfile, rInit, "Find"
+											prod_def1.Remote.Profile, DataPerson, calcIn, calcOut, "Find"
 										);
-										targPremP1 = Math.Min (targPremP1, rInit.GetDecimal ("Premium"));
+										targPremP1 = Math.Min (targPremP1, calcOut.GetDecimal ("Premium"));
 									} catch {
 									}
 									prod_def1.Remote.Profile.Root = string.Empty;
 								}
 							} else {
-								Packet rProfile = new Packet ();
-								Packet rInit = new Packet ();
+								Packet calcIn = new Packet ();
+								Packet calcOut = new Packet ();
 								prod_def1.Remote.Profile.Root = prod_def1.Root;
-								rProfile ["Type"] = DataIn ["Type"];
-								rProfile ["PropStateCode"] = DataIn ["PropStateCode"];
-								rProfile ["PropStateName"] = DataIn ["PropStateName"];
-								rProfile ["AgeStart"] = age1first;
-								rProfile ["AgeStop"] = ageStop;
-								rProfile ["Premium"] = prod_def1.PremMin;
-								DefOverPacket (DataIn, 1, rProfile);
-								rProfile ["FindType"] = 0;
-								rProfile ["FindBasis"] = 1;
-								rProfile ["TargType"] = targetP1;
-								rProfile ["TargAge"] = -age1off;
-								rProfile ["TargAmount"] = targValP1;
+								calcIn ["Type"] = DataIn ["Type"];
+								calcIn ["PropStateCode"] = DataIn ["PropStateCode"];
+								calcIn ["PropStateName"] = DataIn ["PropStateName"];
+								calcIn ["AgeStart"] = ageStart;
+								calcIn ["AgeStop"] = ageStop;
+								calcIn ["Premium"] = prod_def1.PremMin;
+								DefOverPacket (DataIn, 1, calcIn);
+								calcIn ["FindType"] = 0;
+								calcIn ["FindBasis"] = 1;
+								calcIn ["TargType"] = targetP1;
+								calcIn ["TargAge"] = -age1off;
+								calcIn ["TargAmount"] = targValP1;
 								try {
 									Library.ProdCalcLoad.Invoke (
 										prod_def1.Remote.RPath, prod_def1.Remote.Profile.GetString ("ObjCalc"),
-										prod_def1.Remote.Profile, DataPerson, rProfile, rInit, "Find"
+										prod_def1.Remote.Profile, DataPerson, calcIn, calcOut, "Find"
 									);
-									targPremP1 = rInit.GetDecimal ("Premium");
+									targPremP1 = calcOut.GetDecimal ("Premium");
 								} catch {
 								}
 								prod_def1.Remote.Profile.Root = string.Empty;
@@ -373,84 +371,83 @@ namespace SplitForm {
 					if (premP1 >= prod_def1.PremMin && premP1 <= prod_def1.PremMax) {
 						if (prod_def1.IsInternal || prod_def1.IsIndexed || prod_def1.IsVariable) {
 							decimal pRateI = prod_def1.IRate;
-							decimal pRateG = prod_def1.BonusRate;
-							decimal pPremSched = prod_def1.BonusPrem;
-							DefOverParam (DataIn, 1, ref pRateI, ref pRateG, ref pPremSched);
-							decimal[] pRateIMult = prod_def1.SCharge;
-							decimal[] mGlobalValues = new decimal [age1off];
-							valP1 = Math.Round (DefGetBalance (premP1, pRateI, pRateG, pPremSched, age1off, pRateIMult, mGlobalValues), 2);
-							for (age = age1first; age < ageStop; age++) {
-								aBalanceP1 [age] = mGlobalValues [age - age1first];
+							decimal pRateBonus = prod_def1.BonusRate;
+							decimal pPremBonus = prod_def1.BonusPrem;
+							DefOverParam (DataIn, 1, ref pRateI, ref pRateBonus, ref pPremBonus);
+							decimal[] pValues = new decimal [age1off];
+							valP1 = Math.Round (DefGetBalance (premP1, pRateI, pRateBonus, pPremBonus, age1off, prod_def1.SCharge, pValues), 2);
+							for (age = ageStart; age < ageStop; age++) {
+								aBalanceP1 [age] = pValues [age - ageStart];
 							}
 							iRateP1 = pRateI;
-							rateBonusP1 = pRateG;
-							premBonusP1 = pPremSched;
+							rateBonusP1 = pRateBonus;
+							premBonusP1 = pPremBonus;
 							if (prod_def1.DoGuaranteed) {
-								Packet rProfile = new Packet ();
-								Packet rInit = new Packet ();
+								Packet calcIn = new Packet ();
+								Packet calcOut = new Packet ();
 								prod_def1.Remote.Profile.Root = prod_def1.Root;
-								rProfile ["Type"] = DataIn ["Type"];
-								rProfile ["PropStateCode"] = DataIn ["PropStateCode"];
-								rProfile ["PropStateName"] = DataIn ["PropStateName"];
-								rProfile ["AgeStart"] = age1first;
-								rProfile ["AgeStop"] = ageStop;
-								rProfile ["Premium"] = premP1;
-								DefOverPacket (DataIn, 1, rProfile);
+								calcIn ["Type"] = DataIn ["Type"];
+								calcIn ["PropStateCode"] = DataIn ["PropStateCode"];
+								calcIn ["PropStateName"] = DataIn ["PropStateName"];
+								calcIn ["AgeStart"] = ageStart;
+								calcIn ["AgeStop"] = ageStop;
+								calcIn ["Premium"] = premP1;
+								DefOverPacket (DataIn, 1, calcIn);
 								try {
 									Library.ProdCalcLoad.Invoke (
 										prod_def1.Remote.RPath, prod_def1.Remote.Profile.GetString ("ObjCalc"),
-										prod_def1.Remote.Profile, DataPerson, rProfile, rInit, "Values"
+										prod_def1.Remote.Profile, DataPerson, calcIn, calcOut, "Values"
 									);
-									guarValP1 = rInit.GetDecimal ("GMSV", ageStop - 1);
-									for (age = age1first; age < ageStop; age++) {
-										gBalanceP1 [age] = rInit.GetDecimal ("GMSV", age);
+									guarValP1 = calcOut.GetDecimal ("GMSV", ageStop - 1);
+									for (age = ageStart; age < ageStop; age++) {
+										gBalanceP1 [age] = calcOut.GetDecimal ("GMSV", age);
 									}
-									DefValidate (ref valP1, aBalanceP1, guarValP1, gBalanceP1, age1first, ageStop);
+									DefValidate (ref valP1, aBalanceP1, guarValP1, gBalanceP1, ageStart, ageStop);
 								} catch {
 								}
 								prod_def1.Remote.Profile.Root = string.Empty;
 							}
 						} else {
-							Packet rProfile = new Packet ();
-							Packet rInit = new Packet ();
+							Packet calcIn = new Packet ();
+							Packet calcOut = new Packet ();
 							prod_def1.Remote.Profile.Root = prod_def1.Root;
-							rProfile ["Type"] = DataIn ["Type"];
-							rProfile ["PropStateCode"] = DataIn ["PropStateCode"];
-							rProfile ["PropStateName"] = DataIn ["PropStateName"];
-							rProfile ["AgeStart"] = age1first;
-							rProfile ["AgeStop"] = ageStop;
-							rProfile ["Premium"] = premP1;
-							DefOverPacket (DataIn, 1, rProfile);
+							calcIn ["Type"] = DataIn ["Type"];
+							calcIn ["PropStateCode"] = DataIn ["PropStateCode"];
+							calcIn ["PropStateName"] = DataIn ["PropStateName"];
+							calcIn ["AgeStart"] = ageStart;
+							calcIn ["AgeStop"] = ageStop;
+							calcIn ["Premium"] = premP1;
+							DefOverPacket (DataIn, 1, calcIn);
 							try {
 								Library.ProdCalcLoad.Invoke (
 									prod_def1.Remote.RPath, prod_def1.Remote.Profile.GetString ("ObjCalc"),
-									prod_def1.Remote.Profile, DataPerson, rProfile, rInit, "Values"
+									prod_def1.Remote.Profile, DataPerson, calcIn, calcOut, "Values"
 								);
-								valP1 = rInit.GetDecimal (IV [targetP1], ageStop - 1);
-								for (age = age1first; age < ageStop; age++) {
-									aBalanceP1 [age] = rInit.GetDecimal (IV [targetP1], age);
+								valP1 = calcOut.GetDecimal (IV [targetP1], ageStop - 1);
+								for (age = ageStart; age < ageStop; age++) {
+									aBalanceP1 [age] = calcOut.GetDecimal (IV [targetP1], age);
 								}
-								iRateP1 = rInit.GetDecimal ("IRate");
-								rateBonusP1 = rInit.GetDecimal ("RateBonusRate");
-								premBonusP1 = rInit.GetDecimal ("PremBonusRate");
+								iRateP1 = calcOut.GetDecimal ("IRate");
+								rateBonusP1 = calcOut.GetDecimal ("RateBonusRate");
+								premBonusP1 = calcOut.GetDecimal ("PremBonusRate");
 								if (prod_def1.DoGuaranteed) {
-									guarValP1 = rInit.GetDecimal (GV [targetP1], ageStop - 1);
-									for (age = age1first; age < ageStop; age++) {
-										gBalanceP1 [age] = rInit.GetDecimal (GV [targetP1], age);
+									guarValP1 = calcOut.GetDecimal (GV [targetP1], ageStop - 1);
+									for (age = ageStart; age < ageStop; age++) {
+										gBalanceP1 [age] = calcOut.GetDecimal (GV [targetP1], age);
 									}
-									gRateP1 = rInit.GetDecimal ("GRate");
+									gRateP1 = calcOut.GetDecimal ("GRate");
 								}
 							} catch {
 							}
 							prod_def1.Remote.Profile.Root = string.Empty;
 						}
-						if (doRider) {
+						if (doImm) {
 							if (valP1 >= prod_imm.PremMin && valP1 <= prod_imm.PremMax) {
 								incP1 = CalcImmIncome (
 									prodImmDataIn, syDef,
 									sMode, sFreq, valP1
 								);
-								if (pType == 0) {
+								if (pType == (int)LifeType.NQ) {
 									ratioP1 = ExclusionRatio (premP1, incP1 * sFreq * syDef);
 								}
 							}
@@ -459,47 +456,47 @@ namespace SplitForm {
 									syDef,
 									sMode, sFreq, guarValP1
 								);
-								if (pType == 0) {
+								if (pType == (int)LifeType.NQ) {
 									guarRatioP1 = ExclusionRatio (premP1, guarIncP1 * sFreq * syDef);
 								}
 							}
 						} else {
 							LIBRInfo librInfo = prod_def1.GetLIBR (DataIn.GetString ("ProdDef1LIBRCode"));
 							if (librInfo != null && ageStop >= librInfo.age_from && ageStop <= librInfo.age_to) {
-								Packet rProfile = new Packet ();
-								Packet rInit = new Packet ();
+								Packet calcIn = new Packet ();
+								Packet calcOut = new Packet ();
 								prod_def1.Remote.Profile.Root = prod_def1.Root;
-								rProfile ["Type"] = DataIn ["Type"];
-								rProfile ["PropStateCode"] = DataIn ["PropStateCode"];
-								rProfile ["PropStateName"] = DataIn ["PropStateName"];
-								rProfile ["AgeStart"] = age1first;
-								rProfile ["AgeStop"] = ageStop;
-								rProfile ["Premium"] = premP1;
-								rProfile ["LIBRCode"] = librInfo.code;
-								rProfile ["LIBRAge"] = ageStop;
-								rProfile ["LIBRMode"] = sMode;
-								DefOverPacket (DataIn, 1, rProfile);
+								calcIn ["Type"] = DataIn ["Type"];
+								calcIn ["PropStateCode"] = DataIn ["PropStateCode"];
+								calcIn ["PropStateName"] = DataIn ["PropStateName"];
+								calcIn ["AgeStart"] = ageStart;
+								calcIn ["AgeStop"] = ageStop;
+								calcIn ["Premium"] = premP1;
+								calcIn ["LIBRCode"] = librInfo.code;
+								calcIn ["LIBRAge"] = ageStop;
+								calcIn ["LIBRMode"] = sMode;
+								DefOverPacket (DataIn, 1, calcIn);
 								try {
 									Library.ProdCalcLoad.Invoke (
 										prod_def1.Remote.RPath, prod_def1.Remote.Profile.GetString ("ObjCalc"),
-										prod_def1.Remote.Profile, DataPerson, rProfile, rInit, "Values"
+										prod_def1.Remote.Profile, DataPerson, calcIn, calcOut, "Values"
 									);
-									riderNameP1 = rInit.GetString ("LIBRName");
-									riderRateP1 = rInit.GetDecimal ("LIBRPayRate");
-									riderValueP1 = rInit.GetDecimal ("LIBRPayValue");
-									riderIncomeP1 = rInit.GetDecimal ("LIBRPayIncome");
-									ageExpire = age8;
-									if (rInit.TestValue ("AgeExpire")) {
-										ageExpire = Math.Min (ageExpire, rInit.GetInt32 ("AgeExpire"));
+									riderNameP1 = calcOut.GetString ("LIBRName");
+									riderRateP1 = calcOut.GetDecimal ("LIBRPayRate");
+									riderValueP1 = calcOut.GetDecimal ("LIBRPayValue");
+									riderIncomeP1 = calcOut.GetDecimal ("LIBRPayIncome");
+									ageExpire = ageMax;
+									if (calcOut.TestValue ("AgeExpire")) {
+										ageExpire = Math.Min (ageExpire, calcOut.GetInt32 ("AgeExpire"));
 									}
-									valP1 = rInit.GetDecimal (IV [targetP1], ageStop - 1);
-									for (age = age1first; age < ageExpire; age++) {
-										aBalanceP1 [age] = rInit.GetDecimal (IV [targetP1], age);
+									valP1 = calcOut.GetDecimal (IV [targetP1], ageStop - 1);
+									for (age = ageStart; age < ageExpire; age++) {
+										aBalanceP1 [age] = calcOut.GetDecimal (IV [targetP1], age);
 									}
 									if (prod_def1.DoGuaranteed) {
-										guarValP1 = rInit.GetDecimal (GV [targetP1], ageStop - 1);
-										for (age = age1first; age < ageExpire; age++) {
-											gBalanceP1 [age] = rInit.GetDecimal (GV [targetP1], age);
+										guarValP1 = calcOut.GetDecimal (GV [targetP1], ageStop - 1);
+										for (age = ageStart; age < ageExpire; age++) {
+											gBalanceP1 [age] = calcOut.GetDecimal (GV [targetP1], age);
 										}
 									}
 								} catch {
@@ -508,7 +505,7 @@ namespace SplitForm {
 							}
 						}
 					}
-					for (age = age1first; age < ageStop; age++) {
+					for (age = ageStart; age < ageStop; age++) {
 						DataOut ["SBalance", age] = DataOut.GetDecimal ("SBalance", age) + aBalanceP1 [age];
 						DataOut ["GBalance", age] = DataOut.GetDecimal ("GBalance", age) + gBalanceP1 [age];
 					}
@@ -522,7 +519,7 @@ namespace SplitForm {
 					DataOut ["ProdDef1Prem"] = premP1;
 					DataOut ["ProdDef1Val"] = valP1;
 					DataOut ["ProdDef1GuarVal"] = guarValP1;
-					if (doRider) {
+					if (doImm) {
 						DataOut ["ProdDef1TargInc"] = targIncP1;
 						DataOut ["ProdDef1Inc"] = incP1;
 						DataOut ["ProdDef1Ratio"] = ratioP1;
@@ -603,21 +600,21 @@ namespace SplitForm {
 						int targetP2 = 0;
 						decimal iRateP2 = 0, gRateP2 = 0, rateBonusP2 = 0, premBonusP2 = 0;
 						decimal targIncP2 = 0, targValP2 = 0, targPremP2 = 0, premP2 = 0, valP2 = 0;
-						decimal[] aBalanceP2 = new decimal [100];
+						decimal[] aBalanceP2 = new decimal [ageMax];
 						decimal incP2 = 0, ratioP2 = 0, guarValP2 = 0;
-						decimal[] gBalanceP2 = new decimal [100];
+						decimal[] gBalanceP2 = new decimal [ageMax];
 						decimal guarIncP2 = 0, guarRatioP2 = 0;
 						string riderNameP2 = string.Empty;
 						decimal riderRateP2 = 0, riderValueP2 = 0, riderIncomeP2 = 0;
-						ageStop = age1 + age2off;
+						ageStop = ageStart + age2off;
 						if (ageStop <= prod_def2.AgeExpire) {
 							if (nDefs == 2) {
-								doRider = false;
+								doImm = false;
 								targValP2 = finalTarget;
 								premP2 = qPremium;
 								qPremium = 0;
 							} else {
-								targIncP2 = sPremium;
+								targIncP2 = sIncome;
 								if (sInflate) {
 									double iYears = age2off - sDelay;
 									targIncP2 = (decimal)Library.Financial.FV ((double)targIncP2, 0.00, (double)(inflate * .01M), iYears, false);
@@ -629,59 +626,58 @@ namespace SplitForm {
 								if (targValP2 > 0) {
 									if (prod_def2.IsInternal || prod_def2.IsIndexed || prod_def2.IsVariable) {
 										decimal pRateI = prod_def2.IRate;
-										decimal pRateG = prod_def2.BonusRate;
-										decimal pPremSched = prod_def2.BonusPrem;
-										DefOverParam (DataIn, 2, ref pRateI, ref pRateG, ref pPremSched);
-										decimal[] pRateIMult = prod_def2.SCharge;
-										targPremP2 = Math.Round (DefGetPremium (targValP2, pRateI, pRateG, pPremSched, age2off, pRateIMult), 2);
+										decimal pRateBonus = prod_def2.BonusRate;
+										decimal pPremBonus = prod_def2.BonusPrem;
+										DefOverParam (DataIn, 2, ref pRateI, ref pRateBonus, ref pPremBonus);
+										targPremP2 = Math.Round (DefGetPremium (targValP2, pRateI, pRateBonus, pPremBonus, age2off, prod_def2.SCharge), 2);
 										if (prod_def2.DoGuaranteed) {
-											Packet rProfile = new Packet ();
-											Packet rInit = new Packet ();
+											Packet calcIn = new Packet ();
+											Packet calcOut = new Packet ();
 											prod_def2.Remote.Profile.Root = prod_def2.Root;
-											rProfile ["Type"] = DataIn ["Type"];
-											rProfile ["PropStateCode"] = DataIn ["PropStateCode"];
-											rProfile ["PropStateName"] = DataIn ["PropStateName"];
-											rProfile ["AgeStart"] = age1first;
-											rProfile ["AgeStop"] = ageStop;
-											rProfile ["Premium"] = prod_def2.PremMin;
-											DefOverPacket (DataIn, 2, rProfile);
-											rProfile ["FindType"] = 0;
-											rProfile ["FindBasis"] = -1;
-											rProfile ["TargType"] = targetP2;
-											rProfile ["TargAge"] = -age2off;
-											rProfile ["TargAmount"] = targValP2;
+											calcIn ["Type"] = DataIn ["Type"];
+											calcIn ["PropStateCode"] = DataIn ["PropStateCode"];
+											calcIn ["PropStateName"] = DataIn ["PropStateName"];
+											calcIn ["AgeStart"] = ageStart;
+											calcIn ["AgeStop"] = ageStop;
+											calcIn ["Premium"] = prod_def2.PremMin;
+											DefOverPacket (DataIn, 2, calcIn);
+											calcIn ["FindType"] = 0;
+											calcIn ["FindBasis"] = -1;
+											calcIn ["TargType"] = targetP2;
+											calcIn ["TargAge"] = -age2off;
+											calcIn ["TargAmount"] = targValP2;
 											try {
 												Library.ProdCalcLoad.Invoke (
 													prod_def2.Remote.RPath, prod_def2.Remote.Profile.GetString ("ObjCalc"),
-													prod_def2.Remote.Profile, DataPerson, rProfile, rInit, "Find"
+													prod_def2.Remote.Profile, DataPerson, calcIn, calcOut, "Find"
 												);
-												targPremP2 = Math.Min (targPremP2, rInit.GetDecimal ("Premium"));
+												targPremP2 = Math.Min (targPremP2, calcOut.GetDecimal ("Premium"));
 											} catch {
 											}
 											prod_def2.Remote.Profile.Root = string.Empty;
 										}
 									} else {
-										Packet rProfile = new Packet ();
-										Packet rInit = new Packet ();
+										Packet calcIn = new Packet ();
+										Packet calcOut = new Packet ();
 										prod_def2.Remote.Profile.Root = prod_def2.Root;
-										rProfile ["Type"] = DataIn ["Type"];
-										rProfile ["PropStateCode"] = DataIn ["PropStateCode"];
-										rProfile ["PropStateName"] = DataIn ["PropStateName"];
-										rProfile ["AgeStart"] = age1first;
-										rProfile ["AgeStop"] = ageStop;
-										rProfile ["Premium"] = prod_def2.PremMin;
-										DefOverPacket (DataIn, 2, rProfile);
-										rProfile ["FindType"] = 0;
-										rProfile ["FindBasis"] = 1;
-										rProfile ["TargType"] = targetP1;
-										rProfile ["TargAge"] = -age2off;
-										rProfile ["TargAmount"] = targValP2;
+										calcIn ["Type"] = DataIn ["Type"];
+										calcIn ["PropStateCode"] = DataIn ["PropStateCode"];
+										calcIn ["PropStateName"] = DataIn ["PropStateName"];
+										calcIn ["AgeStart"] = ageStart;
+										calcIn ["AgeStop"] = ageStop;
+										calcIn ["Premium"] = prod_def2.PremMin;
+										DefOverPacket (DataIn, 2, calcIn);
+										calcIn ["FindType"] = 0;
+										calcIn ["FindBasis"] = 1;
+										calcIn ["TargType"] = targetP1;
+										calcIn ["TargAge"] = -age2off;
+										calcIn ["TargAmount"] = targValP2;
 										try {
 											Library.ProdCalcLoad.Invoke (
 												prod_def2.Remote.RPath, prod_def2.Remote.Profile.GetString ("ObjCalc"),
-												prod_def2.Remote.Profile, DataPerson, rProfile, rInit, "Find"
+												prod_def2.Remote.Profile, DataPerson, calcIn, calcOut, "Find"
 											);
-											targPremP2 = rInit.GetDecimal ("Premium");
+											targPremP2 = calcOut.GetDecimal ("Premium");
 										} catch {
 										}
 										prod_def2.Remote.Profile.Root = string.Empty;
@@ -698,84 +694,83 @@ namespace SplitForm {
 							if (premP2 >= prod_def2.PremMin && premP2 <= prod_def2.PremMax) {
 								if (prod_def2.IsInternal || prod_def2.IsIndexed || prod_def2.IsVariable) {
 									decimal pRateI = prod_def2.IRate;
-									decimal pRateG = prod_def2.BonusRate;
-									decimal pPremSched = prod_def2.BonusPrem;
-									DefOverParam (DataIn, 2, ref pRateI, ref pRateG, ref pPremSched);
-									decimal[] pRateIMult = prod_def2.SCharge;
-									decimal[] mGlobalValues = new decimal [age2off];
-									valP2 = Math.Round (DefGetBalance (premP2, pRateI, pRateG, pPremSched, age2off, pRateIMult, mGlobalValues), 2);
-									for (age = age1first; age < ageStop; age++) {
-										aBalanceP2 [age] = mGlobalValues [age - age1first];
+									decimal pRateBonus = prod_def2.BonusRate;
+									decimal pPremBonus = prod_def2.BonusPrem;
+									DefOverParam (DataIn, 2, ref pRateI, ref pRateBonus, ref pPremBonus);
+									decimal[] pValues = new decimal [age2off];
+									valP2 = Math.Round (DefGetBalance (premP2, pRateI, pRateBonus, pPremBonus, age2off, prod_def2.SCharge, pValues), 2);
+									for (age = ageStart; age < ageStop; age++) {
+										aBalanceP2 [age] = pValues [age - ageStart];
 									}
 									iRateP2 = pRateI;
-									rateBonusP2 = pRateG;
-									premBonusP2 = pPremSched;
+									rateBonusP2 = pRateBonus;
+									premBonusP2 = pPremBonus;
 									if (prod_def2.DoGuaranteed) {
-										Packet rProfile = new Packet ();
-										Packet rInit = new Packet ();
+										Packet calcIn = new Packet ();
+										Packet calcOut = new Packet ();
 										prod_def2.Remote.Profile.Root = prod_def2.Root;
-										rProfile ["Type"] = DataIn ["Type"];
-										rProfile ["PropStateCode"] = DataIn ["PropStateCode"];
-										rProfile ["PropStateName"] = DataIn ["PropStateName"];
-										rProfile ["AgeStart"] = age1first;
-										rProfile ["AgeStop"] = ageStop;
-										rProfile ["Premium"] = premP2;
-										DefOverPacket (DataIn, 2, rProfile);
+										calcIn ["Type"] = DataIn ["Type"];
+										calcIn ["PropStateCode"] = DataIn ["PropStateCode"];
+										calcIn ["PropStateName"] = DataIn ["PropStateName"];
+										calcIn ["AgeStart"] = ageStart;
+										calcIn ["AgeStop"] = ageStop;
+										calcIn ["Premium"] = premP2;
+										DefOverPacket (DataIn, 2, calcIn);
 										try {
 											Library.ProdCalcLoad.Invoke (
 												prod_def2.Remote.RPath, prod_def2.Remote.Profile.GetString ("ObjCalc"),
-												prod_def2.Remote.Profile, DataPerson, rProfile, rInit, "Values"
+												prod_def2.Remote.Profile, DataPerson, calcIn, calcOut, "Values"
 											);
-											guarValP2 = rInit.GetDecimal ("GMSV", ageStop - 1);
-											for (age = age1first; age < ageStop; age++) {
-												gBalanceP2 [age] = rInit.GetDecimal ("GMSV", age);
+											guarValP2 = calcOut.GetDecimal ("GMSV", ageStop - 1);
+											for (age = ageStart; age < ageStop; age++) {
+												gBalanceP2 [age] = calcOut.GetDecimal ("GMSV", age);
 											}
-											DefValidate (ref valP2, aBalanceP2, guarValP2, gBalanceP2, age1first, ageStop);
+											DefValidate (ref valP2, aBalanceP2, guarValP2, gBalanceP2, ageStart, ageStop);
 										} catch {
 										}
 										prod_def2.Remote.Profile.Root = string.Empty;
 									}
 								} else {
-									Packet rProfile = new Packet ();
-									Packet rInit = new Packet ();
+									Packet calcIn = new Packet ();
+									Packet calcOut = new Packet ();
 									prod_def2.Remote.Profile.Root = prod_def2.Root;
-									rProfile ["Type"] = DataIn ["Type"];
-									rProfile ["PropStateCode"] = DataIn ["PropStateCode"];
-									rProfile ["PropStateName"] = DataIn ["PropStateName"];
-									rProfile ["AgeStart"] = age1first;
-									rProfile ["AgeStop"] = ageStop;
-									rProfile ["Premium"] = premP2;
-									DefOverPacket (DataIn, 2, rProfile);
+									calcIn ["Type"] = DataIn ["Type"];
+									calcIn ["PropStateCode"] = DataIn ["PropStateCode"];
+									calcIn ["PropStateName"] = DataIn ["PropStateName"];
+									calcIn ["AgeStart"] = ageStart;
+									calcIn ["AgeStop"] = ageStop;
+									calcIn ["Premium"] = premP2;
+									DefOverPacket (DataIn, 2, calcIn);
 									try {
 										Library.ProdCalcLoad.Invoke (
 											prod_def2.Remote.RPath, prod_def2.Remote.Profile.GetString ("ObjCalc"),
-											prod_def2.Remote.Profile, DataPerson, rProfile, rInit, "Values"
+											prod_def2.Remote.Profile, DataPerson, calcIn, calcOut, "Values"
 										);
-										valP2 = rInit.GetDecimal (IV [targetP2], ageStop - 1);
-										for (age = age1first; age < ageStop; age++) {
-											aBalanceP2 [age] = rInit.GetDecimal (IV [targetP2], age);
+										valP2 = calcOut.GetDecimal (IV [targetP2], ageStop - 1);
+										for (age = ageStart; age < ageStop; age++) {
+											aBalanceP2 [age] = calcOut.GetDecimal (IV [targetP2], age);
 										}
-										iRateP2 = rInit.GetDecimal ("IRate");
-										rateBonusP2 = rInit.GetDecimal ("RateBonusRate");
-										premBonusP2 = rInit.GetDecimal ("PremBonusRate");
+										iRateP2 = calcOut.GetDecimal ("IRate");
+										rateBonusP2 = calcOut.GetDecimal ("RateBonusRate");
+										premBonusP2 = calcOut.GetDecimal ("PremBonusRate");
 										if (prod_def2.DoGuaranteed) {
-											guarValP2 = rInit.GetDecimal (GV [targetP2], ageStop - 1);
-											for (age = age1first; age < ageStop; age++) {
-												gBalanceP2 [age] = rInit.GetDecimal (GV [targetP2], age);
+											guarValP2 = calcOut.GetDecimal (GV [targetP2], ageStop - 1);
+											for (age = ageStart; age < ageStop; age++) {
+												gBalanceP2 [age] = calcOut.GetDecimal (GV [targetP2], age);
 											}
-											gRateP2 = rInit.GetDecimal ("GRate");
+											gRateP2 = calcOut.GetDecimal ("GRate");
 										}
 									} catch {
 									}
 									prod_def2.Remote.Profile.Root = string.Empty;
 								}
-								if (doRider) {
+								if (doImm) {
 									if (valP2 >= prod_imm.PremMin && valP2 <= prod_imm.PremMax) {
 										incP2 = CalcImmIncome (
 											prodImmDataIn, syDef,
 											sMode, sFreq, valP2
 										);
-										if (pType == 0) {
+										if (pType == (int)LifeType.NQ) {
 											ratioP2 = ExclusionRatio (premP2, incP2 * sFreq * syDef);
 										}
 									}
@@ -784,47 +779,47 @@ namespace SplitForm {
 											syDef,
 											sMode, sFreq, guarValP2
 										);
-										if (pType == 0) {
+										if (pType == (int)LifeType.NQ) {
 											guarRatioP2 = ExclusionRatio (premP2, guarIncP2 * sFreq * syDef);
 										}
 									}
 								} else {
 									LIBRInfo librInfo = prod_def2.GetLIBR (DataIn.GetString ("ProdDef2LIBRCode"));
 									if (librInfo != null && ageStop >= librInfo.age_from && ageStop <= librInfo.age_to) {
-										Packet rProfile = new Packet ();
-										Packet rInit = new Packet ();
+										Packet calcIn = new Packet ();
+										Packet calcOut = new Packet ();
 										prod_def2.Remote.Profile.Root = prod_def2.Root;
-										rProfile ["Type"] = DataIn ["Type"];
-										rProfile ["PropStateCode"] = DataIn ["PropStateCode"];
-										rProfile ["PropStateName"] = DataIn ["PropStateName"];
-										rProfile ["AgeStart"] = age1first;
-										rProfile ["AgeStop"] = ageStop;
-										rProfile ["Premium"] = premP2;
-										rProfile ["LIBRCode"] = librInfo.code;
-										rProfile ["LIBRAge"] = ageStop;
-										rProfile ["LIBRMode"] = sMode;
-										DefOverPacket (DataIn, 2, rProfile);
+										calcIn ["Type"] = DataIn ["Type"];
+										calcIn ["PropStateCode"] = DataIn ["PropStateCode"];
+										calcIn ["PropStateName"] = DataIn ["PropStateName"];
+										calcIn ["AgeStart"] = ageStart;
+										calcIn ["AgeStop"] = ageStop;
+										calcIn ["Premium"] = premP2;
+										calcIn ["LIBRCode"] = librInfo.code;
+										calcIn ["LIBRAge"] = ageStop;
+										calcIn ["LIBRMode"] = sMode;
+										DefOverPacket (DataIn, 2, calcIn);
 										try {
 											Library.ProdCalcLoad.Invoke (
 												prod_def2.Remote.RPath, prod_def2.Remote.Profile.GetString ("ObjCalc"),
-												prod_def2.Remote.Profile, DataPerson, rProfile, rInit, "Values"
+												prod_def2.Remote.Profile, DataPerson, calcIn, calcOut, "Values"
 											);
-											riderNameP2 = rInit.GetString ("LIBRName");
-											riderRateP2 = rInit.GetDecimal ("LIBRPayRate");
-											riderValueP2 = rInit.GetDecimal ("LIBRPayValue");
-											riderIncomeP2 = rInit.GetDecimal ("LIBRPayIncome");
-											ageExpire = age8;
-											if (rInit.TestValue ("AgeExpire")) {
-												ageExpire = Math.Min (ageExpire, rInit.GetInt32 ("AgeExpire"));
+											riderNameP2 = calcOut.GetString ("LIBRName");
+											riderRateP2 = calcOut.GetDecimal ("LIBRPayRate");
+											riderValueP2 = calcOut.GetDecimal ("LIBRPayValue");
+											riderIncomeP2 = calcOut.GetDecimal ("LIBRPayIncome");
+											ageExpire = ageMax;
+											if (calcOut.TestValue ("AgeExpire")) {
+												ageExpire = Math.Min (ageExpire, calcOut.GetInt32 ("AgeExpire"));
 											}
-											valP2 = rInit.GetDecimal (IV [targetP2], ageStop - 1);
-											for (age = age1first; age < ageExpire; age++) {
-												aBalanceP2 [age] = rInit.GetDecimal (IV [targetP2], age);
+											valP2 = calcOut.GetDecimal (IV [targetP2], ageStop - 1);
+											for (age = ageStart; age < ageExpire; age++) {
+												aBalanceP2 [age] = calcOut.GetDecimal (IV [targetP2], age);
 											}
 											if (prod_def2.DoGuaranteed) {
-												guarValP2 = rInit.GetDecimal (GV [targetP2], ageStop - 1);
-												for (age = age1first; age < ageExpire; age++) {
-													gBalanceP2 [age] = rInit.GetDecimal (GV [targetP2], age);
+												guarValP2 = calcOut.GetDecimal (GV [targetP2], ageStop - 1);
+												for (age = ageStart; age < ageExpire; age++) {
+													gBalanceP2 [age] = calcOut.GetDecimal (GV [targetP2], age);
 												}
 											}
 										} catch {
@@ -833,7 +828,7 @@ namespace SplitForm {
 									}
 								}
 							}
-							for (age = age1first; age < ageStop; age++) {
+							for (age = ageStart; age < ageStop; age++) {
 								DataOut ["SBalance", age] = DataOut.GetDecimal ("SBalance", age) + aBalanceP2 [age];
 								DataOut ["GBalance", age] = DataOut.GetDecimal ("GBalance", age) + gBalanceP2 [age];
 							}
@@ -847,7 +842,7 @@ namespace SplitForm {
 							DataOut ["ProdDef2Prem"] = premP2;
 							DataOut ["ProdDef2Val"] = valP2;
 							DataOut ["ProdDef2GuarVal"] = guarValP2;
-							if (doRider) {
+							if (doImm) {
 								DataOut ["ProdDef2TargInc"] = targIncP2;
 								DataOut ["ProdDef2Inc"] = incP2;
 								DataOut ["ProdDef2Ratio"] = ratioP2;
@@ -928,21 +923,21 @@ namespace SplitForm {
 								int targetP3 = 0;
 								decimal iRateP3 = 0, gRateP3 = 0, rateBonusP3 = 0, premBonusP3 = 0;
 								decimal targIncP3 = 0, targValP3 = 0, targPremP3 = 0, premP3 = 0, valP3 = 0;
-								decimal[] aBalanceP3 = new decimal [100];
+								decimal[] aBalanceP3 = new decimal [ageMax];
 								decimal incP3 = 0, ratioP3 = 0, guarValP3 = 0;
-								decimal[] gBalanceP3 = new decimal [100];
+								decimal[] gBalanceP3 = new decimal [ageMax];
 								decimal guarIncP3 = 0, guarRatioP3 = 0;
 								string riderNameP3 = string.Empty;
 								decimal riderRateP3 = 0, riderValueP3 = 0, riderIncomeP3 = 0;
-								ageStop = age1 + age3off;
+								ageStop = ageStart + age3off;
 								if (ageStop <= prod_def3.AgeExpire) {
 									if (nDefs == 3) {
-										doRider = false;
+										doImm = false;
 										targValP3 = finalTarget;
 										premP3 = qPremium;
 										qPremium = 0;
 									} else {
-										targIncP3 = sPremium;
+										targIncP3 = sIncome;
 										if (sInflate) {
 											double iYears = age3off - sDelay;
 											targIncP3 = (decimal)Library.Financial.FV ((double)targIncP3, 0.00, (double)(inflate * .01M), iYears, false);
@@ -954,59 +949,58 @@ namespace SplitForm {
 										if (targValP3 > 0) {
 											if (prod_def3.IsInternal || prod_def3.IsIndexed || prod_def3.IsVariable) {
 												decimal pRateI = prod_def3.IRate;
-												decimal pRateG = prod_def3.BonusRate;
-												decimal pPremSched = prod_def3.BonusPrem;
-												DefOverParam (DataIn, 3, ref pRateI, ref pRateG, ref pPremSched);
-												decimal[] pRateIMult = prod_def3.SCharge;
-												targPremP3 = Math.Round (DefGetPremium (targValP3, pRateI, pRateG, pPremSched, age3off, pRateIMult), 2);
+												decimal pRateBonus = prod_def3.BonusRate;
+												decimal pPremBonus = prod_def3.BonusPrem;
+												DefOverParam (DataIn, 3, ref pRateI, ref pRateBonus, ref pPremBonus);
+												targPremP3 = Math.Round (DefGetPremium (targValP3, pRateI, pRateBonus, pPremBonus, age3off, prod_def3.SCharge), 2);
 												if (prod_def3.DoGuaranteed) {
-													Packet rProfile = new Packet ();
-													Packet rInit = new Packet ();
+													Packet calcIn = new Packet ();
+													Packet calcOut = new Packet ();
 													prod_def3.Remote.Profile.Root = prod_def3.Root;
-													rProfile ["Type"] = DataIn ["Type"];
-													rProfile ["PropStateCode"] = DataIn ["PropStateCode"];
-													rProfile ["PropStateName"] = DataIn ["PropStateName"];
-													rProfile ["AgeStart"] = age1first;
-													rProfile ["AgeStop"] = ageStop;
-													rProfile ["Premium"] = prod_def3.PremMin;
-													DefOverPacket (DataIn, 3, rProfile);
-													rProfile ["FindType"] = 0;
-													rProfile ["FindBasis"] = -1;
-													rProfile ["TargType"] = targetP3;
-													rProfile ["TargAge"] = -age3off;
-													rProfile ["TargAmount"] = targValP3;
+													calcIn ["Type"] = DataIn ["Type"];
+													calcIn ["PropStateCode"] = DataIn ["PropStateCode"];
+													calcIn ["PropStateName"] = DataIn ["PropStateName"];
+													calcIn ["AgeStart"] = ageStart;
+													calcIn ["AgeStop"] = ageStop;
+													calcIn ["Premium"] = prod_def3.PremMin;
+													DefOverPacket (DataIn, 3, calcIn);
+													calcIn ["FindType"] = 0;
+													calcIn ["FindBasis"] = -1;
+													calcIn ["TargType"] = targetP3;
+													calcIn ["TargAge"] = -age3off;
+													calcIn ["TargAmount"] = targValP3;
 													try {
 														Library.ProdCalcLoad.Invoke (
 															prod_def3.Remote.RPath, prod_def3.Remote.Profile.GetString ("ObjCalc"),
-															prod_def3.Remote.Profile, DataPerson, rProfile, rInit, "Find"
+															prod_def3.Remote.Profile, DataPerson, calcIn, calcOut, "Find"
 														);
-														targPremP3 = Math.Min (targPremP3, rInit.GetDecimal ("Premium"));
+														targPremP3 = Math.Min (targPremP3, calcOut.GetDecimal ("Premium"));
 													} catch {
 													}
 													prod_def3.Remote.Profile.Root = string.Empty;
 												}
 											} else {
-												Packet rProfile = new Packet ();
-												Packet rInit = new Packet ();
+												Packet calcIn = new Packet ();
+												Packet calcOut = new Packet ();
 												prod_def3.Remote.Profile.Root = prod_def3.Root;
-												rProfile ["Type"] = DataIn ["Type"];
-												rProfile ["PropStateCode"] = DataIn ["PropStateCode"];
-												rProfile ["PropStateName"] = DataIn ["PropStateName"];
-												rProfile ["AgeStart"] = age1first;
-												rProfile ["AgeStop"] = ageStop;
-												rProfile ["Premium"] = prod_def3.PremMin;
-												DefOverPacket (DataIn, 3, rProfile);
-												rProfile ["FindType"] = 0;
-												rProfile ["FindBasis"] = 1;
-												rProfile ["TargType"] = targetP3;
-												rProfile ["TargAge"] = -age3off;
-												rProfile ["TargAmount"] = targValP3;
+												calcIn ["Type"] = DataIn ["Type"];
+												calcIn ["PropStateCode"] = DataIn ["PropStateCode"];
+												calcIn ["PropStateName"] = DataIn ["PropStateName"];
+												calcIn ["AgeStart"] = ageStart;
+												calcIn ["AgeStop"] = ageStop;
+												calcIn ["Premium"] = prod_def3.PremMin;
+												DefOverPacket (DataIn, 3, calcIn);
+												calcIn ["FindType"] = 0;
+												calcIn ["FindBasis"] = 1;
+												calcIn ["TargType"] = targetP3;
+												calcIn ["TargAge"] = -age3off;
+												calcIn ["TargAmount"] = targValP3;
 												try {
 													Library.ProdCalcLoad.Invoke (
 														prod_def3.Remote.RPath, prod_def3.Remote.Profile.GetString ("ObjCalc"),
-														prod_def3.Remote.Profile, DataPerson, rProfile, rInit, "Find"
+														prod_def3.Remote.Profile, DataPerson, calcIn, calcOut, "Find"
 													);
-													targPremP3 = rInit.GetDecimal ("Premium");
+													targPremP3 = calcOut.GetDecimal ("Premium");
 												} catch {
 												}
 												prod_def3.Remote.Profile.Root = string.Empty;
@@ -1023,84 +1017,83 @@ namespace SplitForm {
 									if (premP3 >= prod_def3.PremMin && premP3 <= prod_def3.PremMax) {
 										if (prod_def3.IsInternal || prod_def3.IsIndexed || prod_def3.IsVariable) {
 											decimal pRateI = prod_def3.IRate;
-											decimal pRateG = prod_def3.BonusRate;
-											decimal pPremSched = prod_def3.BonusPrem;
-											DefOverParam (DataIn, 3, ref pRateI, ref pRateG, ref pPremSched);
-											decimal[] pRateIMult = prod_def3.SCharge;
-											decimal[] mGlobalValues = new decimal [age3off];
-											valP3 = Math.Round (DefGetBalance (premP3, pRateI, pRateG, pPremSched, age3off, pRateIMult, mGlobalValues), 2);
-											for (age = age1first; age < ageStop; age++) {
-												aBalanceP3 [age] = mGlobalValues [age - age1first];
+											decimal pRateBonus = prod_def3.BonusRate;
+											decimal pPremBonus = prod_def3.BonusPrem;
+											DefOverParam (DataIn, 3, ref pRateI, ref pRateBonus, ref pPremBonus);
+											decimal[] pValues = new decimal [age3off];
+											valP3 = Math.Round (DefGetBalance (premP3, pRateI, pRateBonus, pPremBonus, age3off, prod_def3.SCharge, pValues), 2);
+											for (age = ageStart; age < ageStop; age++) {
+												aBalanceP3 [age] = pValues [age - ageStart];
 											}
 											iRateP3 = pRateI;
-											rateBonusP3 = pRateG;
-											premBonusP3 = pPremSched;
+											rateBonusP3 = pRateBonus;
+											premBonusP3 = pPremBonus;
 											if (prod_def3.DoGuaranteed) {
-												Packet rProfile = new Packet ();
-												Packet rInit = new Packet ();
+												Packet calcIn = new Packet ();
+												Packet calcOut = new Packet ();
 												prod_def3.Remote.Profile.Root = prod_def3.Root;
-												rProfile ["Type"] = DataIn ["Type"];
-												rProfile ["PropStateCode"] = DataIn ["PropStateCode"];
-												rProfile ["PropStateName"] = DataIn ["PropStateName"];
-												rProfile ["AgeStart"] = age1first;
-												rProfile ["AgeStop"] = ageStop;
-												rProfile ["Premium"] = premP3;
-												DefOverPacket (DataIn, 3, rProfile);
+												calcIn ["Type"] = DataIn ["Type"];
+												calcIn ["PropStateCode"] = DataIn ["PropStateCode"];
+												calcIn ["PropStateName"] = DataIn ["PropStateName"];
+												calcIn ["AgeStart"] = ageStart;
+												calcIn ["AgeStop"] = ageStop;
+												calcIn ["Premium"] = premP3;
+												DefOverPacket (DataIn, 3, calcIn);
 												try {
 													Library.ProdCalcLoad.Invoke (
 														prod_def3.Remote.RPath, prod_def3.Remote.Profile.GetString ("ObjCalc"),
-														prod_def3.Remote.Profile, DataPerson, rProfile, rInit, "Values"
+														prod_def3.Remote.Profile, DataPerson, calcIn, calcOut, "Values"
 													);
-													guarValP3 = rInit.GetDecimal ("GMSV", ageStop - 1);
-													for (age = age1first; age < ageStop; age++) {
-														gBalanceP3 [age] = rInit.GetDecimal ("GMSV", age);
+													guarValP3 = calcOut.GetDecimal ("GMSV", ageStop - 1);
+													for (age = ageStart; age < ageStop; age++) {
+														gBalanceP3 [age] = calcOut.GetDecimal ("GMSV", age);
 													}
-													DefValidate (ref valP3, aBalanceP3, guarValP3, gBalanceP3, age1first, ageStop);
+													DefValidate (ref valP3, aBalanceP3, guarValP3, gBalanceP3, ageStart, ageStop);
 												} catch {
 												}
 												prod_def3.Remote.Profile.Root = string.Empty;
 											}
 										} else {
-											Packet rProfile = new Packet ();
-											Packet rInit = new Packet ();
+											Packet calcIn = new Packet ();
+											Packet calcOut = new Packet ();
 											prod_def3.Remote.Profile.Root = prod_def3.Root;
-											rProfile ["Type"] = DataIn ["Type"];
-											rProfile ["PropStateCode"] = DataIn ["PropStateCode"];
-											rProfile ["PropStateName"] = DataIn ["PropStateName"];
-											rProfile ["AgeStart"] = age1first;
-											rProfile ["AgeStop"] = ageStop;
-											rProfile ["Premium"] = premP3;
-											DefOverPacket (DataIn, 3, rProfile);
+											calcIn ["Type"] = DataIn ["Type"];
+											calcIn ["PropStateCode"] = DataIn ["PropStateCode"];
+											calcIn ["PropStateName"] = DataIn ["PropStateName"];
+											calcIn ["AgeStart"] = ageStart;
+											calcIn ["AgeStop"] = ageStop;
+											calcIn ["Premium"] = premP3;
+											DefOverPacket (DataIn, 3, calcIn);
 											try {
 												Library.ProdCalcLoad.Invoke (
 													prod_def3.Remote.RPath, prod_def3.Remote.Profile.GetString ("ObjCalc"),
-													prod_def3.Remote.Profile, DataPerson, rProfile, rInit, "Values"
+													prod_def3.Remote.Profile, DataPerson, calcIn, calcOut, "Values"
 												);
-												valP3 = rInit.GetDecimal (IV [targetP3], ageStop - 1);
-												for (age = age1first; age < ageStop; age++) {
-													aBalanceP3 [age] = rInit.GetDecimal (IV [targetP3], age);
+												valP3 = calcOut.GetDecimal (IV [targetP3], ageStop - 1);
+												for (age = ageStart; age < ageStop; age++) {
+													aBalanceP3 [age] = calcOut.GetDecimal (IV [targetP3], age);
 												}
-												iRateP3 = rInit.GetDecimal ("IRate");
-												rateBonusP3 = rInit.GetDecimal ("RateBonusRate");
-												premBonusP3 = rInit.GetDecimal ("PremBonusRate");
+												iRateP3 = calcOut.GetDecimal ("IRate");
+												rateBonusP3 = calcOut.GetDecimal ("RateBonusRate");
+												premBonusP3 = calcOut.GetDecimal ("PremBonusRate");
 												if (prod_def3.DoGuaranteed) {
-													guarValP3 = rInit.GetDecimal (GV [targetP3], ageStop - 1);
-													for (age = age1first; age < ageStop; age++) {
-														gBalanceP3 [age] = rInit.GetDecimal (GV [targetP3], age);
+													guarValP3 = calcOut.GetDecimal (GV [targetP3], ageStop - 1);
+													for (age = ageStart; age < ageStop; age++) {
+														gBalanceP3 [age] = calcOut.GetDecimal (GV [targetP3], age);
 													}
-													gRateP3 = rInit.GetDecimal ("GRate");
+													gRateP3 = calcOut.GetDecimal ("GRate");
 												}
 											} catch {
 											}
 											prod_def3.Remote.Profile.Root = string.Empty;
 										}
-										if (doRider) {
+										if (doImm) {
 											if (valP3 >= prod_imm.PremMin && valP3 <= prod_imm.PremMax) {
 												incP3 = CalcImmIncome (
 													prodImmDataIn, syDef,
 													sMode, sFreq, valP3
 												);
-												if (pType == 0) {
+												if (pType == (int)LifeType.NQ) {
 													ratioP3 = ExclusionRatio (premP3, incP3 * sFreq * syDef);
 												}
 											}
@@ -1109,47 +1102,47 @@ namespace SplitForm {
 													syDef,
 													sMode, sFreq, guarValP3
 												);
-												if (pType == 0) {
+												if (pType == (int)LifeType.NQ) {
 													guarRatioP3 = ExclusionRatio (premP3, guarIncP3 * sFreq * syDef);
 												}
 											}
 										} else {
 											LIBRInfo librInfo = prod_def3.GetLIBR (DataIn.GetString ("ProdDef3LIBRCode"));
 											if (librInfo != null && ageStop >= librInfo.age_from && ageStop <= librInfo.age_to) {
-												Packet rProfile = new Packet ();
-												Packet rInit = new Packet ();
+												Packet calcIn = new Packet ();
+												Packet calcOut = new Packet ();
 												prod_def3.Remote.Profile.Root = prod_def3.Root;
-												rProfile ["Type"] = DataIn ["Type"];
-												rProfile ["PropStateCode"] = DataIn ["PropStateCode"];
-												rProfile ["PropStateName"] = DataIn ["PropStateName"];
-												rProfile ["AgeStart"] = age1first;
-												rProfile ["AgeStop"] = ageStop;
-												rProfile ["Premium"] = premP3;
-												rProfile ["LIBRCode"] = librInfo.code;
-												rProfile ["LIBRAge"] = ageStop;
-												rProfile ["LIBRMode"] = sMode;
-												DefOverPacket (DataIn, 3, rProfile);
+												calcIn ["Type"] = DataIn ["Type"];
+												calcIn ["PropStateCode"] = DataIn ["PropStateCode"];
+												calcIn ["PropStateName"] = DataIn ["PropStateName"];
+												calcIn ["AgeStart"] = ageStart;
+												calcIn ["AgeStop"] = ageStop;
+												calcIn ["Premium"] = premP3;
+												calcIn ["LIBRCode"] = librInfo.code;
+												calcIn ["LIBRAge"] = ageStop;
+												calcIn ["LIBRMode"] = sMode;
+												DefOverPacket (DataIn, 3, calcIn);
 												try {
 													Library.ProdCalcLoad.Invoke (
 														prod_def3.Remote.RPath, prod_def3.Remote.Profile.GetString ("ObjCalc"),
-														prod_def3.Remote.Profile, DataPerson, rProfile, rInit, "Values"
+														prod_def3.Remote.Profile, DataPerson, calcIn, calcOut, "Values"
 													);
-													riderNameP3 = rInit.GetString ("LIBRName");
-													riderRateP3 = rInit.GetDecimal ("LIBRPayRate");
-													riderValueP3 = rInit.GetDecimal ("LIBRPayValue");
-													riderIncomeP3 = rInit.GetDecimal ("LIBRPayIncome");
-													ageExpire = age8;
-													if (rInit.TestValue ("AgeExpire")) {
-														ageExpire = Math.Min (ageExpire, rInit.GetInt32 ("AgeExpire"));
+													riderNameP3 = calcOut.GetString ("LIBRName");
+													riderRateP3 = calcOut.GetDecimal ("LIBRPayRate");
+													riderValueP3 = calcOut.GetDecimal ("LIBRPayValue");
+													riderIncomeP3 = calcOut.GetDecimal ("LIBRPayIncome");
+													ageExpire = ageMax;
+													if (calcOut.TestValue ("AgeExpire")) {
+														ageExpire = Math.Min (ageExpire, calcOut.GetInt32 ("AgeExpire"));
 													}
-													valP3 = rInit.GetDecimal (IV [targetP3], ageStop - 1);
-													for (age = age1first; age < ageExpire; age++) {
-														aBalanceP3 [age] = rInit.GetDecimal (IV [targetP3], age);
+													valP3 = calcOut.GetDecimal (IV [targetP3], ageStop - 1);
+													for (age = ageStart; age < ageExpire; age++) {
+														aBalanceP3 [age] = calcOut.GetDecimal (IV [targetP3], age);
 													}
 													if (prod_def3.DoGuaranteed) {
-														guarValP3 = rInit.GetDecimal (GV [targetP3], ageStop - 1);
-														for (age = age1first; age < ageExpire; age++) {
-															gBalanceP3 [age] = rInit.GetDecimal (GV [targetP3], age);
+														guarValP3 = calcOut.GetDecimal (GV [targetP3], ageStop - 1);
+														for (age = ageStart; age < ageExpire; age++) {
+															gBalanceP3 [age] = calcOut.GetDecimal (GV [targetP3], age);
 														}
 													}
 												} catch {
@@ -1158,7 +1151,7 @@ namespace SplitForm {
 											}
 										}
 									}
-									for (age = age1first; age < ageStop; age++) {
+									for (age = ageStart; age < ageStop; age++) {
 										DataOut ["SBalance", age] = DataOut.GetDecimal ("SBalance", age) + aBalanceP3 [age];
 										DataOut ["GBalance", age] = DataOut.GetDecimal ("GBalance", age) + gBalanceP3 [age];
 									}
@@ -1172,7 +1165,7 @@ namespace SplitForm {
 									DataOut ["ProdDef3Prem"] = premP3;
 									DataOut ["ProdDef3Val"] = valP3;
 									DataOut ["ProdDef3GuarVal"] = guarValP3;
-									if (doRider) {
+									if (doImm) {
 										DataOut ["ProdDef3TargInc"] = targIncP3;
 										DataOut ["ProdDef3Inc"] = incP3;
 										DataOut ["ProdDef3Ratio"] = ratioP3;
