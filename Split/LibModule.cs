@@ -140,8 +140,8 @@ public override void DoAdd(Packet DataNew) {
 	data_in["AccountDisadvantage", 0] = "Income is Fully Taxable";
 	data_in["AccountDisadvantage", 1] = "Penalty for Early Withdrawal";
 	data_in["AccountIncType"] = 1;
-	data_in["AccountIncMode"] = 3;
-	data_in["SplitIncMode"] = 3;
+	data_in["AccountIncMode"] = (int)ModeMT.Monthly;
+	data_in["SplitIncMode"] = (int)ModeMT.Monthly;
 	data_in["NumPeriods"] = 3;
 	data_in["YearsPeriod"] = 5;
 	data_in["InflateIncome"] = true;
@@ -240,10 +240,10 @@ public override object DoAction(string Command) {
 			ModuleData MyData = GetData(GetID());
 			Packet Data = new Packet();
 				Data.MarkupIn((string)MyData.GetField("DataIn"), "Packet");
-			Packet Data2 = new Packet();
-				Data2.MarkupIn((string)MyData.GetField("DataOut"), "Packet");
+			Packet DataOut = new Packet();
+				DataOut.MarkupIn((string)MyData.GetField("DataOut"), "Packet");
 			if (Data.GetBoolean("ProdImmIntegrate")) {
-				AddImmediate(WhoIsParent(MyData.ID), Data.GetString("ProdImmTag"), Data, Data2);
+				AddImmediate(WhoIsParent(MyData.ID), Data.GetString("ProdImmTag"), Data, DataOut);
 			} else {
 				throw new Exception("Action \"AddImmediate\" - Invalid request");
 			}
@@ -256,10 +256,10 @@ public override object DoAction(string Command) {
 			ModuleData MyData = GetData(GetID());
 			Packet Data = new Packet();
 				Data.MarkupIn((string)MyData.GetField("DataIn"), "Packet");
-			Packet Data2 = new Packet();
-				Data2.MarkupIn((string)MyData.GetField("DataOut"), "Packet");
+			Packet DataOut = new Packet();
+				DataOut.MarkupIn((string)MyData.GetField("DataOut"), "Packet");
 			if (Data.GetBoolean("ProdDef1Integrate")) {
-				AddDeferred(WhoIsParent(MyData.ID), Data.GetString("ProdDef1Tag"), Data, Data2, 1);
+				AddDeferred(WhoIsParent(MyData.ID), Data.GetString("ProdDef1Tag"), Data, DataOut, 1);
 			} else {
 				throw new Exception("Action \"AddDeferred1\" - Invalid request");
 			}
@@ -272,10 +272,10 @@ public override object DoAction(string Command) {
 			ModuleData MyData = GetData(GetID());
 			Packet Data = new Packet();
 				Data.MarkupIn((string)MyData.GetField("DataIn"), "Packet");
-			Packet Data2 = new Packet();
-				Data2.MarkupIn((string)MyData.GetField("DataOut"), "Packet");
+			Packet DataOut = new Packet();
+				DataOut.MarkupIn((string)MyData.GetField("DataOut"), "Packet");
 			if (Data.GetBoolean("ProdDef2Integrate")) {
-				AddDeferred(WhoIsParent(MyData.ID), Data.GetString("ProdDef2Tag"), Data, Data2, 2);
+				AddDeferred(WhoIsParent(MyData.ID), Data.GetString("ProdDef2Tag"), Data, DataOut, 2);
 			} else {
 				throw new Exception("Action \"AddDeferred2\" - Invalid request");
 			}
@@ -288,10 +288,10 @@ public override object DoAction(string Command) {
 			ModuleData MyData = GetData(GetID());
 			Packet Data = new Packet();
 				Data.MarkupIn((string)MyData.GetField("DataIn"), "Packet");
-			Packet Data2 = new Packet();
-				Data2.MarkupIn((string)MyData.GetField("DataOut"), "Packet");
+			Packet DataOut = new Packet();
+				DataOut.MarkupIn((string)MyData.GetField("DataOut"), "Packet");
 			if (Data.GetBoolean("ProdDef3Integrate")) {
-				AddDeferred(WhoIsParent(MyData.ID), Data.GetString("ProdDef3Tag"), Data, Data2, 3);
+				AddDeferred(WhoIsParent(MyData.ID), Data.GetString("ProdDef3Tag"), Data, DataOut, 3);
 			} else {
 				throw new Exception("Action \"AddDeferred3\" - Invalid request");
 			}
@@ -348,8 +348,7 @@ public override bool CanPaste() {
 }
 
 public override string MakeTheTag(ModuleData MyData) {
-	string tag = (string)MyData.GetField("Description");
-	return tag;
+	return (string)MyData.GetField("Description");
 }
 
 public override void MakeTheDraw(ModuleData MyData, ModuleDraw MyDraw) {
@@ -358,9 +357,9 @@ public override void MakeTheDraw(ModuleData MyData, ModuleDraw MyDraw) {
 	InitFile init = new InitFile();
 		init.Parent = (InitFile)SystemAction("GetInitParent");
 		init.FileLoad(fname);
-	bool hide_diagram = !init.GetBoolean("HideDiagram");
-	bool hide_compare = !init.GetBoolean("HideCompare");
-	bool hide_graph = !init.GetBoolean("HideGraph");
+	bool show_diagram = !init.GetBoolean("HideDiagram");
+	bool show_compare = !init.GetBoolean("HideCompare");
+	bool show_graph = !init.GetBoolean("HideGraph");
 	// get the form definition
 	Size size = Size.Empty;
 	// get the form data
@@ -419,7 +418,7 @@ public override void MakeTheDraw(ModuleData MyData, ModuleDraw MyDraw) {
 		size.Width = Math.Max(size.Width, 
 			+ 120 + MyDraw.GetSize(DateOfProposal_txt, MyDraw.FontText, 16, FontStyle.Regular).Width + 4
 			);
-		if (hide_diagram) {
+		if (show_diagram) {
 			size.Width = Math.Max(size.Width, 
 				// (2)+464(6)+(2)
 				496
@@ -436,7 +435,7 @@ public override void MakeTheDraw(ModuleData MyData, ModuleDraw MyDraw) {
 			// +16 +16 split(*14)	+18(*13 +13(mid))
 			size.Height += 38 + NumSplit * 14;
 		}
-		if (hide_compare) {
+		if (show_compare) {
 			size.Width = Math.Max(size.Width, 
 				// 120+336	15*23	70 15 threes
 				472
@@ -450,7 +449,7 @@ public override void MakeTheDraw(ModuleData MyData, ModuleDraw MyDraw) {
 			// +16
 			size.Height += 20;
 		}
-		if (hide_graph) {
+		if (show_graph) {
 			size.Width = Math.Max(size.Width, 
 				// 20+ graphs*80 + 20
 				4 + 88 * graphs
@@ -478,7 +477,7 @@ public override void MakeTheDraw(ModuleData MyData, ModuleDraw MyDraw) {
 		pt.Y += 16;
 		int base_y = pt.Y;
 
-		if (hide_diagram) {
+		if (show_diagram) {
 				pt.X = 0; pt.Y = base_y;
 			Size size2 = new Size(120, 44);
 				Point o = new Point(pt.X + 123 * 2, pt.Y + 26);
@@ -607,7 +606,7 @@ public override void MakeTheDraw(ModuleData MyData, ModuleDraw MyDraw) {
 		}
 		base_y = pt.Y;
 
-		if (hide_compare) {
+		if (show_compare) {
 			string YearOne_txt = "Year 1";
 			string YearLast_txt = "Year " + TotalYears.ToString();
 			string AccountBFirst_txt = TextForm.SetDollar(Out.GetDecimal("ABalance", AgeStart), 0);
@@ -705,18 +704,18 @@ public override void MakeTheDraw(ModuleData MyData, ModuleDraw MyDraw) {
 		base_y = pt.Y;
 
 		// 80/60 or 60/45, padding of 4 and 8 (odd, extra pixel on top)
-		if (hide_graph) {
+		if (show_graph) {
 			string Graphs = (string)MyData.GetField("TheGraphs");
 			if (Graphs.Length > 0) {
-				string[] Graph = Graphs.Split('\t');
+				string[] GraphData = Graphs.Split('\t');
 				string t = Path.GetTempFileName();
 				int width_send = 128;
 				int height_send = 96;
 				int width_draw = 80;
 				int height_draw = 60;
-				for (int n = Graph.Length, i = 0; i < n; i++) {
+				for (int n = GraphData.Length, i = 0; i < n; i++) {
 					// render graph for preview and linking
-					FileWrite(t, Convert.FromBase64String(Graph[i]));
+					FileWrite(t, Convert.FromBase64String(GraphData[i]));
 					Graph g = new Graph();
 					g.FileIn(t);
 					File.Delete(t);
@@ -734,7 +733,7 @@ public override void MakeTheDraw(ModuleData MyData, ModuleDraw MyDraw) {
 }
 
 public override bool OpenTheData(ModuleData MyData) {
-	bool already = false;
+	bool ok = false;
 	// Data for the fields
 	Packet Description = new Packet();
 		Description["Description"] = MyData.GetField("Description");
@@ -742,7 +741,7 @@ public override bool OpenTheData(ModuleData MyData) {
 	Packet Msys = (Packet)ModuleAction(WhoIsParent(MyData.ID), "GetPacket");
 	Packet Data = new Packet();
 		Data.MarkupIn((string)MyData.GetField("DataIn"), "Packet");
-	Packet Data2 = new Packet();
+	Packet DataOut = new Packet();
 		//  MyData.GetField("DataOut") is derivative only!
 	Packet DataOptPrint = new Packet();
 		DataOptPrint.MarkupIn((string)MyData.GetField("DataOptPrint"), "Packet");
@@ -755,14 +754,14 @@ public override bool OpenTheData(ModuleData MyData) {
 	StateList slist = (StateList)SystemAction("GetStateList");
 	try {
 		if (BaseFormLoad.Invoke(RPath, "SplitForm", ActiveForm, BaseFormMode.Output,
-			Description, Msys, Data, Data2, DataOptPrint, GraphicImage, list,
+			Description, Msys, Data, DataOut, DataOptPrint, GraphicImage, list,
 			init, psys, slist, new CallbackBaseFormAction(SubBaseFormAction)
 			) == DialogResult.OK
 			) {
 			// Unpack the dialog box returns and validate
-			MyData.SetField("Description", (string)Description.GetString("Description"));
+			MyData.SetField("Description", Description.GetString("Description"));
 			MyData.SetField("DataIn", "<Packet>\r\n" + Data.MarkupOut(false) + "</Packet>\r\n");
-			MyData.SetField("DataOut", "<Packet>\r\n" + Data2.MarkupOut(false) + "</Packet>\r\n");
+			MyData.SetField("DataOut", "<Packet>\r\n" + DataOut.MarkupOut(false) + "</Packet>\r\n");
 			// 2.2.6
 			MyData.SetField("DataOptPrint", "<Packet>\r\n" + DataOptPrint.MarkupOut(false) + "</Packet>\r\n");
 			// Put to data field in binary format
@@ -782,12 +781,12 @@ public override bool OpenTheData(ModuleData MyData) {
 				File.Delete(tname);
 			}
 			MyData.SetField("TheGraphs", img64);
-			already = true;
+			ok = true;
 		}
 	} catch (Exception e) {
 		MessageBox.Show(e.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 	}
-	return already;
+	return ok;
 }
 
 private byte[] FileRead(string fname) {
@@ -884,8 +883,7 @@ private void AddDeferred(string IDParent, string Type, Packet data_in, Packet da
 private string SubmitThumb(ModuleData MyData) {
 	ThumbStack TopWrap = new ThumbStack();
 
-	string AppHeading = Comment;
-	TopWrap.Add(new ThumbHeading(AppHeading));
+	TopWrap.Add(new ThumbHeading(Comment));
 
 	ThumbGrid ContentWrap = new ThumbGrid();
 
@@ -898,8 +896,8 @@ private string SubmitThumb(ModuleData MyData) {
 	// prepare data
 	Packet Data = new Packet();
 		Data.MarkupIn((string)MyData.GetField("DataIn"), "Packet");
-	Packet Data2 = new Packet();
-		Data2.MarkupIn((string)MyData.GetField("DataOut"), "Packet");
+	Packet DataOut = new Packet();
+		DataOut.MarkupIn((string)MyData.GetField("DataOut"), "Packet");
 	// get the control value
 	string Description = (string)MyData.GetField("Description");
 	// convert
@@ -911,10 +909,10 @@ private string SubmitThumb(ModuleData MyData) {
 	int NumSplit = NumPeriods;
 		if (SplitIncDelay == 0) NumSplit += 1;
 	string title1_txt = NumSplit.ToString() + "-Way Split";
-	string ProdImmPrem_txt_Value = TextForm.SetDollar(Data2.GetDecimal("ProdImmPrem"), 0);
-	string ProdDef1Prem_txt_Value = TextForm.SetDollar(Data2.GetDecimal("ProdDef1Prem"), 0);
-	string ProdDef2Prem_txt_Value = TextForm.SetDollar(Data2.GetDecimal("ProdDef2Prem"), 0);
-	string ProdDef3Prem_txt_Value = TextForm.SetDollar(Data2.GetDecimal("ProdDef3Prem"), 0);
+	string ProdImmPrem_txt_Value = TextForm.SetDollar(DataOut.GetDecimal("ProdImmPrem"), 0);
+	string ProdDef1Prem_txt_Value = TextForm.SetDollar(DataOut.GetDecimal("ProdDef1Prem"), 0);
+	string ProdDef2Prem_txt_Value = TextForm.SetDollar(DataOut.GetDecimal("ProdDef2Prem"), 0);
+	string ProdDef3Prem_txt_Value = TextForm.SetDollar(DataOut.GetDecimal("ProdDef3Prem"), 0);
 
 	string View_lbl = "View";
 	string View_url = "View the document";
