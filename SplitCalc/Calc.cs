@@ -8,10 +8,10 @@ namespace SplitCalc
       #region <Public Methods>
       public SplitCalc()
       {
-         Library.AssemblyInfo Version = new Library.AssemblyInfo();
-         VNum = Version.Version.ToString();
-         Comment = Version.Description;
-         RPath = Version.RPath;
+         Library.AssemblyInfo info = new Library.AssemblyInfo();
+         VNum = info.Version.ToString();
+         Comment = info.Description;
+         RPath = info.RPath;
          VNum = "1";
       }
 
@@ -22,10 +22,10 @@ namespace SplitCalc
          string Path = String.Empty;
          if (DataIn.GetBoolean("Debug"))
          {
-            string S = DataIn.GetString("DebugPath");
-            if (S.Length == 0)
-               S = RPath;
-            Path = S + "SplitCalc.txt";
+            string Folder = DataIn.GetString("DebugPath");
+            if (Folder.Length == 0)
+               Folder = RPath;
+            Path = Folder + "SplitCalc.txt";
             if (System.IO.File.Exists(Path))
             {
                try { System.IO.File.Delete(Path); }

@@ -25,7 +25,7 @@ namespace SplitGraph
 		public override void DoGraph(Packet DataPerson, Packet DataIn, Packet DataOut, Packet DataOption, Graph TheGraph)
 		{
 			int row;
-			string[] xx;
+			string[] title;
 			string graphName;
 			int theme;
 			decimal Rf, Rtax, AV, TotA, TotS;
@@ -87,8 +87,8 @@ namespace SplitGraph
 
 			TheGraph.ColorOfBase = Color.FromArgb(96, 255, 96);
 
-			xx = new string[] { DataPerson.GetString("ClientName") };
-			TheGraph.TitleText(xx, 0.05f);
+			title = new string[] { DataPerson.GetString("ClientName") };
+			TheGraph.TitleText(title, 0.05f);
 
 			AgeStart = DataOut.GetInt32("AgeStart");
 			AgeStop = DataOut.GetInt32("AgeStop");
@@ -160,12 +160,12 @@ namespace SplitGraph
 		private void RowList(Graph TheGraph, double scale)
 		{
 			int index;
-			bool done;
-			double[] XX;
-			double yy;
+			bool tooMany;
+			double[] steps;
+			double rowValue;
 			ArrayList rows;
 
-			XX = new double[] { 1, 5, 10, 50, 100, 250, 500, 1000, 2500, 5000, 10000, 25000, 50000, 100000, 250000, 500000, 1000000, 2500000, 5000000, 10000000 };
+			steps = new double[] { 1, 5, 10, 50, 100, 250, 500, 1000, 2500, 5000, 10000, 25000, 50000, 100000, 250000, 500000, 1000000, 2500000, 5000000, 10000000 };
 
 			index = 0;
 			rows = new ArrayList();
@@ -173,27 +173,27 @@ namespace SplitGraph
 			{
 				rows.Clear();
 				rows.Add(new GraphRow(0, "$0"));
-				if(index == XX.Length)
+				if(index == steps.Length)
 				{
 					rows.Add(new GraphRow(scale, TextForm.SetDollar(scale, 0)));
 					break;
 				}
 				else
 				{
-					done = false;
-					yy = 0;
+					tooMany = false;
+					rowValue = 0;
 					do
 					{
 						if(rows.Count == 10)
 						{
-							done = true;
+							tooMany = true;
 							break;
 						}
-						yy += XX[index];
-						rows.Add(new GraphRow(yy, TextForm.SetDollar(yy, 0)));
-					} while(yy < scale);
+						rowValue += steps[index];
+						rows.Add(new GraphRow(rowValue, TextForm.SetDollar(rowValue, 0)));
+					} while(rowValue < scale);
 
-					if(done == false)
+					if(tooMany == false)
 					{
 						break;
 					}
