@@ -33,7 +33,7 @@ namespace SplitPrint
 
 		public override void DoPrint(Packet DataPerson,Packet DataIn,Packet DataOut,Packet DataOption,Canvas TheCanvas)
 		{
-			string[] TypeList = {"Male","Female"};
+			string[] SexList = {"Male","Female"};
 			string[] QualList = {"Non-Qualified","Qualified"};
 			string[] ModeList = {"Annual","Semi-Annual","Quarterly","Monthly"};
 			string[] ModeText = {"Years","Half-Years","Quarters","Months"};
@@ -103,7 +103,7 @@ namespace SplitPrint
 			Conditional(layout,"$CLocale",GetLocale(DataPerson.GetString("ClientCity"),DataPerson.GetString("ClientStateCode"),DataPerson.GetString("ClientZip")));
 			layout.SubToken("$CDOB",DataPerson.GetDateTime("ClientDOB").ToString("MMMM d, yyyy"));
 			layout.SubToken("$CAge",AgeStart.ToString());
-			layout.SubToken("$CSex",TypeList[DataPerson.GetInt32("ClientSex")]);
+			layout.SubToken("$CSex",SexList[DataPerson.GetInt32("ClientSex")]);
 
 			layout.SubToken("$ANameFirst",DataPerson.GetString("AgentNameFirst"));
 			layout.SubToken("$ANameMiddle",DataPerson.GetString("AgentNameMiddle"));
@@ -137,8 +137,6 @@ namespace SplitPrint
 			string PProduct = string.Empty;
 			string BCompany = string.Empty;
 			string BProduct = string.Empty;
-			string ACompany = string.Empty;
-			string AProduct = string.Empty;
 			string DCompany = string.Empty;
 			string DProduct = string.Empty;
 			string ECompany = string.Empty;
@@ -147,8 +145,8 @@ namespace SplitPrint
 			string IncAnnuity = string.Empty;
 			string AccAnnuity = string.Empty;
 
-			decimal InflX = DataIn.GetDecimal("RateInflation");
-			layout.SubToken("$RateInflation",TextForm.SetPercent(InflX,Precision(InflX,3)));
+			decimal Inflation = DataIn.GetDecimal("RateInflation");
+			layout.SubToken("$RateInflation",TextForm.SetPercent(Inflation,Precision(Inflation,3)));
 
 			decimal Tax = DataIn.GetDecimal("RateTax");
 			layout.SubToken("$RateTax",TextForm.SetPercent(Tax,Precision(Tax,3)));
@@ -156,8 +154,8 @@ namespace SplitPrint
 			layout.SubToken("$AccountDescribe",DataIn.GetString("AccountDescribe"));
 			string Spacer = "______";
 			string Indent = " \\{Bullet\\} ";
-			string BOn = "\\i" + "1 ";
-			string BOff = "\\i" + "0 ";
+			string ItalicOn = "\\i1 ";
+			string ItalicOff = "\\i0 ";
 
 			ArrayList elist = new ArrayList();
 			
@@ -166,7 +164,7 @@ namespace SplitPrint
 				int len = DataIn.SizeArray("AccountAdvantage");
 				if(len > 0)
 				{
-					elist.Add(BOn + "Advantages" + BOff);
+					elist.Add(ItalicOn + "Advantages" + ItalicOff);
 					for(ii=0; ii<len; ii++)
 					{
 						elist.Add(Spacer + Indent + " " + DataIn.GetString("AccountAdvantage",ii));
@@ -179,7 +177,7 @@ namespace SplitPrint
 				int len = DataIn.SizeArray("AccountDisadvantage");
 				if(len > 0)
 				{
-					elist.Add(BOn + "Disadvantages" + BOff);
+					elist.Add(ItalicOn + "Disadvantages" + ItalicOff);
 					for(ii=0; ii<len; ii++)
 					{
 						elist.Add(Spacer + Indent + " " + DataIn.GetString("AccountDisadvantage",ii));
@@ -328,7 +326,7 @@ namespace SplitPrint
 			}
 
 			ArrayList SList = new ArrayList();
-			SList.Add(BOn + "Advantages" + BOff);
+			SList.Add(ItalicOn + "Advantages" + ItalicOff);
 			SList.Add(Spacer + Indent + " Safety of Principal");
 			SList.Add(Spacer + Indent + " Available for Emergencies");
 			SList.Add(Spacer + Indent + " Competitive Interest Rates");
@@ -338,9 +336,9 @@ namespace SplitPrint
 			}
 			if(TotalYears > yp && DataIn.GetBoolean("InflateIncome"))
 			{
-				SList.Add(Spacer + Indent + " Income May Increase Every " + yp.ToString() + " Years for " + TextForm.SetPercent(InflX,Precision(InflX,3)) + " Inflation");
+				SList.Add(Spacer + Indent + " Income May Increase Every " + yp.ToString() + " Years for " + TextForm.SetPercent(Inflation,Precision(Inflation,3)) + " Inflation");
 			}
-			SList.Add(BOn + "Disadvantages" + BOff);
+			SList.Add(ItalicOn + "Disadvantages" + ItalicOff);
 			SList.Add(Spacer + Indent + " Penalty for Early Withdrawal");
 			SList.Add(Spacer + Indent + " Not FDIC Insured");
 
@@ -648,17 +646,17 @@ namespace SplitPrint
 					int length = graphs.Length;
 					for(ii=0; ii<length; ii++)
 					{
-						Graph layer1 = new Graph();
-						Packet data1 = new Packet();
-						data1["Graph"] = graphs[ii];
-						if(DataOption.TestValue("Layout" + graphs[ii])) data1["Layout"] = DataOption.GetString("Layout" + graphs[ii]);
-						data1["Theme"] = 1;
-						BaseGraphLoad.Invoke(RPath,"SplitGraph",DataPerson,DataIn,DataOut,data1,layer1);
+						Graph graph = new Graph();
+						Packet options = new Packet();
+						options["Graph"] = graphs[ii];
+						if(DataOption.TestValue("Layout" + graphs[ii])) options["Layout"] = DataOption.GetString("Layout" + graphs[ii]);
+						options["Theme"] = 1;
+						BaseGraphLoad.Invoke(RPath,"SplitGraph",DataPerson,DataIn,DataOut,options,graph);
 						string newtemp = Path.GetTempFileName();
 						TempList.Add(newtemp);
-						using(Image drawn = (Image)layer1.Draw(480,360)) drawn.Save(newtemp,System.Drawing.Imaging.ImageFormat.Bmp);
+						using(Image drawn = graph.Draw(480,360)) drawn.Save(newtemp,System.Drawing.Imaging.ImageFormat.Bmp);
 						layout.SubToken("$GraphFile" + graphs[ii],CanvasEscape.Out(newtemp).Replace("\\","\\\\"));
-						layout.SubToken("$GraphText" + graphs[ii],layer1.Description);
+						layout.SubToken("$GraphText" + graphs[ii],graph.Description);
 					}
 				}
 			}
@@ -703,34 +701,34 @@ namespace SplitPrint
 			int row = 0;
 			for(ii=AgeStart; ii<AgeExpire; ii++)
 			{
-				string out1 = string.Empty;
-				out1 += (row + 1).ToString() + "~" + (ii+1).ToString();
-				out1 += "~" + TextForm.SetReal(DataOut.GetDecimal("ABalance",ii),0);
-				out1 += "~" + TextForm.SetReal(DataOut.GetDecimal("AInc",ii),0);
-				out1 += "~" + TextForm.SetReal(DataOut.GetDecimal("ATax",ii),0);
-				out1 += "~" + TextForm.SetReal(DataOut.GetDecimal("ANet",ii),0);
-				out1 += "~" + TextForm.SetReal(DataOut.GetDecimal("ATotal",ii),0);
-				out1 += "~" + TextForm.SetReal(DataOut.GetDecimal("SBalance",ii),0);
-				out1 += "~" + TextForm.SetReal(DataOut.GetDecimal("SInc",ii),0);
-				out1 += "~" + TextForm.SetReal(DataOut.GetDecimal("STax",ii),0);
-				out1 += "~" + TextForm.SetReal(DataOut.GetDecimal("SNet",ii),0);
-				out1 += "~" + TextForm.SetReal(DataOut.GetDecimal("STotal",ii),0);
-				out1 += "~" + TextForm.SetReal(DataOut.GetDecimal("GBalance",ii),0);
-				out1 += "~" + TextForm.SetReal(DataOut.GetDecimal("GInc",ii),0);
-				out1 += "~" + TextForm.SetReal(DataOut.GetDecimal("GTax",ii),0);
-				out1 += "~" + TextForm.SetReal(DataOut.GetDecimal("GNet",ii),0);
-				out1 += "~" + TextForm.SetReal(DataOut.GetDecimal("GTotal",ii),0);
-				layout.TableEntry(out1);
+				string entry = string.Empty;
+				entry += (row + 1).ToString() + "~" + (ii+1).ToString();
+				entry += "~" + TextForm.SetReal(DataOut.GetDecimal("ABalance",ii),0);
+				entry += "~" + TextForm.SetReal(DataOut.GetDecimal("AInc",ii),0);
+				entry += "~" + TextForm.SetReal(DataOut.GetDecimal("ATax",ii),0);
+				entry += "~" + TextForm.SetReal(DataOut.GetDecimal("ANet",ii),0);
+				entry += "~" + TextForm.SetReal(DataOut.GetDecimal("ATotal",ii),0);
+				entry += "~" + TextForm.SetReal(DataOut.GetDecimal("SBalance",ii),0);
+				entry += "~" + TextForm.SetReal(DataOut.GetDecimal("SInc",ii),0);
+				entry += "~" + TextForm.SetReal(DataOut.GetDecimal("STax",ii),0);
+				entry += "~" + TextForm.SetReal(DataOut.GetDecimal("SNet",ii),0);
+				entry += "~" + TextForm.SetReal(DataOut.GetDecimal("STotal",ii),0);
+				entry += "~" + TextForm.SetReal(DataOut.GetDecimal("GBalance",ii),0);
+				entry += "~" + TextForm.SetReal(DataOut.GetDecimal("GInc",ii),0);
+				entry += "~" + TextForm.SetReal(DataOut.GetDecimal("GTax",ii),0);
+				entry += "~" + TextForm.SetReal(DataOut.GetDecimal("GNet",ii),0);
+				entry += "~" + TextForm.SetReal(DataOut.GetDecimal("GTotal",ii),0);
+				layout.TableEntry(entry);
 
-				bool NewPage = false;
-				int TestValue = row + 1 - SDelay;
+				bool PeriodEnd = false;
+				int IncomeYear = row + 1 - SDelay;
 
-				if(TestValue % yp == 0)
+				if(IncomeYear % yp == 0)
 				{
-					NewPage = true;
+					PeriodEnd = true;
 				}
 
-				if(NewPage && ii + 1 != AgeExpire)
+				if(PeriodEnd && ii + 1 != AgeExpire)
 				{
 					layout.TableEntry(string.Empty);
 				}
@@ -738,8 +736,7 @@ namespace SplitPrint
 				row++;
 			}
 
-			string TableName = "LEDGER";
-			layout.DoTable(TableName);
+			layout.DoTable("LEDGER");
 
 			PageFrom = TheCanvas.PageTotal;
 			PageFrom++;
@@ -768,17 +765,17 @@ namespace SplitPrint
 				TheCanvas.FontSize = 6;
 				TheCanvas.FontBold = false;
 				TheCanvas.FontItalic = false;
-				TheCanvas.CursorY = Convert.ToInt32(11340);
+				TheCanvas.CursorY = 11340;
 				TheCanvas.Justify = 0;
 				TheCanvas.PutText("Printed " + PropDate);
 				TheCanvas.NewParagraph();
 				TheCanvas.PutText("Presented by " + DataPerson.GetString("AgentName") + " " + DataPerson.GetString("AgentPhone"));
 				TheCanvas.NewParagraph();
-				TheCanvas.CursorY = Convert.ToInt32(11340);
+				TheCanvas.CursorY = 11340;
 				TheCanvas.Justify = 1;
 				TheCanvas.PutText("Page " + (ii + 1).ToString() + " of " + SumPage.ToString());
 				TheCanvas.NewParagraph();
-				TheCanvas.CursorY = Convert.ToInt32(11340);
+				TheCanvas.CursorY = 11340;
 				TheCanvas.Justify = 2;	
 				TheCanvas.PutText("Flexible Income Stream " + PropVersion);
 				TheCanvas.NewParagraph();
@@ -876,7 +873,7 @@ namespace SplitPrint
 		}
 
 		//
-		//	LineSplit - Word wrap twerk routine
+		//	LineSplit - Word wrap routine
 		//
 		string[] LineSplit(string text,int wrap)
 		{
