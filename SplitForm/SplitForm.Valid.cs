@@ -203,9 +203,9 @@ namespace SplitForm
             {
                 return;
             }
-            TextBox[] rate_box = { TextSplitIncAmount, TextDef1RateCurr, TextDef2RateCurr, TextDef3RateCurr };
+            TextBox[] find_box = { TextSplitIncAmount, TextDef1RateCurr, TextDef2RateCurr, TextDef3RateCurr };
             ProductDef[] product = { null, prod_def1, prod_def2, prod_def3 };
-            TextBox box = rate_box[which];
+            TextBox box = find_box[which];
             string text = box.Text;
             decimal low = 0M;
             decimal high = which == 0 ? TextForm.GetDecimal(TextAccountValue.Text) : product[which].MaxBase;
